@@ -1,0 +1,7 @@
+namespace belvivex.Controllers
+{
+    public interface FacebookInvite
+    {
+        void InviteFriends(string appLinkURL, string previewImageURL);
+    }
+}

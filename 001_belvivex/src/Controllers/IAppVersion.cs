@@ -1,0 +1,8 @@
+namespace belvivex.Controllers
+{
+    public interface IAppVersion
+    {
+        string GetVersion();
+        int GetBuild();
+    }
+}

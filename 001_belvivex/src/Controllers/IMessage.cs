@@ -1,0 +1,8 @@
+namespace belvivex.Controllers
+{
+    public interface IMessage
+    {
+        void LongAlert(string message);
+        void ShortAlert(string message);
+    }
+}

@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+
+namespace belvivex.Controllers
+{
+    public class NavigationOutToolbar : ContentPage
+    {
+        public NavigationOutToolbar()
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace belvivex.Controllers
+{
+    public class ZoomScrollView : ScrollView
+    {
+        public ZoomScrollView()
+        {
+
+        }
+
+
+    }
+}

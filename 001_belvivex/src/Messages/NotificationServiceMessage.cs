@@ -1,0 +1,7 @@
+namespace belvivex.Messages
+{
+    public class NotificationServiceMessage
+    {
+        public string Message { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace belvivex.Models
+{
+    public interface ICloseApp
+    {
+
+        void CloseApp();
+    }
+}

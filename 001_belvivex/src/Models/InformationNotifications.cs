@@ -1,0 +1,12 @@
+/*
+ * JSON root holding the list of InformationNotification entries.
+ */
+using System.Collections.Generic;
+
+namespace belvivex.Models
+{
+    public class InformationNotifications
+    {
+        public List<InformationNotification> informationNotifications { get; set; }
+    }
+}

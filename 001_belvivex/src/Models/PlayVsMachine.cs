@@ -1,0 +1,10 @@
+namespace belvivex.Models
+{
+    public static class PlayVsMachine    {
+
+
+        public static int existPM;
+        public static int HHavePM;
+
+    }
+}

@@ -1,0 +1,571 @@
+using System;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using Xamarin.Forms;
+using Rg.Plugins.Popup.Services;
+
+using FFImageLoading.Forms;
+using FFImageLoading.Transformations;
+
+using Plugin.LocalNotifications;
+using Acr.UserDialogs;
+using Plugin.Connectivity;
+
+using System.Collections.Generic;
+
+using Newtonsoft.Json;
+
+using System.Linq;
+
+using Plugin.FilePicker;
+using Plugin.FilePicker.Abstractions;
+using Plugin.Toasts;
+
+using Com.OneSignal;
+
+using belvivex.Controllers;
+using belvivex.Views;
+using belvivex.Models;
+using System.Globalization;
+
+namespace belvivex.Views
+{
+    public partial class MainPage : MasterDetailPage
+    {
+
+        public void DayJornada()
+        {
+
+
+            string dateFormat = "HH:mm:ss MM/dd/yyyy";
+            var dateInfo = new CultureInfo("es-MX");
+
+            //Para obtener la Fecha y Hora del dispositivo y asignarla a la variable FechaAhora
+            fechaAhora = DateTime.Now;
+            string fechaAhoraParse = fechaAhora.ToString(dateFormat);
+
+            fechaActual = DateTime.ParseExact(fechaAhoraParse, dateFormat, dateInfo);
+
+            //Posibles Fechas de las Jornadas
+            fechaJornadaInicio = DateTime.ParseExact(Settings.fechaJornadaInicio, dateFormat, dateInfo);
+            fechaJornada1 = DateTime.ParseExact(Settings.fechaJornada1, dateFormat, dateInfo);
+            fechaJornada1FQ = DateTime.ParseExact(Settings.fechaJornada1FQ, dateFormat, dateInfo);
+            fechaJornada2 = DateTime.ParseExact(Settings.fechaJornada2, dateFormat, dateInfo);
+            fechaJornada2FQ = DateTime.ParseExact(Settings.fechaJornada2FQ, dateFormat, dateInfo);
+            fechaJornada3 = DateTime.ParseExact(Settings.fechaJornada3, dateFormat, dateInfo);
+            fechaJornada3FQ = DateTime.ParseExact(Settings.fechaJornada3FQ, dateFormat, dateInfo);
+            fechaJornada4 = DateTime.ParseExact(Settings.fechaJornada4, dateFormat, dateInfo);
+            fechaJornada4FQ = DateTime.ParseExact(Settings.fechaJornada4FQ, dateFormat, dateInfo);
+            fechaJornada5 = DateTime.ParseExact(Settings.fechaJornada5, dateFormat, dateInfo);
+            fechaJornada5FQ = DateTime.ParseExact(Settings.fechaJornada5FQ, dateFormat, dateInfo);
+            fechaJornada6 = DateTime.ParseExact(Settings.fechaJornada6, dateFormat, dateInfo);
+            fechaJornada6FQ = DateTime.ParseExact(Settings.fechaJornada6FQ, dateFormat, dateInfo);
+            fechaJornada7 = DateTime.ParseExact(Settings.fechaJornada7, dateFormat, dateInfo);
+            fechaJornada7FQ = DateTime.ParseExact(Settings.fechaJornada7FQ, dateFormat, dateInfo);
+            fechaJornada8 = DateTime.ParseExact(Settings.fechaJornada8, dateFormat, dateInfo);
+            fechaJornada8FQ = DateTime.ParseExact(Settings.fechaJornada8FQ, dateFormat, dateInfo);
+            fechaJornada9 = DateTime.ParseExact(Settings.fechaJornada9, dateFormat, dateInfo);
+            fechaJornada9FQ = DateTime.ParseExact(Settings.fechaJornada9FQ, dateFormat, dateInfo);
+            fechaJornada10 = DateTime.ParseExact(Settings.fechaJornada10, dateFormat, dateInfo);
+            fechaJornada10FQ = DateTime.ParseExact(Settings.fechaJornada10FQ, dateFormat, dateInfo);
+            fechaJornada11 = DateTime.ParseExact(Settings.fechaJornada11, dateFormat, dateInfo);
+            fechaJornada11FQ = DateTime.ParseExact(Settings.fechaJornada11FQ, dateFormat, dateInfo);
+            fechaJornada12 = DateTime.ParseExact(Settings.fechaJornada12, dateFormat, dateInfo);
+            fechaJornada12FQ = DateTime.ParseExact(Settings.fechaJornada12FQ, dateFormat, dateInfo);
+            fechaJornada13 = DateTime.ParseExact(Settings.fechaJornada13, dateFormat, dateInfo);
+            fechaJornada13FQ = DateTime.ParseExact(Settings.fechaJornada13FQ, dateFormat, dateInfo);
+            fechaJornada14 = DateTime.ParseExact(Settings.fechaJornada14, dateFormat, dateInfo);
+            fechaJornada14FQ = DateTime.ParseExact(Settings.fechaJornada14FQ, dateFormat, dateInfo);
+            fechaJornada15 = DateTime.ParseExact(Settings.fechaJornada15, dateFormat, dateInfo);
+            fechaJornada15FQ = DateTime.ParseExact(Settings.fechaJornada15FQ, dateFormat, dateInfo);
+
+            fechaOctavos = DateTime.ParseExact(Settings.fechaOctavos, dateFormat, dateInfo);
+            fechaOctavosFQ = DateTime.ParseExact(Settings.fechaOctavosFQ, dateFormat, dateInfo);
+            fechaCuartos = DateTime.ParseExact(Settings.fechaCuartos, dateFormat, dateInfo);
+            fechaCuartosFQ = DateTime.ParseExact(Settings.fechaCuartosFQ, dateFormat, dateInfo);
+            fechaSemifinales = DateTime.ParseExact(Settings.fechaSemifinales, dateFormat, dateInfo);
+            fechaSemifinalesFQ = DateTime.ParseExact(Settings.fechaSemifinalesFQ, dateFormat, dateInfo);
+            fechaPuesto = DateTime.ParseExact(Settings.fechaPuesto, dateFormat, dateInfo);
+            fechaPuestoFQ = DateTime.ParseExact(Settings.fechaPuestoFQ, dateFormat, dateInfo);
+            fechaFinal = DateTime.ParseExact(Settings.fechaFinal, dateFormat, dateInfo);
+            fechaFinalFQ = DateTime.ParseExact(Settings.fechaFinalFQ, dateFormat, dateInfo);
+
+
+            //Validamos la Jornada Activa de acuerdo a la fecha
+
+            if (fechaJornada1 < fechaActual) jornada = "1";
+
+            if (fechaJornada2 < fechaActual) jornada = "2";
+
+            if (fechaJornada3 < fechaActual) jornada = "3";
+
+            if (fechaJornada4 < fechaActual) jornada = "4";
+
+            if (fechaJornada5 < fechaActual) jornada = "5";
+
+            if (fechaJornada6 < fechaActual) jornada = "6";
+
+            if (fechaJornada7 < fechaActual) jornada = "7";
+
+            if (fechaJornada8 < fechaActual) jornada = "8";
+
+            if (fechaJornada9 < fechaActual) jornada = "9";
+
+            if (fechaJornada10 < fechaActual) jornada = "10";
+
+            if (fechaJornada11 < fechaActual) jornada = "11";
+
+            if (fechaJornada12 < fechaActual) jornada = "12";
+
+            if (fechaJornada13 < fechaActual) jornada = "13";
+
+            if (fechaJornada14 < fechaActual) jornada = "14";
+
+            if (fechaJornada15 < fechaActual) jornada = "15";
+
+            if (fechaOctavos < fechaActual) jornada = "16";
+
+            if (fechaCuartos < fechaActual) jornada = "17";
+
+            if (fechaSemifinales < fechaActual) jornada = "18";
+
+            if (fechaPuesto < fechaActual) jornada = "19";
+
+            if (fechaFinal < fechaActual) jornada = "20";
+        }
+
+
+
+
+        private async void loadPools()
+        {
+			if (Settings.maintenance == "true")
+			{
+				await DisplayAlert("Lo sentimos", "Estamos en mantenimiento", "Ok");
+			}
+			else {
+				this.IsPresented = false;
+
+				// Open page
+				await this.Detail.Navigation.PushModalAsync(new Views.UserPlayPage());
+			}
+        }
+
+        private async void loadPlayVsMachine()
+        {
+            await App.Current.MainPage.Navigation.PushModalAsync(new Views.PlayVsMachinePage());
+            this.IsPresented = false;
+        }
+
+        private async void ChangeImage()
+        {
+            //Options to display
+            var options = new List<string> {
+                    "Tomar Foto",
+                    "Seleccionar Foto"
+            };
+
+            var action = await DisplayActionSheet("Drag icon from your device", "Cancel", null, options.ToArray());
+
+            //this is to get a picture from the gallery
+            if (action == "Seleccionar Foto")
+            {
+                FileData file = await CrossFilePicker.Current.PickFile();
+            }
+            else if (action == "Tomar Foto")
+            {
+                Acr.UserDialogs.UserDialogs.Instance.Toast("Icono actualizado");
+            }
+        }
+
+        private void ChangeName()
+        {
+        }
+
+        private async void Logout_Activated()
+        {
+            if (await DisplayAlert(NameApp.gAppTitle, "Quieres cerrar la sesión", "Si", "No"))
+            {
+                Settings.UserToken = "";
+                Settings.PoolMetUserName = "";
+                Settings.PoolMetUserCorreo = "";
+                Settings.PoolMetUserId = "";
+                Settings.validationNotifications = "";
+
+                Settings.coinsBelbenix = "";
+                Settings.numNotifyBelbenix = "";
+                Settings.numNotifyMoney = "";
+                Settings.coinsMoney = "";
+                Settings.totalCoins = "";
+
+                Settings.infosportBelbenix = "";
+                Settings.infosport = "";
+                Settings.doTourneyInfosport = "";
+                Settings.doTournamentInfosport = "";
+
+                Settings.QPoolCoins = "";
+                Settings.QPoolCoinExtras = "";
+                Settings.doTourneyQPool = "";
+                Settings.doTournamentQPool = "";
+
+                Settings.goleadorCoins = "";
+                Settings.goleadorCoinExtras = "";
+                Settings.doTourneyGoleador = "";
+                Settings.doTournamentGoleador = "";
+
+                Settings.currentPage = "0";
+
+                Settings.jornadaActiva = "";
+
+                NameApp.authToken = "";
+
+                Settings.coinsPlayerPools = "";
+
+                exitCard = "no";
+
+                await App.Current.MainPage.Navigation.PopToRootAsync();//for clean all stack navigation
+                await Detail.Navigation.PushAsync(new AccessPage());
+                await Navigation.PopAsync();
+            }
+        }
+
+        async void LoadNotificationsAndCoins()
+        {
+
+            using (HttpClient client = new HttpClient())
+            {
+                string connection = NameApp.gAppConexion + "api/";
+
+                client.BaseAddress = new Uri(connection);
+                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+
+                var response = await client.GetAsync("Login/Coins?token=" + NameApp.authToken);
+
+                if (response.IsSuccessStatusCode)
+                {
+                    string responseContent = await response.Content.ReadAsStringAsync();
+
+                    Settings.coinsPlayerPools = responseContent;
+
+                    alUserCoins.IsVisible = true;
+                    imgUserCoins.Source = "buttonCoinsPollsWhiteManos.png";
+
+                    slUserCoins2.Margin = new Thickness(20, -6, 0, 5);
+
+                    if (Settings.coinsMoney == "")
+                    {
+                        Settings.coinsMoney = "0";
+                    }
+
+                    btnUserCoins.Text = Settings.coinsMoney;
+
+                    sendNotificationToken();
+                }
+                else
+                {
+                    alUserCoins.IsVisible = true;
+                    imgUserCoins.Source = "buttonCoinsPollsWhiteManos.png";
+                }
+
+                //Notifications
+
+                var responseNotifications = await client.GetAsync("Login/Token?username=" + Settings.PoolMetUserId);
+
+                if (responseNotifications.IsSuccessStatusCode)
+                {
+                    string responseContent = await responseNotifications.Content.ReadAsStringAsync();
+
+                    ListNotifications info = JsonConvert.DeserializeObject<ListNotifications>(responseContent);
+
+
+                    if (info.Notifications == null)
+                    {
+                        numNotificy = 0;
+                        slNotifications.IsVisible = false;
+                        slHMRequest.IsVisible = false;
+                    }
+                    else
+                    {
+                        foreach (var notification in info.Notifications)
+                        {
+                            numNotificy = 1;
+
+                            slNotifications.IsVisible = true;
+                            slHMRequest.IsVisible = true;
+                        }
+
+                        totalCount = 0;
+
+                        foreach (var cat in info.Notifications)
+                        {
+
+                            if (cat.idNotificationType == 6)
+                            {
+                                totalCount = totalCount + 1;
+
+                                btnHMRequest.BackgroundColor = Color.White;
+                                btnHMRequest.TextColor = Color.FromHex("#00815d");
+                                btnHMRequest.FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label));
+
+                                btnHMRequest.Text = totalCount.ToString();
+                            }
+                        }
+
+                        Settings.numNotifyBelbenix = totalCount.ToString();
+                        Settings.numNotifyMoney = totalCount.ToString();
+
+                        IsLoading = false;
+                    }
+                }
+                else
+                {
+                    IsLoading = false;
+
+                    slNotifications.IsVisible = false;
+                    slHMRequest.IsVisible = false;
+                    alUserCoins.IsVisible = true;
+                    imgUserCoins.Source = "buttonCoinsPollsWhiteManos.png";
+                }
+                
+            }
+
+        }
+        private void BtnSolicitud_Clicked()
+        {
+
+            if (numNotificy == 0)
+            {
+
+                if (Device.OS == TargetPlatform.Android)
+                {
+                    Xamarin.Forms.DependencyService.Get<Controllers.IMessage>().LongAlert("No hay solicitud");
+                }
+
+                if (Device.OS == TargetPlatform.iOS)
+                {
+                    Xamarin.Forms.DependencyService.Get<Controllers.IMessage>().LongAlert("No hay solicitud");
+
+                    return;
+                }
+            }
+            else
+            {
+                this.IsPresented = false;
+
+
+                // Open page
+                Navigation.PushModalAsync(new Views.NotificationsAll());
+            }
+
+        }
+        protected override bool OnBackButtonPressed()
+        {
+
+            Device.BeginInvokeOnMainThread(
+                async () =>
+                {
+                    Settings.currentPage = "0";
+
+                    await Detail.Navigation.PushAsync(new HomePageBelbenix());
+                });
+
+            return true;
+        }
+        protected override async void OnAppearing()
+        {
+
+            try
+            {
+
+
+
+            }
+            catch
+            {
+                await DisplayAlert("Problemas para conectarse al servidor", "Inténtalo más tarde", "OK");
+            }
+
+            base.OnAppearing();
+        }
+
+
+        void LoadLocalNotifications()
+        {
+        }
+        void registerOnesignal()
+        {
+            if (NameApp.NameApp.gAppTitle == "BELBENIX")
+            {
+                OneSignal.Current.IdsAvailable((playerID, pushToken) =>
+                {
+                    Settings.playerIDBelbenix = playerID;
+
+                });
+            }
+
+            if (NameApp.NameApp.gAppTitle == "BELVIVEX")
+            {
+                OneSignal.Current.IdsAvailable((playerID, pushToken) =>
+                {
+                    Settings.playerIDMoney = playerID;
+
+                });
+            }
+        }
+         
+
+
+        private void LoadTimeJornadas()
+        {
+            Device.StartTimer(TimeSpan.FromSeconds(30), () =>
+            {
+                    APITimeJornadas();
+            
+                return true;
+            });
+        }
+
+        private async void APITimeJornadas()
+        {
+            try
+            {
+                using (HttpClient client = new HttpClient())
+                {
+                    string connection = NameApp.gAppConexion + "api/";
+
+                    client.BaseAddress = new Uri(connection);
+                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+
+                    var response = await client.GetAsync("/api/Services/Values");
+
+                    if (response.IsSuccessStatusCode)
+                    {
+                        string responseContent = await response.Content.ReadAsStringAsync();
+
+                        ListServicesValues info = JsonConvert.DeserializeObject<ListServicesValues>(responseContent);
+
+                        Settings.fechaJornada1 = info.jornada_normal_1.value;
+                        Settings.fechaJornada2 = info.jornada_normal_2.value;
+                        Settings.fechaJornada3 = info.jornada_normal_3.value;
+                        Settings.fechaJornada4 = info.jornada_normal_4.value;
+                        Settings.fechaJornada5 = info.jornada_normal_5.value;
+                        Settings.fechaJornada6 = info.jornada_normal_6.value;
+                        Settings.fechaJornada7 = info.jornada_normal_7.value;
+                        Settings.fechaJornada8 = info.jornada_normal_8.value;
+                        Settings.fechaJornada9 = info.jornada_normal_9.value;
+                        Settings.fechaJornada10 = info.jornada_normal_10.value;
+                        Settings.fechaJornada11 = info.jornada_normal_11.value;
+                        Settings.fechaJornada12 = info.jornada_normal_12.value;
+                        Settings.fechaJornada13 = info.jornada_normal_13.value;
+                        Settings.fechaJornada14 = info.jornada_normal_14.value;
+                        Settings.fechaJornada15 = info.jornada_normal_15.value;
+
+                        Settings.fechaOctavos = info.jornada_vaxalgol_1.value;
+                        Settings.fechaCuartos = info.jornada_vaxalgol_2.value;
+                        Settings.fechaSemifinales = info.jornada_vaxalgol_3.value;
+                        Settings.fechaPuesto = info.jornada_vaxalgol_4.value;
+                        Settings.fechaFinal = info.jornada_vaxalgol_5.value;
+
+                        Settings.maintenance = info.maintenance.value;
+                        Settings.versionpro = info.version.value;
+                    }
+                }
+
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+
+        async void ExistPro()
+        {
+            var re = await DisplayAlert("Hay una nueva version", "", "IR A DESCARGARLA", "SUSPENDER");
+
+            if (re)
+            {
+                try
+                {
+                    Device.OpenUri(new Uri("https://itunes.apple.com/au/app/google/id284815942?mt=8"));
+                }
+
+                catch (Exception ex)
+                {
+                    exitCard = "no";
+                    await DisplayAlert("Complete Coins", ex.Message, "OK");
+                }
+            }
+        }
+
+        protected override void OnSizeAllocated(double width, double height)
+        {
+
+            base.OnSizeAllocated(width, height);
+
+            Models.SizeDisplay.width = width;
+            Models.SizeDisplay.height = height;
+
+            Device.OnPlatform
+                    (
+                        iOS: () =>
+                        {
+
+                            if (width >= 414)
+                            {
+                                slHome.HeightRequest = 93;
+                                slLigaMx.HeightRequest = 93;
+                                slBelbenixFree.HeightRequest = 93;
+                                slBelbenix.HeightRequest = 93;
+                                slBelbenixGroup.HeightRequest = 93;
+                                slFacebook.HeightRequest = 93;
+                            }
+                            else if (width >= 375)
+                            {
+                                slHome.HeightRequest = 76;
+                                slLigaMx.HeightRequest = 76;
+                                slBelbenixFree.HeightRequest = 76;
+                                slBelbenix.HeightRequest = 76;
+                                slBelbenixGroup.HeightRequest = 76;
+                                slFacebook.HeightRequest = 76;
+                            }
+                            else if ((width >= 320) && (height >= 500))
+                            {
+                                imgUser.WidthRequest = 80;
+                                imgUser.HeightRequest = 80;
+
+                                alNotifications.Margin = new Thickness(6, 10, 0, 0);
+                                alUserCoins.Margin = new Thickness(3, 10, 0, 0);
+                            }
+                            else if (width >= 320)
+                            {
+                            }
+
+                        },
+                        Android: () =>
+                        {
+
+                            if (width >= 414)
+                            {
+                            }
+                            else if (width >= 375)
+                            {
+                            }
+                            else if ((width >= 320) && (height >= 500))
+                            {
+                                imgUser.WidthRequest = 80;
+                                imgUser.HeightRequest = 80;
+
+                                alNotifications.Margin = new Thickness(20, 0, 0, 0);
+                                slHMRequest.Margin = new Thickness(20, -6, 0, 5);
+
+                                alUserCoins.Margin = new Thickness(10, 0, 0, 0);
+                                slUserCoins2.Margin = new Thickness(20, -6, 0, 5);
+                            }
+                            else if (width >= 320)
+                            {
+                            }
+                        }
+                    );
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Linq;
+using XFPagedCarouselView.Effects;
+using Android.Support.V7.Widget;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+
+namespace XFPagedCarouselView.Droid
+{
+    public class CollectionViewEffect : PlatformEffect
+    {
+        protected override void OnAttached()
+        {
+            if (Control is RecyclerView option)
+            {
+                var effect = (CarouselViewEffect)Element.Effects.FirstOrDefault(e => e is CarouselViewEffect);
+                if (effect is null) return;
+                option.OverScrollMode = effect.Bounces ? Android.Views.OverScrollMode.Always : Android.Views.OverScrollMode.Never;
+                option.HorizontalScrollBarEnabled = effect.ShowsHorizontalScrollIndicator;
+                option.VerticalScrollBarEnabled = effect.ShowsVerticalScrollIndicator;
+            }
+        }
+
+        protected override void OnDetached()
+        {
+        }
+    }
+}
