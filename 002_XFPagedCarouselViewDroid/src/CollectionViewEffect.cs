@@ -3,6 +3,8 @@ using XFPagedCarouselView.Effects;
 using Android.Support.V7.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+[assembly: ResolutionGroupName("XFPagedCarouselView")]
+[assembly: ExportEffect(typeof(XFPagedCarouselView.Droid.CollectionViewEffect), "CollectionViewEffect")]
 
 namespace XFPagedCarouselView.Droid
 {

@@ -15,7 +15,6 @@ using Newtonsoft.Json;
 using System.Collections.Generic;
 using static System.String;
 using Xamarin.Forms;
-using belvivex.Popup;
 
 namespace belvivex.Models
 {

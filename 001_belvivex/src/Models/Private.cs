@@ -17,9 +17,6 @@ using Xamarin.Forms;
 using FFImageLoading.Forms;
 using System.Runtime.CompilerServices;
 using FFImageLoading.Work;
-using belvivex.Codes;
-using belvivex.Popup;
-using belvivex.Pages;
 using Rg.Plugins.Popup.Services;
 
 namespace belvivex.Models

@@ -2,9 +2,6 @@
  * User profile shapes returned by login and lookup calls, plus two static holders of session-wide
  * flags that any page can read or change.
  */
-using belvivex.Codes;
-using belvivex.Pages;
-using belvivex.Popup;
 using Newtonsoft.Json;
 using Plugin.Connectivity;
 using Rg.Plugins.Popup.Services;

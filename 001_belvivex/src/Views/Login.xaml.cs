@@ -152,6 +152,7 @@ namespace belvivex.Views
                         Xamarin.Forms.Application.Current.Properties[Settings.TOKEN_FB_SHARED_PREF] = belvivex.Services.FacebookSaveData.fToken;
                         Xamarin.Forms.Application.Current.Properties[Settings.ID_FACEBOOK_SHARED_PREF] = belvivex.Services.FacebookSaveData.fId;
                         Xamarin.Forms.Application.Current.Properties[Settings.ID_ONESIGNAL_SHARED_PREF] = user.idOnesignal;
+                        Xamarin.Forms.Application.Current.Properties[Settings.ID_ONESIGNAL_CLON_SHARED_PREF] = "";
                         Xamarin.Forms.Application.Current.Properties[Settings.STATUS_ONESIGNAL_SHARED_PREF] = user.statusOnesignal;
 
                         if (fldncio.Equals("1"))

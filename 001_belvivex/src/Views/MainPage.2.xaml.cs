@@ -36,7 +36,6 @@ namespace belvivex.Views
         public void DayJornada()
         {
 
-
             string dateFormat = "HH:mm:ss MM/dd/yyyy";
             var dateInfo = new CultureInfo("es-MX");
 
@@ -90,7 +89,6 @@ namespace belvivex.Views
             fechaFinal = DateTime.ParseExact(Settings.fechaFinal, dateFormat, dateInfo);
             fechaFinalFQ = DateTime.ParseExact(Settings.fechaFinalFQ, dateFormat, dateInfo);
 
-
             //Validamos la Jornada Activa de acuerdo a la fecha
 
             if (fechaJornada1 < fechaActual) jornada = "1";
@@ -134,29 +132,6 @@ namespace belvivex.Views
             if (fechaFinal < fechaActual) jornada = "20";
         }
 
-
-
-
-        private async void loadPools()
-        {
-			if (Settings.maintenance == "true")
-			{
-				await DisplayAlert("Lo sentimos", "Estamos en mantenimiento", "Ok");
-			}
-			else {
-				this.IsPresented = false;
-
-				// Open page
-				await this.Detail.Navigation.PushModalAsync(new Views.UserPlayPage());
-			}
-        }
-
-        private async void loadPlayVsMachine()
-        {
-            await App.Current.MainPage.Navigation.PushModalAsync(new Views.PlayVsMachinePage());
-            this.IsPresented = false;
-        }
-
         private async void ChangeImage()
         {
             //Options to display
@@ -182,319 +157,18 @@ namespace belvivex.Views
         {
         }
 
-        private async void Logout_Activated()
-        {
-            if (await DisplayAlert(NameApp.gAppTitle, "Quieres cerrar la sesión", "Si", "No"))
-            {
-                Settings.UserToken = "";
-                Settings.PoolMetUserName = "";
-                Settings.PoolMetUserCorreo = "";
-                Settings.PoolMetUserId = "";
-                Settings.validationNotifications = "";
-
-                Settings.coinsBelbenix = "";
-                Settings.numNotifyBelbenix = "";
-                Settings.numNotifyMoney = "";
-                Settings.coinsMoney = "";
-                Settings.totalCoins = "";
-
-                Settings.infosportBelbenix = "";
-                Settings.infosport = "";
-                Settings.doTourneyInfosport = "";
-                Settings.doTournamentInfosport = "";
-
-                Settings.QPoolCoins = "";
-                Settings.QPoolCoinExtras = "";
-                Settings.doTourneyQPool = "";
-                Settings.doTournamentQPool = "";
-
-                Settings.goleadorCoins = "";
-                Settings.goleadorCoinExtras = "";
-                Settings.doTourneyGoleador = "";
-                Settings.doTournamentGoleador = "";
-
-                Settings.currentPage = "0";
-
-                Settings.jornadaActiva = "";
-
-                NameApp.authToken = "";
-
-                Settings.coinsPlayerPools = "";
-
-                exitCard = "no";
-
-                await App.Current.MainPage.Navigation.PopToRootAsync();//for clean all stack navigation
-                await Detail.Navigation.PushAsync(new AccessPage());
-                await Navigation.PopAsync();
-            }
-        }
-
-        async void LoadNotificationsAndCoins()
-        {
-
-            using (HttpClient client = new HttpClient())
-            {
-                string connection = NameApp.gAppConexion + "api/";
-
-                client.BaseAddress = new Uri(connection);
-                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-
-                var response = await client.GetAsync("Login/Coins?token=" + NameApp.authToken);
-
-                if (response.IsSuccessStatusCode)
-                {
-                    string responseContent = await response.Content.ReadAsStringAsync();
-
-                    Settings.coinsPlayerPools = responseContent;
-
-                    alUserCoins.IsVisible = true;
-                    imgUserCoins.Source = "buttonCoinsPollsWhiteManos.png";
-
-                    slUserCoins2.Margin = new Thickness(20, -6, 0, 5);
-
-                    if (Settings.coinsMoney == "")
-                    {
-                        Settings.coinsMoney = "0";
-                    }
-
-                    btnUserCoins.Text = Settings.coinsMoney;
-
-                    sendNotificationToken();
-                }
-                else
-                {
-                    alUserCoins.IsVisible = true;
-                    imgUserCoins.Source = "buttonCoinsPollsWhiteManos.png";
-                }
-
-                //Notifications
-
-                var responseNotifications = await client.GetAsync("Login/Token?username=" + Settings.PoolMetUserId);
-
-                if (responseNotifications.IsSuccessStatusCode)
-                {
-                    string responseContent = await responseNotifications.Content.ReadAsStringAsync();
-
-                    ListNotifications info = JsonConvert.DeserializeObject<ListNotifications>(responseContent);
-
-
-                    if (info.Notifications == null)
-                    {
-                        numNotificy = 0;
-                        slNotifications.IsVisible = false;
-                        slHMRequest.IsVisible = false;
-                    }
-                    else
-                    {
-                        foreach (var notification in info.Notifications)
-                        {
-                            numNotificy = 1;
-
-                            slNotifications.IsVisible = true;
-                            slHMRequest.IsVisible = true;
-                        }
-
-                        totalCount = 0;
-
-                        foreach (var cat in info.Notifications)
-                        {
-
-                            if (cat.idNotificationType == 6)
-                            {
-                                totalCount = totalCount + 1;
-
-                                btnHMRequest.BackgroundColor = Color.White;
-                                btnHMRequest.TextColor = Color.FromHex("#00815d");
-                                btnHMRequest.FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label));
-
-                                btnHMRequest.Text = totalCount.ToString();
-                            }
-                        }
-
-                        Settings.numNotifyBelbenix = totalCount.ToString();
-                        Settings.numNotifyMoney = totalCount.ToString();
-
-                        IsLoading = false;
-                    }
-                }
-                else
-                {
-                    IsLoading = false;
-
-                    slNotifications.IsVisible = false;
-                    slHMRequest.IsVisible = false;
-                    alUserCoins.IsVisible = true;
-                    imgUserCoins.Source = "buttonCoinsPollsWhiteManos.png";
-                }
-                
-            }
-
-        }
-        private void BtnSolicitud_Clicked()
-        {
-
-            if (numNotificy == 0)
-            {
-
-                if (Device.OS == TargetPlatform.Android)
-                {
-                    Xamarin.Forms.DependencyService.Get<Controllers.IMessage>().LongAlert("No hay solicitud");
-                }
-
-                if (Device.OS == TargetPlatform.iOS)
-                {
-                    Xamarin.Forms.DependencyService.Get<Controllers.IMessage>().LongAlert("No hay solicitud");
-
-                    return;
-                }
-            }
-            else
-            {
-                this.IsPresented = false;
-
-
-                // Open page
-                Navigation.PushModalAsync(new Views.NotificationsAll());
-            }
-
-        }
-        protected override bool OnBackButtonPressed()
-        {
-
-            Device.BeginInvokeOnMainThread(
-                async () =>
-                {
-                    Settings.currentPage = "0";
-
-                    await Detail.Navigation.PushAsync(new HomePageBelbenix());
-                });
-
-            return true;
-        }
-        protected override async void OnAppearing()
-        {
-
-            try
-            {
-
-
-
-            }
-            catch
-            {
-                await DisplayAlert("Problemas para conectarse al servidor", "Inténtalo más tarde", "OK");
-            }
-
-            base.OnAppearing();
-        }
-
-
         void LoadLocalNotifications()
         {
         }
-        void registerOnesignal()
-        {
-            if (NameApp.NameApp.gAppTitle == "BELBENIX")
-            {
-                OneSignal.Current.IdsAvailable((playerID, pushToken) =>
-                {
-                    Settings.playerIDBelbenix = playerID;
-
-                });
-            }
-
-            if (NameApp.NameApp.gAppTitle == "BELVIVEX")
-            {
-                OneSignal.Current.IdsAvailable((playerID, pushToken) =>
-                {
-                    Settings.playerIDMoney = playerID;
-
-                });
-            }
-        }
-         
-
 
         private void LoadTimeJornadas()
         {
             Device.StartTimer(TimeSpan.FromSeconds(30), () =>
             {
-                    APITimeJornadas();
+                    GetJornadas();
             
                 return true;
             });
-        }
-
-        private async void APITimeJornadas()
-        {
-            try
-            {
-                using (HttpClient client = new HttpClient())
-                {
-                    string connection = NameApp.gAppConexion + "api/";
-
-                    client.BaseAddress = new Uri(connection);
-                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-
-                    var response = await client.GetAsync("/api/Services/Values");
-
-                    if (response.IsSuccessStatusCode)
-                    {
-                        string responseContent = await response.Content.ReadAsStringAsync();
-
-                        ListServicesValues info = JsonConvert.DeserializeObject<ListServicesValues>(responseContent);
-
-                        Settings.fechaJornada1 = info.jornada_normal_1.value;
-                        Settings.fechaJornada2 = info.jornada_normal_2.value;
-                        Settings.fechaJornada3 = info.jornada_normal_3.value;
-                        Settings.fechaJornada4 = info.jornada_normal_4.value;
-                        Settings.fechaJornada5 = info.jornada_normal_5.value;
-                        Settings.fechaJornada6 = info.jornada_normal_6.value;
-                        Settings.fechaJornada7 = info.jornada_normal_7.value;
-                        Settings.fechaJornada8 = info.jornada_normal_8.value;
-                        Settings.fechaJornada9 = info.jornada_normal_9.value;
-                        Settings.fechaJornada10 = info.jornada_normal_10.value;
-                        Settings.fechaJornada11 = info.jornada_normal_11.value;
-                        Settings.fechaJornada12 = info.jornada_normal_12.value;
-                        Settings.fechaJornada13 = info.jornada_normal_13.value;
-                        Settings.fechaJornada14 = info.jornada_normal_14.value;
-                        Settings.fechaJornada15 = info.jornada_normal_15.value;
-
-                        Settings.fechaOctavos = info.jornada_vaxalgol_1.value;
-                        Settings.fechaCuartos = info.jornada_vaxalgol_2.value;
-                        Settings.fechaSemifinales = info.jornada_vaxalgol_3.value;
-                        Settings.fechaPuesto = info.jornada_vaxalgol_4.value;
-                        Settings.fechaFinal = info.jornada_vaxalgol_5.value;
-
-                        Settings.maintenance = info.maintenance.value;
-                        Settings.versionpro = info.version.value;
-                    }
-                }
-
-            }
-            catch (Exception)
-            {
-            }
-        }
-
-
-        async void ExistPro()
-        {
-            var re = await DisplayAlert("Hay una nueva version", "", "IR A DESCARGARLA", "SUSPENDER");
-
-            if (re)
-            {
-                try
-                {
-                    Device.OpenUri(new Uri("https://itunes.apple.com/au/app/google/id284815942?mt=8"));
-                }
-
-                catch (Exception ex)
-                {
-                    exitCard = "no";
-                    await DisplayAlert("Complete Coins", ex.Message, "OK");
-                }
-            }
         }
 
         protected override void OnSizeAllocated(double width, double height)

@@ -412,5 +412,255 @@ namespace belvivex.Views
             }
         }
         #endregion
-    }
+    
+        private async void searchPlayer()
+        {
+            if (click == 0)
+            {
+                click = click + 1;
+                Settings.MessageLoginName = "";
+
+                UsersServices usersServices = new UsersServices();
+
+               usersServices.KinisPlayers(Settings.UserID);
+
+                await this.Navigation.PushModalAsync(new Search());
+            }
+
+        }
+
+        private async void loadSettings()
+        {
+
+
+            if (click == 0)
+            {
+                click = click + 1;
+                await this.Navigation.PushAsync(new Settings());
+            }
+
+        }
+
+        private async void loadCreditos()
+        {
+
+
+            if (click == 0)
+            {
+                click = click + 1;
+                await this.Navigation.PushAsync(new Credits());
+            }
+
+        }
+
+        private async void Scores()
+        {
+
+            if (isLoggedIn)
+            {
+                this.Detail = new NavigationPage(new ScoresIndividual()) { BarTextColor = Color.White };
+                Settings.ON_BACK_PAGE = 1;
+                this.IsPresented = false;
+            }
+            else
+            {
+                await this.Navigation.PushModalAsync(new Login());
+            }
+
+        }
+
+        private async void PlayMachine()
+        {
+
+            if (isLoggedIn)
+            {
+
+                if (click == 0)
+                {
+                    click = click + 1;
+                    loadPlayVsMachine();
+                    Settings.ON_BACK_PAGE = 1;
+                }
+                else
+                {
+                    if (Device.OS == TargetPlatform.iOS) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+                    if (Device.OS == TargetPlatform.Android) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+                }
+
+            }
+            else
+            {
+                await this.Navigation.PushModalAsync(new Login());
+            }
+
+        }
+
+        private async void DisablePool()
+        {
+
+            if (isLoggedIn)
+            {
+
+
+                if (click == 0)
+                {
+                    click = click + 1;
+                    await this.Navigation.PushModalAsync(new PoolsMachineSJ(Convert.ToInt16(jornada)));
+
+                    Settings.ON_BACK_PAGE = 1;
+                    click = 0;
+
+                }
+                else
+                {
+                    if (Device.OS == TargetPlatform.iOS) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+                    if (Device.OS == TargetPlatform.Android) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+                }
+
+            }
+            else
+            {
+
+                await this.Navigation.PushModalAsync(new Login());
+            }
+
+
+        }
+
+        private async void Pools()
+        {
+
+            if (isLoggedIn)
+            {
+
+                if (click == 0)
+                {
+                    click = click + 1;
+                    this.Detail = new NavigationPage(new HomePoolsGroup()) { BarTextColor = Color.White };
+                    this.IsPresented = false;
+                    Settings.ON_BACK_PAGE = 1;
+                    click = 0;
+                }
+                else
+                {
+                    if (Device.OS == TargetPlatform.iOS) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+                    if (Device.OS == TargetPlatform.Android) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+                }
+
+            }
+            else
+            {
+                await this.Navigation.PushModalAsync(new Login());
+            }
+
+
+        }
+
+		private async void statusModeOnTap()
+		{
+			Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Calendar))) { BarTextColor = Color.White };
+			Settings.ON_BACK_PAGE = 1;
+			IsPresented = false;
+		}
+
+		private async void proResultsOnTap()
+		{
+			Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Results))) { BarTextColor = Color.White };
+			Settings.ON_BACK_PAGE = 1;
+			IsPresented = false;
+		}
+
+		private async void payModeOnTap()
+		{
+			Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Positions))) { BarTextColor = Color.White };
+			Settings.ON_BACK_PAGE = 1;
+			IsPresented = false;
+		}
+
+		private async void openSubmitFromHome()
+		{
+			if (isLoggedIn)
+			{
+				if (click == 0)
+				{
+					click++;
+					CreatePool_Pressed(null, null);
+					Settings.ON_BACK_PAGE = 1;
+				}
+				else
+				{
+					if (Device.OS == TargetPlatform.iOS)
+						DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+
+					if (Device.OS == TargetPlatform.Android)
+						DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+				}
+			}
+			else
+			{
+				await Navigation.PushModalAsync(new Login());
+			}
+		}
+
+		private async void openViewFromHome()
+		{
+			if (isLoggedIn)
+			{
+				if(click == 0)
+				{
+					click++;
+					await Navigation.PushModalAsync(new SelectionDayIndividual(jornada));
+					Settings.ON_BACK_PAGE = 1;
+					click = 0;
+				}
+				else
+				{
+					if (Device.OS == TargetPlatform.iOS)
+						DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+
+					if (Device.OS == TargetPlatform.Android)
+						DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+
+				}
+			}
+			else
+			{
+				await Navigation.PushModalAsync(new Login());
+			}
+		}
+
+        private async void loadPlayVsMachine()
+        {
+            await App.Current.MainPage.Navigation.PushModalAsync(new Views.PlayVsMachinePage());
+            this.IsPresented = false;
+        }
+
+        private void BtnSolicitud_Clicked()
+        {
+
+            if (numNotificy == 0)
+            {
+
+                if (Device.OS == TargetPlatform.Android)
+                {
+                    Xamarin.Forms.DependencyService.Get<Controllers.IMessage>().LongAlert("No hay solicitud");
+                }
+
+                if (Device.OS == TargetPlatform.iOS)
+                {
+                    Xamarin.Forms.DependencyService.Get<Controllers.IMessage>().LongAlert("No hay solicitud");
+
+                    return;
+                }
+            }
+            else
+            {
+                this.IsPresented = false;
+
+                // Open page
+                Navigation.PushModalAsync(new Views.NotificationsAll());
+            }
+
+        }
+}
 }

@@ -17,9 +17,6 @@ namespace belvivex.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MainPage : MasterDetailPage
     {
-        HttpClient clientNotification, clientCoins;
-
-        int numNotificy = 0;
         public int numCoins;
 
         private async void btnLogout_Clicked_Async(object sender, EventArgs e)
@@ -56,7 +53,6 @@ namespace belvivex.Views
 
         protected override async void OnAppearing()
         {
-            await Settings.Current.savePoints(JornadasModel.jornadaActiva, imgUser);
 
             base.OnAppearing();
 
@@ -110,13 +106,15 @@ namespace belvivex.Views
 
         private async void userImageActual()
         {
+            if (pollStarted) return;
+            pollStarted = true;
             Xamarin.Forms.Device.StartTimer(TimeSpan.FromSeconds(3), Invoke);
         }
 
         protected bool Invoke()
         {
             OneTime();
-            return true;
+            return Application.Current.MainPage == this;
         }
 
         private async void OneTime()

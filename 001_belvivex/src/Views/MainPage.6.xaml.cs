@@ -56,27 +56,6 @@ namespace belvivex.Views
 
 		//Evento de navegacion del Sub Menu Porra PRO
 
-		private async void statusModeOnTap()
-		{
-			Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Calendar))) { BarTextColor = Color.White };
-			Settings.ON_BACK_PAGE = 1;
-			IsPresented = false;
-		}
-
-		private async void proResultsOnTap()
-		{
-			Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Results))) { BarTextColor = Color.White };
-			Settings.ON_BACK_PAGE = 1;
-			IsPresented = false;
-		}
-
-		private async void payModeOnTap()
-		{
-			Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Positions))) { BarTextColor = Color.White };
-			Settings.ON_BACK_PAGE = 1;
-			IsPresented = false;
-		}
-
 		private async void mundialProOnTap()
 		{
 			await DisplayAlert("Mundial Rusia", "No te pierdas ningún partido del Mundial Rusia 2018 y sé un verdadero BelbenixFan.", "Ok");
@@ -133,59 +112,7 @@ namespace belvivex.Views
 			}
 			else if (action == sessionOption)
 			{
-				Logout_Activated();
-			}
-		}
-
-		private async void openSubmitFromHome()
-		{
-			if (isLoggedIn)
-			{
-				if (click == 0)
-				{
-					click++;
-					loadPools();
-					Settings.ON_BACK_PAGE = 1;
-				}
-				else
-				{
-					if (Device.OS == TargetPlatform.iOS)
-						DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
-
-					if (Device.OS == TargetPlatform.Android)
-						DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
-				}
-			}
-			else
-			{
-				await Navigation.PushModalAsync(new Login());
-			}
-		}
-
-		private async void openViewFromHome()
-		{
-			if (isLoggedIn)
-			{
-				if(click == 0)
-				{
-					click++;
-					await Navigation.PushModalAsync(new SelectionDayIndividual(jornada));
-					Settings.ON_BACK_PAGE = 1;
-					click = 0;
-				}
-				else
-				{
-					if (Device.OS == TargetPlatform.iOS)
-						DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
-
-					if (Device.OS == TargetPlatform.Android)
-						DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
-
-				}
-			}
-			else
-			{
-				await Navigation.PushModalAsync(new Login());
+				btnLogout_Clicked_Async(null, null);
 			}
 		}
 

@@ -16,7 +16,6 @@ using Xamarin.Forms.Xaml;
 
 namespace belvivex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MainPage : MasterDetailPage
     {
         private async void onLogout()
@@ -27,8 +26,6 @@ namespace belvivex.Views
                 click = click + 1;
 
                 await this.Navigation.PushModalAsync(new Login());
-
-
 
             }
 
@@ -49,157 +46,14 @@ namespace belvivex.Views
 
         }
 
-        private async void searchPlayer()
-        {
-            if (click == 0)
-            {
-                click = click + 1;
-                Settings.MessageLoginName = "";
-
-                UsersServices usersServices = new UsersServices();
-
-               usersServices.KinisPlayers(Settings.UserID);
-
-                await this.Navigation.PushModalAsync(new Search());
-            }
-
-        }
-
-        private async void loadSettings()
-        {
-
-
-            if (click == 0)
-            {
-                click = click + 1;
-                await this.Navigation.PushAsync(new Settings());
-            }
-
-        }
-
-        private async void loadCreditos()
-        {
-
-
-            if (click == 0)
-            {
-                click = click + 1;
-                await this.Navigation.PushAsync(new Credits());
-            }
-
-        }
-
-        private async void Scores()
-        {
-
-            if (isLoggedIn)
-            {
-                this.Detail = new NavigationPage(new ScoresIndividual()) { BarTextColor = Color.White };
-                Settings.ON_BACK_PAGE = 1;
-                this.IsPresented = false;
-            }
-            else
-            {
-                await this.Navigation.PushModalAsync(new Login());
-            }
-
-        }
-
         private async void InfoIndividual()
         {
             await DisplayAlert("1 jugador", "Juega y demuestra que tan aficionado eres, crea quinielas individuales y descubre que tan fan eres del mundial, ve tus resultados y la posición de tus quinielas.", "Ok");
         }
 
-        private async void PlayMachine()
-        {
-
-            if (isLoggedIn)
-            {
-
-                if (click == 0)
-                {
-                    click = click + 1;
-                    loadPlayVsMachine();
-                    Settings.ON_BACK_PAGE = 1;
-                }
-                else
-                {
-                    if (Device.OS == TargetPlatform.iOS) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
-                    if (Device.OS == TargetPlatform.Android) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
-                }
-
-            }
-            else
-            {
-                await this.Navigation.PushModalAsync(new Login());
-            }
-
-        }
-
-        private async void DisablePool()
-        {
-
-            if (isLoggedIn)
-            {
-
-
-                if (click == 0)
-                {
-                    click = click + 1;
-                    await this.Navigation.PushModalAsync(new PoolsMachineSJ(Convert.ToInt16(jornada)));
-
-                    Settings.ON_BACK_PAGE = 1;
-                    click = 0;
-
-                }
-                else
-                {
-                    if (Device.OS == TargetPlatform.iOS) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
-                    if (Device.OS == TargetPlatform.Android) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
-                }
-
-            }
-            else
-            {
-
-                await this.Navigation.PushModalAsync(new Login());
-            }
-
-
-        }
-
         private async void InfoPlay()
         {
             await DisplayAlert("Vaxal Play", "Haz crecer tus kinis jugando con VAXAL PLAY, pronostica que equipos ganarán creando quinielas y demuestra tu pasión por el fútbol.", "Ok");
-        }
-
-        private async void Pools()
-        {
-
-            if (isLoggedIn)
-            {
-
-                if (click == 0)
-                {
-                    click = click + 1;
-                    this.Detail = new NavigationPage(new HomePoolsGroup()) { BarTextColor = Color.White };
-                    this.IsPresented = false;
-                    Settings.ON_BACK_PAGE = 1;
-                    click = 0;
-                }
-                else
-                {
-                    if (Device.OS == TargetPlatform.iOS) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
-                    if (Device.OS == TargetPlatform.Android) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
-                }
-
-            }
-            else
-            {
-                await this.Navigation.PushModalAsync(new Login());
-            }
-
-
         }
 
         private async void InfoGroup()
@@ -230,8 +84,6 @@ namespace belvivex.Views
                         if (Device.OS == TargetPlatform.iOS) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
                         if (Device.OS == TargetPlatform.Android) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
                     }
-
-
 
                 }
                 else
@@ -265,9 +117,6 @@ namespace belvivex.Views
             }
         }
 
-
-
-
         protected override bool OnBackButtonPressed()
         {
             OnAppExit();
@@ -294,10 +143,7 @@ namespace belvivex.Views
                 Settings.ON_BACK_PAGE = 0;
             }
 
-
-
         }
-
 
     }
 }

@@ -41,6 +41,7 @@ namespace belvivex.Views
         object user;
         object coins;
         bool isLoggedIn;
+        bool pollStarted;
 
         public string jornada;
         int click;
@@ -159,14 +160,6 @@ namespace belvivex.Views
                     alNotifications.IsVisible = true;
                     alUserCoins.IsVisible = true;
 
-                    var gestureSolicitudes = new TapGestureRecognizer();
-                    gestureSolicitudes.Tapped += (s, e) =>
-                    {
-                        BtnSolicitud_Clicked();
-                    };
-
-                    btnSolicitud.GestureRecognizers.Add(gestureSolicitudes);
-
                     id = Application.Current.Properties[Settings.ID_SHARED_PREF];
                     name = Application.Current.Properties[Settings.NOMBRE_SHARED_PREF];
                     coins = Application.Current.Properties[Settings.COINS_SHARED_PREF];
@@ -174,7 +167,7 @@ namespace belvivex.Views
                     photo = Application.Current.Properties[Settings.FOTO_SHARED_PREF];
                     user = Application.Current.Properties[Settings.CUENTA_SHARED_PREF];
 
-                    ExistPro();
+                    paymyAccountOnTap();
 
                     imgUser.Source = photo.ToString();
                     lbUserName.Text = name.ToString();
@@ -227,196 +220,64 @@ namespace belvivex.Views
                     btnUserCoins.IsVisible = false;
                 }
 
-                tbiSetting.Clicked += async (s, e) =>
+                tbiSetting.Clicked += (s, e) =>
                 {
-                    await PopupNavigation.PushAsync(new WhatsappGroupPopup());
-
-                    await Task.Delay(Settings.TIME_INFO_POPUP);
-
-                    await PopupNavigation.PopAsync();
+                    Settings_Activated();
                 };
 
-                var gFacebook = new TapGestureRecognizer();
-                gFacebook.Tapped += async (s, e) =>
+                var gHome = new TapGestureRecognizer();
+                gHome.Tapped += (s, e) =>
                 {
-                    var supportUrl = "https://www.facebook.com/examplesportsapp/";
-
-                    await CrossShare.Current.OpenBrowser(supportUrl);
+                    homeOnTap();
                 };
 
-                slHome.GestureRecognizers.Add(gFacebook);
+                slHome.GestureRecognizers.Add(gHome);
 
-                btnInfoHome.Clicked += async (s, e) =>
+                btnInfoHome.Clicked += (s, e) =>
                 {
-                    await PopupNavigation.PushAsync(new InfoMenuPopup());
-
-                    await Task.Delay(Settings.TIME_INFO_POPUP);
-
-                    await PopupNavigation.PopAsync();
+                    proMessage();
                 };
 
                 var gLigaMx = new TapGestureRecognizer();
-                gLigaMx.Tapped += async (s, e) =>
+                gLigaMx.Tapped += (s, e) =>
                 {
-                    await Navigation.PushModalAsync(new JornadasLigaMx());
+                    ligaMxOnTap();
                 };
 
                 slLigaMx.GestureRecognizers.Add(gLigaMx);
 
-                var gSubLigaMxCalendar = new TapGestureRecognizer();
-                gSubLigaMxCalendar.Tapped += async (s, e) =>
+                btnInfoLigaMx.Clicked += (s, e) =>
                 {
-                    await Navigation.PushModalAsync(new CalendariosLigaMx());
-                };
-
-                slSubLigaMxCalendar.GestureRecognizers.Add(gSubLigaMxCalendar);
-
-                var gSubLigaMxResults = new TapGestureRecognizer();
-                gSubLigaMxResults.Tapped += async (s, e) =>
-                {
-                    await Navigation.PushModalAsync(new ResultadosLigaMx());
-                };
-
-                slSubLigaMxResults.GestureRecognizers.Add(gSubLigaMxResults);
-
-                var gSubLigaMxPositions = new TapGestureRecognizer();
-                gSubLigaMxPositions.Tapped += async (s, e) =>
-                {
-                    await Navigation.PushModalAsync(new PosicionesLigaMx());
-                };
-
-                slSubLigaMxPositions.GestureRecognizers.Add(gSubLigaMxPositions);
-
-                btnInfoLigaMx.Clicked += async (s, e) =>
-                {
-                    await PopupNavigation.PushAsync(new InfoLigaMxPopup());
-
-                    await Task.Delay(Settings.TIME_INFO_POPUP);
-
-                    await PopupNavigation.PopAsync();
+                    mundialProOnTap();
                 };
 
                 var gBelbenixFree = new TapGestureRecognizer();
-                gBelbenixFree.Tapped += async (s, e) =>
+                gBelbenixFree.Tapped += (s, e) =>
                 {
-                    if (isLoggedIn)
-                        await Navigation.PushModalAsync(new MenuMyPools("free"));
-                    else
-                        await PopupNavigation.PushAsync(new Alerta("¡Sesión no iniciada!", "Ir a cuenta"));
+                    porrasFreeOnTap();
                 };
 
                 slBelbenixFree.GestureRecognizers.Add(gBelbenixFree);
 
-                var gSubBelbenixFreeMyPools = new TapGestureRecognizer();
-                gSubBelbenixFreeMyPools.Tapped += async (s, e) =>
+                btnInfoBelbenixFree.Clicked += (s, e) =>
                 {
-                    if (isLoggedIn)
-                        await Navigation.PushModalAsync(new MyPools());
-                    else
-                        await PopupNavigation.PushAsync(new Alerta("¡Sesión no iniciada!", "Ir a cuenta"));
+                    InfoIndividual();
                 };
 
-                slSubBelbenixFreeMyPools.GestureRecognizers.Add(gSubBelbenixFreeMyPools);
-
-                var gSubBelbenixFreeMyResults = new TapGestureRecognizer();
-                gSubBelbenixFreeMyResults.Tapped += async (s, e) =>
+                btnInfoBelbenix.Clicked += (s, e) =>
                 {
-                    if (isLoggedIn)
-                        await Navigation.PushModalAsync(new MyResults());
-                    else
-                        await PopupNavigation.PushAsync(new Alerta("¡Sesión no iniciada!", "Ir a cuenta"));
+                    InfoPlay();
                 };
 
-                slSubBelbenixFreeMyResults.GestureRecognizers.Add(gSubBelbenixFreeMyResults);
-
-                var gSubBelbenixFreeMyScore = new TapGestureRecognizer();
-                gSubBelbenixFreeMyScore.Tapped += async (s, e) =>
+                btnInfoBelbenixGroup.Clicked += (s, e) =>
                 {
-                    if (isLoggedIn)
-                        await Navigation.PushModalAsync(new MyScore());
-                    else
-                        await PopupNavigation.PushAsync(new Alerta("¡Sesión no iniciada!", "Ir a cuenta"));
-                };
-
-                slSubBelbenixFreeMyScore.GestureRecognizers.Add(gSubBelbenixFreeMyScore);
-
-                btnInfoBelbenixFree.Clicked += async (s, e) =>
-                {
-                    await PopupNavigation.PushAsync(new InfoBelbenixFreePopup());
-
-                    await Task.Delay(Settings.TIME_INFO_POPUP);
-
-                    await PopupNavigation.PopAsync();
-                };
-
-                var gBelbenix = new TapGestureRecognizer();
-                gBelbenix.Tapped += async (s, e) =>
-                {
-                    if (isLoggedIn)
-                        await Navigation.PushModalAsync(new MenuMyPools("belbenix"));
-                    else
-                        await PopupNavigation.PushAsync(new Alerta("¡Sesión no iniciada!", "Ir a cuenta"));
-                };
-
-                slBelbenix.GestureRecognizers.Add(gBelbenix);
-
-                var gSubBelbenixPlayVsVasal = new TapGestureRecognizer();
-                gSubBelbenixPlayVsVasal.Tapped += async (s, e) =>
-                {
-                    if (isLoggedIn)
-                        await Navigation.PushModalAsync(new MyPools());
-                    else
-                        await PopupNavigation.PushAsync(new Alerta("¡Sesión no iniciada!", "Ir a cuenta"));
-                };
-
-                slSubBelbenixPlayVsBelbenix.GestureRecognizers.Add(gSubBelbenixPlayVsVasal);
-
-                var gSubBelbenixResults = new TapGestureRecognizer();
-                gSubBelbenixResults.Tapped += async (s, e) =>
-                {
-                    if (isLoggedIn)
-                        await Navigation.PushModalAsync(new MyResults());
-                    else
-                        await PopupNavigation.PushAsync(new Alerta("¡Sesión no iniciada!", "Ir a cuenta"));
-                };
-
-                slSubBelbenixResults.GestureRecognizers.Add(gSubBelbenixResults);
-
-                btnInfoBelbenix.Clicked += async (s, e) =>
-                {
-                    await PopupNavigation.PushAsync(new InfoBelbenixPopup());
-
-                    await Task.Delay(Settings.TIME_INFO_POPUP);
-
-                    await PopupNavigation.PopAsync();
-                };
-
-                var gBelbenixGroup = new TapGestureRecognizer();
-                gBelbenixGroup.Tapped += async (s, e) =>
-                {
-                    if (isLoggedIn)
-                        await Navigation.PushModalAsync(new MyPools("group"));
-                    else
-                        await PopupNavigation.PushAsync(new Alerta("¡Sesión no iniciada!", "Ir a cuenta"));
-                };
-
-                slBelbenixGroup.GestureRecognizers.Add(gBelbenixGroup);
-
-                btnInfoBelbenixGroup.Clicked += async (s, e) =>
-                {
-                    await PopupNavigation.PushAsync(new InfoBelbenixGroupPopup());
-
-                    await Task.Delay(Settings.TIME_INFO_POPUP);
-
-                    await PopupNavigation.PopAsync();
+                    InfoGroup();
                 };
 
                 var gFaceook = new TapGestureRecognizer();
-                gFaceook.Tapped += async (s, e) =>
+                gFaceook.Tapped += (s, e) =>
                 {
-                    var supportUrl = "https://www.facebook.com/examplesportsapp/";
-
-                    await CrossShare.Current.OpenBrowser(supportUrl);
+                    onShareFacebook();
                 };
 
                 slFacebook.GestureRecognizers.Add(gFaceook);
