@@ -1,0 +1,103 @@
+// Test harness: the server stand-in in-process on a free loopback port, the app's fixed URLs sent to it through
+// HttpClient.DefaultProxy, and the phone stand-in driving the app (Run a command, Show the screen, WaitFor a text).
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using PhoneHost;
+using Server;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace belvivex.Tests
+{
+    public sealed class AppHarness : IDisposable
+    {
+        readonly IWebProxy previousProxy;
+
+        /// <summary>The server stand-in (its Store: <see cref="Store"/>).</summary>
+        public WebApplication Server { get; }
+        public string ServerUrl { get; }
+        public Phone Phone { get; }
+
+        public Store Store => Server.Services.GetRequiredService<Store>();
+
+        /// <summary>Everything the phone printed so far (commands echoed as "> cmd").</summary>
+        public string Transcript => Phone.Transcript;
+
+        /// <summary>Starts the server (seeded from dataFile, default its server-data.json) and the app on a phone.</summary>
+        public AppHarness(string dataFile = null, string appVersion = "1.0")
+        {
+            Server = PoolsServer.Create("http://127.0.0.1:0", dataFile, appVersion);
+            Server.Start();
+            ServerUrl = Server.BoundUrl();
+            previousProxy = HttpClient.DefaultProxy;
+            HttpClient.DefaultProxy = new WebProxy(ServerUrl);
+            Phone = new Phone(TextWriter.Null);
+            Phone.Start();
+        }
+
+        /// <summary>Runs one phone command and returns what it printed.</summary>
+        public string Run(string command) => Phone.Run(command);
+
+        /// <summary>The page on top with its named views.</summary>
+        public string Show() => Phone.Show();
+
+        /// <summary>Repeats `show` until its output contains text; returns that `show`.
+        /// Fails with the transcript after ms milliseconds.</summary>
+        public string WaitFor(string text, int ms = 10000) => WaitUntil(screen => screen.Contains(text), "\"" + text + "\"", ms);
+
+        /// <summary>Repeats `show` until the page on top is of the class named typeName; returns that `show`.</summary>
+        public string WaitForPage(string typeName, int ms = 10000) =>
+            WaitUntil(screen => TopPageName(screen) == typeName, "page " + typeName, ms);
+
+        /// <summary>The page class named on the first line of a `show` ("page: Login (modal) …" gives Login).</summary>
+        public static string TopPageName(string screen)
+        {
+            foreach (var line in screen.Split('\n'))
+                if (line.StartsWith("page: ", StringComparison.Ordinal))
+                    return line.Substring(6).Split(' ', '\r')[0];
+            return null;
+        }
+
+        string WaitUntil(Func<string, bool> done, string what, int ms)
+        {
+            var clock = Stopwatch.StartNew();
+            while (true)
+            {
+                var screen = Show();
+                if (done(screen)) return screen;
+                if (clock.ElapsedMilliseconds > ms || !Phone.IsOn)
+                    throw new Xunit.Sdk.XunitException($"{what} did not appear within {ms} ms. Transcript:\n{Transcript}");
+                Thread.Sleep(200);
+            }
+        }
+
+        public void Dispose()
+        {
+            Phone.Dispose();
+            HttpClient.DefaultProxy = previousProxy;
+            Server.StopAsync().GetAwaiter().GetResult();
+            ((IDisposable)Server).Dispose();
+        }
+    }
+
+    public class AppStartTests
+    {
+        [Fact]
+        public void App_starts_and_shows_the_tutorial_after_the_splash()
+        {
+            using var app = new AppHarness();
+            var screen = app.WaitForPage("Main");
+            Assert.Contains("page: MainProgessBar", app.Transcript);
+            Assert.Contains("btnPlay", screen);
+            Assert.Contains("btnLogin", screen);
+        }
+    }
+}
