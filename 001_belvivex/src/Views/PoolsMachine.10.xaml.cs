@@ -19,10 +19,9 @@ using FFImageLoading;
 
 namespace belvivex.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PoolsMachine : ContentPage
 	{
-        public async void SavePools()
+        public async System.Threading.Tasks.Task jornada4_0()
         {
             try
             {
@@ -113,7 +112,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void LoadPools()
+        public async void jornada4_1()
         {
             try
             {
@@ -312,7 +311,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void UpdatePools()
+        public async System.Threading.Tasks.Task jornada4_1_update()
         {
             try
             {
@@ -404,7 +403,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void LoadResult()
+        public async void jornada4_1_loadResult()
         {
             try
             {

@@ -10,7 +10,7 @@ namespace belvivex.Views
 {
     public partial class PoolsMachine : ContentPage
     {
-        private async void SavePools()
+        private async System.Threading.Tasks.Task jornada5_0()
         {
             try
             {
@@ -76,7 +76,7 @@ namespace belvivex.Views
             
         }
 
-        private async void ShowPoolsMachine()
+        private async void jornada5_1()
         {
             try
             {
@@ -277,7 +277,7 @@ namespace belvivex.Views
             
         }
 
-        private async void UpdatePoolsMachine()
+        private async System.Threading.Tasks.Task jornada5_1_update()
         {
             try
             {
@@ -335,7 +335,7 @@ namespace belvivex.Views
             }
         }
         
-        private async void LoadResultPoolsMachine()
+        private async void jornada5_1_loadResult()
         {
             try
             {

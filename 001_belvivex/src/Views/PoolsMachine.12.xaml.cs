@@ -13,13 +13,12 @@ using Acr.UserDialogs;
 using belvivex.Services;
 using belvivex.Controllers;
 using belvivex.Models;
-using belvivex.Helpers;
 
 namespace belvivex.Views
 {
     public partial class PoolsMachine : ContentPage
     {
-        async void SavePoolsMachine()
+        async System.Threading.Tasks.Task jornada6_0()
         {
             foreach (var partid in loadMatches.partidos)
             {
@@ -113,7 +112,7 @@ namespace belvivex.Views
             }
         }
 
-        async void UpdatePoolsMachine()
+        async System.Threading.Tasks.Task jornada6_1_update()
         {
             foreach (var partid in loadMatches.partidos)
             {
@@ -208,7 +207,7 @@ namespace belvivex.Views
             }
         }
 
-        async void LoadPoolsMachine()
+        async void jornada6_1()
         {
             try
             {
@@ -416,7 +415,7 @@ namespace belvivex.Views
             }
         }
 
-        async void LoadResultPoolsMachine()
+        async void jornada6_1_loadResult()
         {
             try
             {

@@ -1,4 +1,3 @@
-using belvivex.CustomControls;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -16,7 +15,7 @@ namespace belvivex.Views
 {
     public partial class PoolsMachine : ContentPage
     {
-        async void DetailPools()
+        async System.Threading.Tasks.Task jornada7_0()
         {
             loadMatches.partidos.ForEach(delegate (Partido partido)
             {
@@ -98,7 +97,7 @@ namespace belvivex.Views
 
         }
 
-        async void PoolsLoad()
+        async void jornada7_1()
         {
             try
             {
@@ -310,7 +309,7 @@ namespace belvivex.Views
 
         }
 
-        async void UpdatePoolsMachine()
+        async System.Threading.Tasks.Task jornada7_1_update()
         {
             loadMatches.partidos.ForEach(delegate (Partido partido)
             {
@@ -393,7 +392,7 @@ namespace belvivex.Views
         }
 
 
-        async void LoadResultsPoolsMachine()
+        async void jornada7_1_loadResult()
         {
             try
             {

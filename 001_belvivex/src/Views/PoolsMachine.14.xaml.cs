@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
-using belvivex.Config;
 using belvivex.Controllers;
 using belvivex.Models;
 using Newtonsoft.Json;
@@ -11,7 +10,7 @@ namespace belvivex.Views
 {
     public partial class PoolsMachine : ContentPage
     {
-        private async void SavePools()
+        private async System.Threading.Tasks.Task jornada8_0()
         {
             try
             {
@@ -102,7 +101,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void LoadPools()
+        private async void jornada8_1()
         {
             try
             {
@@ -300,7 +299,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void UpdatePools()
+        private async System.Threading.Tasks.Task jornada8_1_update()
         {
             try
             {
@@ -391,7 +390,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void LoadResult()
+        private async void jornada8_1_loadResult()
         {
             try
             {

@@ -11,7 +11,7 @@ namespace belvivex.Views
 
     public partial class PoolsMachine : ContentPage
     {
-        private async void updatePoolsMachine()
+        private async System.Threading.Tasks.Task jornada9_1_update()
         {
             try
             {
@@ -130,7 +130,7 @@ namespace belvivex.Views
 
         }
 
-        private async void loadPools()
+        private async void jornada9_1()
         {
             try
             {
@@ -362,7 +362,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void savePools()
+        private async System.Threading.Tasks.Task jornada9_0()
         {
             try
             {
@@ -479,7 +479,7 @@ namespace belvivex.Views
 
         }
 
-        private async void loadResultPoolsMachine()
+        private async void jornada9_1_loadResult()
         {
             try
             {

@@ -9,12 +9,11 @@ using Xamarin.Forms.Xaml;
 
 namespace belvivex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PoolsMachine : ContentPage
 	{
         private const string ProblemMessage = "¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde";
 
-        private async void SavePools()
+        private async System.Threading.Tasks.Task jornada10_0()
         {
             try
             {
@@ -34,7 +33,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void LoadPools()
+        private async void jornada10_1()
         {
             try
             {
@@ -101,7 +100,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void UpdatePools()
+        private async System.Threading.Tasks.Task jornada10_1_update()
         {
             try
             {
@@ -121,7 +120,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void LoadResultPools()
+        private async void jornada10_1_loadResult()
         {
             try
             {

@@ -11,7 +11,7 @@ namespace belvivex.Views
 {
     public partial class PoolsMachine : ContentPage
     {
-        private async void onSavePoolsMachine()
+        private async System.Threading.Tasks.Task jornada11_0()
         {
             try
             {
@@ -103,7 +103,7 @@ namespace belvivex.Views
             }
         }
         //load predictions
-        private async void onLoadPools()
+        private async void jornada11_1()
         {
             try
             {
@@ -312,7 +312,7 @@ namespace belvivex.Views
             }
         }
         //update predictions
-        private async void onUpdatePools()
+        private async System.Threading.Tasks.Task jornada11_1_update()
         {
             try
             {
@@ -404,7 +404,7 @@ namespace belvivex.Views
             }
         }
         //load result 
-        private async void onLoadResultPools()
+        private async void jornada11_1_loadResult()
         {
             try
             {

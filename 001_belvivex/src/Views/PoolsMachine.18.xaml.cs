@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 using Plugin.Connectivity;
 using Newtonsoft.Json;
-using belvivex.Helpers;
 using belvivex.Controllers;
 using belvivex.Models;
 
@@ -15,7 +14,7 @@ namespace belvivex.Views
 {
 	public partial class PoolsMachine : ContentPage
 	{
-		async void loadPartidos()
+		async System.Threading.Tasks.Task jornada12_0()
 		{
 			try
 			{
@@ -63,7 +62,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async void loadPools()
+		async void jornada12_1()
 		{
 			try
 			{
@@ -261,7 +260,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async void loadPartidosP()
+		async System.Threading.Tasks.Task jornada12_1_update()
 		{
 			try
 			{
@@ -309,7 +308,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async void loadResultPools()
+		async void jornada12_1_loadResult()
 		{
 			try
 			{

@@ -10,7 +10,7 @@ namespace belvivex.Views
 {
     public partial class PoolsMachine : ContentPage
     {
-        private async void SavePools()
+        private async System.Threading.Tasks.Task jornada13_0()
         {
             try
             {
@@ -114,7 +114,7 @@ namespace belvivex.Views
                 }
             }
         }
-        private async void LoadPools()
+        private async void jornada13_1()
         {
             try
             {
@@ -333,7 +333,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void UpdatePoolsMachine()
+        private async System.Threading.Tasks.Task jornada13_1_update()
         {
             try
             {
@@ -434,7 +434,7 @@ namespace belvivex.Views
                 }
             }
         }
-        private async void LoadResultPoolsMachine()
+        private async void jornada13_1_loadResult()
         {
             try
             {

@@ -104,7 +104,7 @@ namespace belvivex.Views
 			}
 
 		}
-	    async void validation(object sender, EventArgs e)
+	    async void jornada14_1_loadResult()
 	    {
 			try
 			{
@@ -197,7 +197,7 @@ namespace belvivex.Views
 
 			}
 	    }
-		async private void loadPoolMachine()
+		async private void jornada14_1()
 		{
 			try
 			{
@@ -440,7 +440,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async private void savePools()
+		async private System.Threading.Tasks.Task jornada14_0()
 		{
 			try
 			{
@@ -528,7 +528,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async private void updatePools()
+		async private System.Threading.Tasks.Task jornada14_1_update()
 		{
 			try
 			{

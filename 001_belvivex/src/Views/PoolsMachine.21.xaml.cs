@@ -1,7 +1,5 @@
-using belvivex.Classes;
 using belvivex.Controllers;
 using belvivex.Models;
-using belvivex.Views.ViewsGeneral;
 using Newtonsoft.Json;
 using Plugin.Connectivity;
 using Plugin.Connectivity.Abstractions;
@@ -15,7 +13,7 @@ namespace belvivex.Views
 {
 	public partial class PoolsMachine : ContentPage
 	{
-        public async void sendPools()
+        public async System.Threading.Tasks.Task jornada15_0()
         {
             foreach (Partido p in loadMatches.partidos)
             {
@@ -105,7 +103,7 @@ namespace belvivex.Views
                 }
             }
         }
-        public async void loadPools()
+        public async void jornada15_1()
         {
             try
             {
@@ -305,7 +303,7 @@ namespace belvivex.Views
                 }
             }
         }
-        public async void sendUpdatePools()
+        public async System.Threading.Tasks.Task jornada15_1_update()
         {
             foreach (Partido p in loadMatches.partidos)
             {
@@ -395,7 +393,7 @@ namespace belvivex.Views
                 }
             }
         }
-        public async void loadResultPoolsMachine()
+        public async void jornada15_1_loadResult()
         {
             try
             {

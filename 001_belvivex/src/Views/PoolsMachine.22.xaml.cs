@@ -12,7 +12,7 @@ namespace belvivex.Views
 {
     public partial class PoolsMachine : ContentPage
     {
-        async void SavePools()
+        async System.Threading.Tasks.Task Octavos_0()
         {
             try
             {
@@ -69,7 +69,7 @@ namespace belvivex.Views
             }
 
         }
-        async void LoadPools()
+        async void Octavos_1()
         {
             try
             {
@@ -266,7 +266,7 @@ namespace belvivex.Views
             }
 
         }
-        async void UpdatePools()
+        async System.Threading.Tasks.Task Octavos_1_update()
         {
             try
             {
@@ -323,7 +323,7 @@ namespace belvivex.Views
 
         }
 
-        async void LoadPoolsResult()
+        async void Octavos_1_loadResult()
         {
             try
             {

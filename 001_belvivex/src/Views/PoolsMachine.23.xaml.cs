@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using belvivex.Controllers;
-using belvivex.DataBase;
 using belvivex.Models;
-using belvivex.Resources;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 
@@ -12,7 +10,7 @@ namespace belvivex.Views
 {
     public partial class PoolsMachine : ContentPage
     {
-        async void btnsave_Clicked(object sender, EventArgs e)
+        async System.Threading.Tasks.Task Cuartos_0()
         {
             try
             {
@@ -89,7 +87,7 @@ namespace belvivex.Views
             }
         }
 
-        async void btnUpdate_Clicked(object sender, EventArgs e)
+        async System.Threading.Tasks.Task Cuartos_1_update()
         {
             try
             {
@@ -165,7 +163,7 @@ namespace belvivex.Views
             }
         }
 
-        async void btnResult_Clicked(object sender, EventArgs e)
+        async void Cuartos_1_loadResult()
         {
             try
             {
@@ -227,7 +225,7 @@ namespace belvivex.Views
             }
         }
 
-        async void LoadPools()
+        async void Cuartos_1()
         {
             try
             {

@@ -16,7 +16,7 @@ namespace belvivex.Views
 {
     public partial class PoolsMachine : ContentPage
     {
-        async void btnLoadPools()
+        async void Semifinales_1()
         {
             if (CrossConnectivity.Current.IsConnected)
             {
@@ -113,7 +113,7 @@ namespace belvivex.Views
         }
 
 
-        async void btnPoolsMachine()
+        async System.Threading.Tasks.Task Semifinales_0()
         {
             if (CrossConnectivity.Current.IsConnected)
             {
@@ -193,7 +193,7 @@ namespace belvivex.Views
         }
 
 
-        async void btnUpdatePools()
+        async System.Threading.Tasks.Task Semifinales_1_update()
         {
             try
             {
@@ -263,7 +263,7 @@ namespace belvivex.Views
         }
 
 
-        async void btnPoolsResult()
+        async void Semifinales_1_loadResult()
         {
             if (CrossConnectivity.Current.IsConnected)
             {
@@ -334,7 +334,7 @@ namespace belvivex.Views
 
 
 
-        async void btnUpdatePoolsMachine()
+        async System.Threading.Tasks.Task Puesto_0()
         {
             if (CrossConnectivity.Current.IsConnected)
             {

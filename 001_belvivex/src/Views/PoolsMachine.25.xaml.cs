@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using FFImageLoading.Forms;
 using belvivex.Controllers;
-using belvivex.Helpers;
 using belvivex.Models;
 using Newtonsoft.Json;
 using Xamarin.Forms;
@@ -12,10 +11,9 @@ using Xamarin.Forms.Xaml;
 
 namespace belvivex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PoolsMachine : ContentPage
     {
-        async void LoadResultsMachine()
+        async void Puesto_1_loadResult()
         {
             try
             {
@@ -53,7 +51,7 @@ namespace belvivex.Views
             }
         }
 
-        async void SavePools(int idp)
+        async System.Threading.Tasks.Task Puesto_1_update()
         {
             try
             {
@@ -125,7 +123,7 @@ namespace belvivex.Views
             }
         }
 
-        async void SavePools2(int idp)
+        async System.Threading.Tasks.Task Final_0()
         {
             try
             {
@@ -197,7 +195,7 @@ namespace belvivex.Views
             }
         }
 
-        async void LoadPools2()
+        async void Final_1()
         {
             try
             {
@@ -256,7 +254,7 @@ namespace belvivex.Views
             }
         }
 
-        async void LoadPools()
+        async void Puesto_1()
         {
             try
             {

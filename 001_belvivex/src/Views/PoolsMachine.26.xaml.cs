@@ -13,10 +13,9 @@ using Xamarin.Forms;
 
 namespace belvivex.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PoolsMachine : ContentPage
 	{
-        public async void EnviarPredicciones()
+        public async System.Threading.Tasks.Task Final_1_update()
         {
             try
             {
@@ -88,7 +87,7 @@ namespace belvivex.Views
                 }
             }
         }
-        public async void LoadResult()
+        public async void Final_1_loadResult()
         {
             try
             {

@@ -12,7 +12,6 @@ using ComOneSignal = Com.OneSignal.OneSignal;
 
 namespace belvivex.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PoolsMachine : ContentPage
 	{
 		private void __InitComponentRuntime()

@@ -1,6 +1,6 @@
 /*
  * Builds the play-against-the-machine screen for one round. The constructor stores the round,
- * numero and the saved access token and sets the page title; everything else happens in
+ * numero and the user id and sets the page title; everything else happens in
  * OnAppearing each time the page is shown. OnAppearing posts two form requests to the same uri.
  * The first returns the round's matches, which are deserialised into LoadMatches, reveal match
  * panels by count and fill team names and logos by idPartido. The second checks whether picks
@@ -26,10 +26,10 @@ namespace belvivex.Views
         /// <summary>
         /// jornada decides everything that depends on the round: the title here and, in
         /// OnAppearing, the branch, the Settings values read and the idPartido range. numero is
-        /// only stored here and is later sent unchanged in the existence check. Nothing is fetched
-        /// in the constructor; all network work waits for OnAppearing.
+        /// only stored here and is later sent unchanged in the existence check. The constructor
+        /// fetches only the pool's name and stake (LoadNamePools); the rest waits for OnAppearing.
         /// </summary>
-        public PoolsMachine(int numero, int jornada)
+        public PoolsMachine(int jornada, int numero)
         {
             // This must run before any named control is touched, because it creates lbJornadaG and
             // every other XAML element; using them earlier would throw NullReferenceException.
@@ -44,9 +44,10 @@ namespace belvivex.Views
             // second request in OnAppearing.
             this.numero = numero;
 
-            // The token saved in Settings becomes id and is sent as idUsuario. If it is null,
-            // id.ToString() throws in OnAppearing, and the catch there absorbs the exception.
-            this.id = Settings.AccessToken;
+            // The signed-in user's id becomes id and is sent as idUsuario.
+            this.id = Application.Current.Properties[Settings.ID_SHARED_PREF].ToString();
+            uri = new Uri(Settings.PLAYVSMACHINE);
+            LoadNamePools();
 
             //Verificación de nombre 
             switch (jornada)
@@ -156,7 +157,7 @@ namespace belvivex.Views
         /// </summary>
         int jornada, numero;
         /// <summary>
-        /// This is the access token captured in the constructor and sent as idUsuario.
+        /// This is the user id captured in the constructor and sent as idUsuario.
         /// </summary>
         string id;
         /// <summary>

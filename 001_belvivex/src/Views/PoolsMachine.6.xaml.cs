@@ -18,24 +18,24 @@ namespace belvivex.Views
             await Navigation.PushPopupAsync(new TransparentLoading());
 			
 			
-			if (selectionP1 == null && matches == 1) { 
+			if (selectionP1 == null && matches >= 1) { 
 			await DisplayAlert("Seleccion", "Por favor selecciona el partido 1", "Ok");
 			
 			} 
 			
-			else if (selectionP2 == null && matches == 2) {
+			else if (selectionP2 == null && matches >= 2) {
 			
 				await DisplayAlert("Seleccion", "Por favor selecciona el partido 2","Ok");
 			}
 			
 			
-			else if (selectionP3 == null && matches == 3) {
+			else if (selectionP3 == null && matches >= 3) {
 			
 				await DisplayAlert("Seleccion", "Por favor selecciona el partido 3","Ok");
 			}
 				
 				
-				else if (selectionP4 == null && matches == 4) {
+				else if (selectionP4 == null && matches >= 4) {
 			
 				await DisplayAlert("Seleccion", "Por favor selecciona el partido 4","Ok");
 			}
@@ -67,22 +67,22 @@ namespace belvivex.Views
             {
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    jornada1_0();
+                    await jornada1_0();
                 }
                 else {
 
-                    jornada1_1_update();
+                    await jornada1_1_update();
                 }
             }
             if (jornada == 2)
             {
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    jornada2_0();
+                    await jornada2_0();
                 }
                 else {
 
-                    jornada2_1_update();
+                    await jornada2_1_update();
                 }
 
             }
@@ -90,36 +90,36 @@ namespace belvivex.Views
             {
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    jornada3_0();
+                    await jornada3_0();
                 }
                 else
                 {
 
-                    jornada3_1_update();
+                    await jornada3_1_update();
                 }
             }
             if (jornada == 4)
             {
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    jornada4_0();
+                    await jornada4_0();
                 }
                 else
                 {
 
-                    jornada4_1_update();
+                    await jornada4_1_update();
                 }
             }
             if (jornada == 5)
             {
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    jornada5_0();
+                    await jornada5_0();
                 }
                 else
                 {
 
-                    jornada5_1_update();
+                    await jornada5_1_update();
                 }
             }
             if (jornada == 6)
@@ -127,24 +127,24 @@ namespace belvivex.Views
 
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    jornada6_0();
+                    await jornada6_0();
                 }
                 else
                 {
 
-                    jornada6_1_update();
+                    await jornada6_1_update();
                 }
             }
             if (jornada == 7)
             {
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    jornada7_0();
+                    await jornada7_0();
                 }
                 else
                 {
 
-                    jornada7_1_update();
+                    await jornada7_1_update();
                 }
             }
             if (jornada == 8)
@@ -152,71 +152,71 @@ namespace belvivex.Views
 
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    jornada8_0();
+                    await jornada8_0();
                 }
                 else
                 {
 
-                    jornada8_1_update();
+                    await jornada8_1_update();
                 }
             }
             if (jornada == 9)
             {
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    jornada9_0();
+                    await jornada9_0();
                 }
                 else
                 {
 
-                    jornada9_1_update();
+                    await jornada9_1_update();
                 }
             }
             if (jornada == 10)
             {
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    jornada10_0();
+                    await jornada10_0();
                 }
                 else
                 {
 
-                    jornada10_1_update();
+                    await jornada10_1_update();
                 }
             }
             if (jornada == 11)
             {
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    jornada11_0();
+                    await jornada11_0();
                 }
                 else
                 {
 
-                    jornada11_1_update();
+                    await jornada11_1_update();
                 }
             }
             if (jornada == 12)
             {
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    jornada12_0();
+                    await jornada12_0();
                 }
                 else
                 {
 
-                    jornada12_1_update();
+                    await jornada12_1_update();
                 }
             }
             if (jornada == 13)
             {
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    jornada13_0();
+                    await jornada13_0();
                 }
 				else { 
 
-				jornada13_1_update();
+				await jornada13_1_update();
 				}
                 
             }
@@ -224,22 +224,22 @@ namespace belvivex.Views
             {
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    jornada14_0();
+                    await jornada14_0();
                 }
 				else { 
 
-				jornada14_1_update();
+				await jornada14_1_update();
 				}
             }
             if (jornada == 15)
             {
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    jornada15_0();
+                    await jornada15_0();
                 }
 				else { 
 
-				jornada15_1_update();
+				await jornada15_1_update();
 				}
                 
             }
@@ -248,11 +248,11 @@ namespace belvivex.Views
 
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    Octavos_0();
+                    await Octavos_0();
                 }
                 else {
 
-                    Octavos_1_update();
+                    await Octavos_1_update();
                 }
             }
                 if (jornada == 17)
@@ -260,13 +260,13 @@ namespace belvivex.Views
 
                     if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    Cuartos_0();
+                    await Cuartos_0();
 
                     }
                     else
                     {
 
-                    Cuartos_1_update();
+                    await Cuartos_1_update();
                     }
                 }
                 if (jornada == 18)
@@ -274,24 +274,24 @@ namespace belvivex.Views
 
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    Semifinales_0();
+                    await Semifinales_0();
 
                     }
                 else
                     {
-                        Semifinales_1_update();
+                        await Semifinales_1_update();
                     }
                 }
             if (jornada == 19)
             {
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    Puesto_0();
+                    await Puesto_0();
 
                 }
                 else
                 {
-                    Puesto_1_update();
+                    await Puesto_1_update();
                 }
             }
 
@@ -300,12 +300,12 @@ namespace belvivex.Views
         {
                 if (Convert.ToInt16(poolsExist) == 0)
                 {
-                    Final_0();
+                    await Final_0();
 
                 }
                 else
                 {
-                    Final_1_update();
+                    await Final_1_update();
                 }
             }
             await Navigation.PopModalAsync();

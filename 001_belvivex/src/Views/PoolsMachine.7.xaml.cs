@@ -10,12 +10,11 @@ using belvivex.Controllers;
 
 namespace belvivex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PoolsMachine : ContentPage
     {
         String idPartidoP1 = "",idPartidoP2 = "", idPartidoP3 = "", idPartidoP4 = "", idPartidoP5 = "", idPartidoP6 = "", idPartidoP7 = "", idPartidoP8 = "";
 
-        public async void butSavePoolsMachine()
+        public async System.Threading.Tasks.Task jornada1_0()
         {
             try
             {
@@ -91,7 +90,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void butLoadPoolsMachine()
+        public async void jornada1_1()
         {
             try
             {
@@ -297,7 +296,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void butUpdatePoolsMachine()
+        public async System.Threading.Tasks.Task jornada1_1_update()
         {
             try
             {
@@ -374,7 +373,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void butLoadResultPoolsMachine()
+        public async void jornada1_1_loadResult()
         {
             try
             {

@@ -10,7 +10,7 @@ namespace belvivex.Views
 {
     public partial class PoolsMachine : ContentPage
     {
-        async void savePoolsMachines()
+        async System.Threading.Tasks.Task jornada2_0()
         {
             try
             {
@@ -100,7 +100,7 @@ namespace belvivex.Views
             }
         }
 
-        async void loadPoolsMachine()
+        async void jornada2_1()
         {
             try
             {
@@ -298,7 +298,7 @@ namespace belvivex.Views
             }
         }
 
-        async void updatePoolsMachines()
+        async System.Threading.Tasks.Task jornada2_1_update()
         {
             try
             {
@@ -388,7 +388,7 @@ namespace belvivex.Views
             }
         }
 
-        async void loadResultPoolsMachine()
+        async void jornada2_1_loadResult()
         {
             try
             {

@@ -12,7 +12,7 @@ namespace belvivex.Views
 {
     public partial class PoolsMachine : ContentPage
     {
-        private async void savePoolsMachine()
+        private async System.Threading.Tasks.Task jornada3_0()
         {
             try
             {
@@ -109,7 +109,7 @@ namespace belvivex.Views
         }
 
 
-        private async void updatePoolsMachine()
+        private async System.Threading.Tasks.Task jornada3_1_update()
         {
             try
             {
@@ -209,7 +209,7 @@ namespace belvivex.Views
         }
 
 
-        private async void loadPools()
+        private async void jornada3_1()
         {
             try
             {
@@ -424,7 +424,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void loadResultPoolsMachine()
+        private async void jornada3_1_loadResult()
         {
             try
             {
