@@ -132,6 +132,13 @@ namespace belvivex.Views
             if (fechaFinal < fechaActual) jornada = "20";
         }
 
+        private async void loadPlayVsMachine()
+        {
+            await App.Current.MainPage.Navigation.PushModalAsync(new Views.HomePoolsMachine());
+            this.IsPresented = false;
+            click = 0;
+        }
+
         private async void ChangeImage()
         {
             //Options to display

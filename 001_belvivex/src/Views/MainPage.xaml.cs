@@ -269,6 +269,22 @@ namespace belvivex.Views
                     InfoPlay();
                 };
 
+                var gPlayVsBelbenix = new TapGestureRecognizer();
+                gPlayVsBelbenix.Tapped += (s, e) =>
+                {
+                    PlayMachine();
+                };
+
+                slSubBelbenixPlayVsBelbenix.GestureRecognizers.Add(gPlayVsBelbenix);
+
+                var gBelbenixResults = new TapGestureRecognizer();
+                gBelbenixResults.Tapped += (s, e) =>
+                {
+                    DisablePool();
+                };
+
+                slSubBelbenixResults.GestureRecognizers.Add(gBelbenixResults);
+
                 btnInfoBelbenixGroup.Clicked += (s, e) =>
                 {
                     InfoGroup();

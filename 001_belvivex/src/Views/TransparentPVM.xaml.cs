@@ -42,7 +42,7 @@ namespace belvivex.Views
 
 				btnMinus.Clicked += (sender, e) => 
 				{
-					howManyCoins = howManyCoins - 10;
+					howManyCoins = Math.Max(100, howManyCoins - 10);
 					lbCoins.Text = howManyCoins.ToString();
 
 					if (howManyCoins == 100)
@@ -134,8 +134,10 @@ namespace belvivex.Views
 									new KeyValuePair<string, string>("NumberPoolsMachine", "NumberPoolsMachine")
 								});
 
-								var responseclientPoolsMachine = await clientBuy.PostAsync(uri, contentPoolsMachine);
+								var responseclientPoolsMachine = await clientPoolsMachine.PostAsync(uri, contentPoolsMachine);
 								resultPM = responseclientPoolsMachine.Content.ReadAsStringAsync().Result;
+								await Navigation.PopPopupAsync(true);
+								await Navigation.PopPopupAsync(true);
 								await Navigation.PushModalAsync(new PoolsMachine(jornada, Convert.ToInt16(resultPM)));
 								mp = (MainPage)a.MainPage;
 								mp.Detail = new NavigationPage(new HomePoolsMachine()) { BarTextColor = Color.White };
