@@ -480,7 +480,7 @@ namespace PhoneHost
             var item = items[index];
             switch (e)
             {
-                case ListView lv:
+                case ListView lv when HearsRowTaps(lv):
                     if (lv.IsGroupingEnabled)
                     {
                         int g = 0, left = index;
@@ -514,6 +514,10 @@ namespace PhoneHost
             if (position != null && position.CanWrite && position.PropertyType == typeof(int)) { position.SetValue(e, index); return; }
             Print("nothing happens on " + name + " row " + index);
         }
+
+        /// <summary>Whether a ListView listens to row taps; if not, a row tap lands on the row's own button.</summary>
+        static bool HearsRowTaps(ListView lv) => new[] { "ItemTapped", "ItemSelected" }.Any(n =>
+            typeof(ListView).GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(lv) != null);
 
         void Back()
         {
