@@ -9,7 +9,7 @@ namespace belvivex.Tests
 {
     public class PoolsMachineTests
     {
-        // The seed's "Maquina" account: id 2, 500 coins.
+        // The seed's "Maquina" account has 500 coins.
         static void LogIn(AppHarness app)
         {
             app.WaitForPage("Main");
@@ -41,8 +41,10 @@ namespace belvivex.Tests
             }
         }
 
+        static Server.Account Me(AppHarness app) => app.Store.AccountByEmail("maquina@quiniela.test");
+
         static Server.Endpoints.MachinePool[] Pools(AppHarness app) =>
-            app.Store.MachinePools.Where(p => p.UserId == 2 && p.RoundId == 17).OrderBy(p => p.Numero).ToArray();
+            app.Store.MachinePools.Where(p => p.UserId == Me(app).Id && p.RoundId == 17).OrderBy(p => p.Numero).ToArray();
 
         [Fact]
         public void Two_pools_are_bought_with_their_stakes_and_a_stake_over_the_balance_is_refused()
@@ -56,7 +58,7 @@ namespace belvivex.Tests
             app.Run("tap +");
             Buy(app, 5, "Quiniela 2");
             Assert.Equal(new[] { (0, 100), (1, 150) }, Pools(app).Select(p => (p.Numero, p.Stake)));
-            Assert.Equal(250, app.Store.AccountById(2).Coins);
+            Assert.Equal(250, Me(app).Coins);
 
             app.Run("back");
             app.WaitFor("[1] Quiniela 2 | 150Kini | Ver");
@@ -68,7 +70,7 @@ namespace belvivex.Tests
             WaitPrinted(app, "No tienes Kinis");
             Assert.Contains("lbCoins: Entry \"300\"", app.WaitForPage("TransparentPVM"));
             Assert.Equal(2, Pools(app).Length);
-            Assert.Equal(250, app.Store.AccountById(2).Coins);
+            Assert.Equal(250, Me(app).Coins);
         }
 
         [Fact]
