@@ -34,6 +34,10 @@ namespace belvivex.Tests
         /// <summary>Starts the server (seeded from dataFile, default its server-data.json) and the app on a phone.</summary>
         public AppHarness(string dataFile = null, string appVersion = "1.0")
         {
+            // Pages of earlier tests' apps stay subscribed to the global MessagingCenter until collected.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
             Server = PoolsServer.Create("http://127.0.0.1:0", dataFile, appVersion);
             Server.Start();
             ServerUrl = Server.BoundUrl();

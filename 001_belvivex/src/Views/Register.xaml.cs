@@ -133,7 +133,7 @@ namespace belvivex.Views
                         // page itself, and Login is then pushed in its place.
                         await Navigation.PopPopupAsync(true);
                         await Navigation.PopModalAsync();
-                        await Navigation.PushModalAsync(new Login());
+                        await Application.Current.MainPage.Navigation.PushModalAsync(new Login());
 
                         var toastNotificator = DependencyService.Get<IToastNotificator>();
                         var options = new NotificationOptions()
