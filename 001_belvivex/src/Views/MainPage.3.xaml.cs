@@ -556,27 +556,6 @@ namespace belvivex.Views
 
         }
 
-		private async void statusModeOnTap()
-		{
-			Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Calendar))) { BarTextColor = Color.White };
-			Settings.ON_BACK_PAGE = 1;
-			IsPresented = false;
-		}
-
-		private async void proResultsOnTap()
-		{
-			Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Results))) { BarTextColor = Color.White };
-			Settings.ON_BACK_PAGE = 1;
-			IsPresented = false;
-		}
-
-		private async void payModeOnTap()
-		{
-			Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Positions))) { BarTextColor = Color.White };
-			Settings.ON_BACK_PAGE = 1;
-			IsPresented = false;
-		}
-
 		private async void openSubmitFromHome()
 		{
 			if (isLoggedIn)

@@ -56,6 +56,27 @@ namespace belvivex.Views
 
 		//Evento de navegacion del Sub Menu Porra PRO
 
+		private async void statusModeOnTap()
+		{
+			Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Calendar))) { BarTextColor = Color.White };
+			Settings.ON_BACK_PAGE = 1;
+			IsPresented = false;
+		}
+
+		private async void proResultsOnTap()
+		{
+			Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Results))) { BarTextColor = Color.White };
+			Settings.ON_BACK_PAGE = 1;
+			IsPresented = false;
+		}
+
+		private async void payModeOnTap()
+		{
+			Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Positions))) { BarTextColor = Color.White };
+			Settings.ON_BACK_PAGE = 1;
+			IsPresented = false;
+		}
+
 		private async void mundialProOnTap()
 		{
 			await DisplayAlert("Mundial Rusia", "No te pierdas ningún partido del Mundial Rusia 2018 y sé un verdadero BelbenixFan.", "Ok");

@@ -246,6 +246,30 @@ namespace belvivex.Views
 
                 slLigaMx.GestureRecognizers.Add(gLigaMx);
 
+                var gSubLigaMxCalendar = new TapGestureRecognizer();
+                gSubLigaMxCalendar.Tapped += (s, e) =>
+                {
+                    statusModeOnTap();
+                };
+
+                slSubLigaMxCalendar.GestureRecognizers.Add(gSubLigaMxCalendar);
+
+                var gSubLigaMxResults = new TapGestureRecognizer();
+                gSubLigaMxResults.Tapped += (s, e) =>
+                {
+                    proResultsOnTap();
+                };
+
+                slSubLigaMxResults.GestureRecognizers.Add(gSubLigaMxResults);
+
+                var gSubLigaMxPositions = new TapGestureRecognizer();
+                gSubLigaMxPositions.Tapped += (s, e) =>
+                {
+                    payModeOnTap();
+                };
+
+                slSubLigaMxPositions.GestureRecognizers.Add(gSubLigaMxPositions);
+
                 btnInfoLigaMx.Clicked += (s, e) =>
                 {
                     mundialProOnTap();
