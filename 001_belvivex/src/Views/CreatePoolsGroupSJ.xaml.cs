@@ -615,12 +615,13 @@ namespace belvivex.Views
 					CreatePPr.jornada18PPr = jornada18;
 					CreatePPr.jornada19PPr = jornada19;
 					CreatePPr.jornada20PPr = jornada20;
-					// This modal is popped first and TPListOfFriends is then pushed, both awaited
-					// in order. The friends list therefore takes the place of this page rather
-					// than stacking on top of it. If either step throws, the catch shows the
-					// generic alert. The copied flags are still kept, because they were set before
-					// navigation.
-					await Navigation.PopModalAsync();
+					// This modal is popped first and TPListOfFriends is then pushed. The pop is not
+					// awaited (as in CreatePoolsGroup): once it ends this page is no longer in the
+					// app's navigation, and a push from it would not show. The friends list
+					// therefore takes the place of this page rather than stacking on top of it. If
+					// either step throws, the catch shows the generic alert. The copied flags are
+					// still kept, because they were set before navigation.
+					Navigation.PopModalAsync();
 					await Navigation.PushModalAsync(new TPListOfFriends());
 				}
 				catch

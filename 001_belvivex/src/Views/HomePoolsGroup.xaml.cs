@@ -39,6 +39,7 @@ namespace belvivex.Views
                 email = Xamarin.Forms.Application.Current.Properties[Settings.EMAIL_SHARED_PREF];
                 id = Convert.ToInt16(Xamarin.Forms.Application.Current.Properties[Settings.ID_SHARED_PREF]);
                 btnNew.Clicked += btnNew_Clicked;
+                btnSolicitud.Clicked += BtnSolicitud_Clicked;
 
                 TapGestureRecognizer tapImgBtnSolicitud = new TapGestureRecognizer();
                 tapImgBtnSolicitud.Tapped += async (s, e) =>

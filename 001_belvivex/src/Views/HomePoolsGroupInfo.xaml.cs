@@ -229,7 +229,7 @@ namespace belvivex.Views
 
                             if (Device.OS == TargetPlatform.Android)
                             {
-                                await Navigation.PopModalAsync();
+                                await Navigation.PopAsync();
                             }
                             if (Device.OS == TargetPlatform.iOS)
                             {
@@ -281,7 +281,7 @@ namespace belvivex.Views
 
                         if (Device.OS == TargetPlatform.Android)
                         {
-                            await Navigation.PopModalAsync();
+                            await Navigation.PopAsync();
                         }
                         if (Device.OS == TargetPlatform.iOS)
                         {

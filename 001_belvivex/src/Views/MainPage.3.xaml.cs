@@ -527,35 +527,6 @@ namespace belvivex.Views
 
         }
 
-        private async void Pools()
-        {
-
-            if (isLoggedIn)
-            {
-
-                if (click == 0)
-                {
-                    click = click + 1;
-                    this.Detail = new NavigationPage(new HomePoolsGroup()) { BarTextColor = Color.White };
-                    this.IsPresented = false;
-                    Settings.ON_BACK_PAGE = 1;
-                    click = 0;
-                }
-                else
-                {
-                    if (Device.OS == TargetPlatform.iOS) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
-                    if (Device.OS == TargetPlatform.Android) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
-                }
-
-            }
-            else
-            {
-                await this.Navigation.PushModalAsync(new Login());
-            }
-
-
-        }
-
 		private async void statusModeOnTap()
 		{
 			Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(Calendar))) { BarTextColor = Color.White };

@@ -56,6 +56,35 @@ namespace belvivex.Views
             await DisplayAlert("Vaxal Play", "Haz crecer tus kinis jugando con VAXAL PLAY, pronostica que equipos ganarán creando quinielas y demuestra tu pasión por el fútbol.", "Ok");
         }
 
+        private async void Pools()
+        {
+
+            if (isLoggedIn)
+            {
+
+                if (click == 0)
+                {
+                    click = click + 1;
+                    this.Detail = new NavigationPage(new HomePoolsGroup()) { BarTextColor = Color.White };
+                    this.IsPresented = false;
+                    Settings.ON_BACK_PAGE = 1;
+                    click = 0;
+                }
+                else
+                {
+                    if (Device.OS == TargetPlatform.iOS) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+                    if (Device.OS == TargetPlatform.Android) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+                }
+
+            }
+            else
+            {
+                await this.Navigation.PushModalAsync(new Login());
+            }
+
+
+        }
+
         private async void InfoGroup()
         {
             await DisplayAlert("Vaxal Grupal", "No esperes más y comparte con tus amigos, la pasión del fútbol pronosticando que equipo ganara, comparte y comienza a jugar.", "Ok");

@@ -269,6 +269,14 @@ namespace belvivex.Views
                     InfoPlay();
                 };
 
+                var gBelbenixGroup = new TapGestureRecognizer();
+                gBelbenixGroup.Tapped += (s, e) =>
+                {
+                    Pools();
+                };
+
+                slBelbenixGroup.GestureRecognizers.Add(gBelbenixGroup);
+
                 btnInfoBelbenixGroup.Clicked += (s, e) =>
                 {
                     InfoGroup();

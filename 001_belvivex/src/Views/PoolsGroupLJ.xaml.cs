@@ -129,12 +129,12 @@ namespace belvivex.Views
                  
                     if (idUsuario_id == id)
                     {
-                        await Navigation.PushModalAsync(new PoolsGroup(room, idUsuario_crear, jornada.numberJornada));
+                        // waits for PoolsGroup: await Navigation.PushModalAsync(new PoolsGroup(room, idUsuario_crear, jornada.numberJornada));
                     }
 
                     else
                     {
-                            await Navigation.PushModalAsync(new PoolsGroupSee(room, idUsuario_crear, idUsuario_id,jornada.numberJornada));
+                            // waits for PoolsGroupSee: await Navigation.PushModalAsync(new PoolsGroupSee(room, idUsuario_crear, idUsuario_id,jornada.numberJornada));
 
                 }
 
@@ -160,12 +160,12 @@ namespace belvivex.Views
 
                 if (idUsuario_id == id)
                 {
-                    await Navigation.PushModalAsync(new PoolsGroup(room, idUsuario_crear, jor));
+                    // waits for PoolsGroup: await Navigation.PushModalAsync(new PoolsGroup(room, idUsuario_crear, jor));
                 }
 
                 else
                 {
-                    await Navigation.PushModalAsync(new PoolsGroupSee(room, idUsuario_crear, idUsuario_id, jor));
+                    // waits for PoolsGroupSee: await Navigation.PushModalAsync(new PoolsGroupSee(room, idUsuario_crear, idUsuario_id, jor));
                 }
         }
 
