@@ -354,6 +354,8 @@ namespace PhoneHost
             tools.AddRange(page.ToolbarItems);
             if (page is IPageContainer<Page> container && !(page is FlyoutPage) && container.CurrentPage != null)
             {
+                if (page is MultiPage<Page> tabs) // tap a tab by its title
+                    sb.Append(indent).Append("tabs: ").AppendLine(string.Join(" ", tabs.Children.Select(t => "[" + t.Title + (t == tabs.CurrentPage ? "*]" : "]"))));
                 ShowPage(sb, container.CurrentPage, role, kind, indent, tools, listed);
                 return;
             }
@@ -394,6 +396,7 @@ namespace PhoneHost
             foreach (var page in pages)
             {
                 foreach (var t in page.ToolbarItems) if (string.Equals(t.Text?.Trim(), name, StringComparison.OrdinalIgnoreCase)) byText.Add(t);
+                if (page is MultiPage<Page> tabs) byText.AddRange(tabs.Children.Where(t => string.Equals(t.Title?.Trim(), name, StringComparison.OrdinalIgnoreCase)));
                 foreach (var e in Screen.Tree(page))
                     if (!(e is Page) && string.Equals(Screen.TextOf(e)?.Trim(), name, StringComparison.OrdinalIgnoreCase)
                         && (!(e is VisualElement ve) || Screen.IsShown(ve))) byText.Add(e);
@@ -424,6 +427,7 @@ namespace PhoneHost
                 case Button b: b.SendPressed(); b.SendReleased(); b.SendClicked(); return;
                 case ImageButton ib: ib.SendPressed(); ib.SendReleased(); ib.SendClicked(); return;
                 case MenuItem mi: ((IMenuItemController)mi).Activate(); return;
+                case Page tab when tab.Parent is MultiPage<Page> tabs: tabs.CurrentPage = tab; return;
                 case Switch _:
                 case CheckBox _: Toggle(name); return;
             }

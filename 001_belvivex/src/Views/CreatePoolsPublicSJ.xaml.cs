@@ -2,7 +2,7 @@
  * Builds the matchday-selection step of creating a public pool. The constructor reads the user's
  * stored name, email, id and photo, gives each of the 17 round buttons a handler that flips a 0/1
  * flag in jornada1–jornada17, and disables the buttons for rounds 1–15 whose FQ deadline in
- * Settings has already passed. Tapping btnNext runs BtnNext_Clicked, which needs at least one flag
+ * Settings has already passed, and those of rounds 16–17. Tapping btnNext runs BtnNext_Clicked, which needs at least one flag
  * set. It posts the flags with the user and CreatePPu pool values as a form to Settings.PUBLIC,
  * copies a successful reply into CreatePPuRequest, and replaces this modal page with
  * TPListOfFriends. OnSizeAllocated shrinks the grid cells on narrow screens.
@@ -458,6 +458,9 @@ namespace belvivex.Views
                 {
                     btnJ15.IsEnabled = false;
                 }
+                // A public pool's picks page (PoolsPublic) has rounds 1–15 only, so 16 and 17 are not offered.
+                btnJ16.IsEnabled = false;
+                btnJ17.IsEnabled = false;
             }
             catch
             {

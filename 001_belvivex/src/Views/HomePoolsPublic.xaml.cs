@@ -6,7 +6,6 @@ using System.Net.Http;
 using Newtonsoft.Json;
 using belvivex.Models;
 using belvivex.Controllers;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 
 namespace belvivex.Views
 {

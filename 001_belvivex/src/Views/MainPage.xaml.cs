@@ -282,6 +282,21 @@ namespace belvivex.Views
                     InfoGroup();
                 };
 
+                var gBelbenixPublic = new TapGestureRecognizer();
+                gBelbenixPublic.Tapped += async (s, e) =>
+                {
+                    if (!isLoggedIn)
+                    {
+                        await Navigation.PushModalAsync(new Login());
+                        return;
+                    }
+                    Detail = new NavigationPage(new TPPoolsPublic()) { BarTextColor = Color.White };
+                    Settings.ON_BACK_PAGE = 1;
+                    IsPresented = false;
+                };
+
+                slBelbenixPublic.GestureRecognizers.Add(gBelbenixPublic);
+
                 var gFaceook = new TapGestureRecognizer();
                 gFaceook.Tapped += (s, e) =>
                 {

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using belvivex.Controllers;
 using belvivex.Models;
 using Newtonsoft.Json;
@@ -12,7 +13,7 @@ namespace belvivex.Views
     public partial class PoolsPublic : ContentPage
     {
        
-        private async void btnSave_Clicked(object sender, EventArgs e)
+        private async Task jornada8_1_update()
         {
             try
             {
@@ -105,7 +106,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void loadResults()
+        private async void jornada8_1_loadResult()
         {
             try
             {
@@ -197,7 +198,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void btnSave2_Clicked(object sender, EventArgs e)
+        private async Task jornada9_0()
         {
             try
             {
@@ -290,7 +291,7 @@ namespace belvivex.Views
                 }
             }
         }
-        private async void loadPools2()
+        private async void jornada9_1()
         {
             try
             {

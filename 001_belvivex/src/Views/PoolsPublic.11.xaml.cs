@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using belvivex.Controllers;
 using belvivex.Models;
 using Newtonsoft.Json;
@@ -17,7 +18,7 @@ namespace belvivex.Views
 		//===========================================================================================================
 		//Guarda la quiniela actualmente
 
-		private async void saveMatches()
+		private async Task jornada9_1_update()
 		{
 
 			foreach (Partido partido in loadMatches.partidos)
@@ -138,7 +139,7 @@ namespace belvivex.Views
 
 		//===========================================================================================================
 		// Carga los resultados
-		private async void loadResults()
+		private async void jornada9_1_loadResult()
 		{
 
 			btnDetail.IsVisible = true;
@@ -257,7 +258,7 @@ namespace belvivex.Views
 
 		//===========================================================================================================
 		//Carga las quinielas
-		private async void loadMatch()
+		private async void jornada10_1()
         {
 			try
 			{
@@ -498,7 +499,7 @@ namespace belvivex.Views
 		//===========================================================================================================
 		//Guarda la quiniela actualmente
 
-		private async void saveMatch()
+		private async Task jornada10_0()
         {
 
 			foreach (Partido partido in loadMatches.partidos)

@@ -1,7 +1,6 @@
+using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using belvivex.Audit;
-using belvivex.Login;
 using belvivex.Models;
 using Acr.UserDialogs;
 using Plugin.Share;
@@ -16,7 +15,7 @@ namespace belvivex.Views
 {
     public partial class PoolsPublic : ContentPage
     {
-        private async void SaveV1()
+        private async Task jornada10_1_update()
         {
             try
             {
@@ -111,7 +110,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void PoolsResults()
+        private async void jornada10_1_loadResult()
         {
             try
             {
@@ -204,7 +203,7 @@ namespace belvivex.Views
             { }
         }
 
-        private async void SaveV2()
+        private async Task jornada11_0()
         {
             try
             {
@@ -299,7 +298,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void LoadPools()
+        private async void jornada11_1()
         {
             try
             {

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -12,7 +13,7 @@ namespace belvivex.Views
     public partial class PoolsPublic : ContentPage
     {
         
-        async void ActionSave()
+        async Task jornada12_1_update()
         {
             foreach (var partido in loadMatches.partidos)
             {
@@ -95,7 +96,7 @@ namespace belvivex.Views
             }
         }
 
-        async void ActionLoadLast()
+        async void jornada13_1()
         {
             Uri uriPool = new Uri(Settings.PUBLIC);
             var content = new FormUrlEncodedContent(new[]
@@ -298,7 +299,7 @@ namespace belvivex.Views
         }
 
         //Guardar resultados
-        async void ActionSave2()
+        async Task jornada13_0()
         {
             foreach (var partido in loadMatches.partidos)
             {
@@ -384,7 +385,7 @@ namespace belvivex.Views
             }
         }
 
-        async void ActionLoadResult()
+        async void jornada12_1_loadResult()
         {
             btnDetail.IsVisible = true;
             slPools.IsVisible = false;

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using belvivex.Controllers;
@@ -14,7 +15,7 @@ namespace belvivex.Views
     public partial class PoolsPublic : ContentPage
     {
         
-        public async void saveHttpRequestWeek13()
+        public async Task jornada13_1_update()
         {
             try
             {
@@ -108,7 +109,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void loadhttpRequestResultWeek13()
+        public async void jornada13_1_loadResult()
         {
 
             try
@@ -216,7 +217,7 @@ namespace belvivex.Views
 
         }
 
-        public async void saveHttpRequestWeek14()
+        public async Task jornada14_0()
         {
 
             try
@@ -311,7 +312,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void loadhttpRequestExistWeek14()
+        public async void jornada14_1()
         {
 
             try

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -13,7 +14,7 @@ namespace belvivex.Views
 {
     public partial class PoolsPublic : ContentPage
     {
-        private async void UpdatePoolsJornada14()
+        private async Task jornada14_1_update()
         {
             try
             {
@@ -106,7 +107,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void LoadResultJornada14()
+        private async void jornada14_1_loadResult()
         {
             try
             {
@@ -200,7 +201,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void SavePoolsJornada15()
+        private async Task jornada15_0()
         {
             try
             {
@@ -293,7 +294,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void LoadPoolsJornada15()
+        private async void jornada15_1()
         {
             try
             {

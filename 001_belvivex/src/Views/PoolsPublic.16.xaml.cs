@@ -1,5 +1,5 @@
+using System.Threading.Tasks;
 using belvivex.Controllers;
-using belvivex.Helpers;
 using belvivex.Models;
 using Newtonsoft.Json;
 using Plugin.Connectivity;
@@ -14,7 +14,7 @@ namespace belvivex.Views
 {
     public partial class PoolsPublic : ContentPage
     {
-        async void saveUpdatePublicPool()
+        async Task jornada15_1_update()
         {
             try
             {
@@ -119,7 +119,7 @@ namespace belvivex.Views
             }
         }
 
-        async void checkPublicPool()
+        async void jornada15_1_loadResult()
         {
             try
             {

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 
@@ -12,7 +13,7 @@ namespace belvivex.Views
 {
     public partial class PoolsPublic : ContentPage
     {
-        private async void btnReSave_Clicked(object sender, EventArgs e)
+        private async Task jornada11_1_update()
         {
             try
             {
@@ -120,7 +121,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void  CheckResult()
+        private async void jornada11_1_loadResult()
         {
             try
             {
@@ -248,7 +249,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void  btnSend_Clicked(object sender, EventArgs e)
+        private async Task jornada12_0()
 		{
             try
             {
@@ -358,7 +359,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void ChkLoadPoolExist()
+        private async void jornada12_1()
         {
 
             try

@@ -172,27 +172,27 @@ namespace belvivex.Views
                 this.matches = this.loadMatches.partidos.Count;
 
                 // These checks only ever set rows visible and never hide one, so a row's
-                // visibility otherwise keeps its earlier state. Only the counts 1, 2, 3, 4 and 8
-                // change anything; any other count, 0 included, leaves every row as it was.
-                if (this.matches == 1)
+                // visibility otherwise keeps its earlier state. Each count from 1 to 8 shows
+                // that many rows; a count of 0 leaves every row as it was.
+                if (this.matches >= 1)
                 {
                     this.slP1.IsVisible = true;
                 }
 
-                if (this.matches == 2)
+                if (this.matches >= 2)
                 {
                     this.slP1.IsVisible = true;
                     this.slP2.IsVisible = true;
                 }
 
-                if (this.matches == 3)
+                if (this.matches >= 3)
                 {
                     this.slP1.IsVisible = true;
                     this.slP2.IsVisible = true;
                     this.slP3.IsVisible = true;
                 }
 
-                if (this.matches == 4)
+                if (this.matches >= 4)
                 {
                     this.slP1.IsVisible = true;
                     this.slP2.IsVisible = true;
@@ -200,18 +200,18 @@ namespace belvivex.Views
                     this.slP4.IsVisible = true;
                 }
 
-                // With 8 matches, all eight rows slP1 to slP8 are shown, which matches the eight
-                // slots the round branches fill.
-                if (this.matches == 8)
+                // From 5 matches on, rows 5 to 8 follow the count, up to the eight slots the
+                // round branches fill.
+                if (this.matches >= 5)
                 {
                     this.slP1.IsVisible = true;
                     this.slP2.IsVisible = true;
                     this.slP3.IsVisible = true;
                     this.slP4.IsVisible = true;
                     this.slP5.IsVisible = true;
-                    this.slP6.IsVisible = true;
-                    this.slP7.IsVisible = true;
-                    this.slP8.IsVisible = true;
+                    this.slP6.IsVisible = this.matches >= 6;
+                    this.slP7.IsVisible = this.matches >= 7;
+                    this.slP8.IsVisible = this.matches >= 8;
                 }
 
                 // The second request identifies the user, the round, the room and the

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using belvivex.Controllers;
 using belvivex.Models;
 using Newtonsoft.Json;
@@ -21,164 +22,164 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada1_0();
+                        await jornada1_0();
                     } else
                     {
-                        jornada1_1_update();
+                        await jornada1_1_update();
                     }
                 }
                 if (jornada == 2)
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada2_0();
+                        await jornada2_0();
                     }
                     else
                     {
-                        jornada2_1_update();
+                        await jornada2_1_update();
                     }
                 }
                 if (jornada == 3)
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada3_0();
+                        await jornada3_0();
                     }
                     else
                     {
-                        jornada3_1_update();
+                        await jornada3_1_update();
                     }
                 }
                 if (jornada == 4)
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada4_0();
+                        await jornada4_0();
                     }
                     else
                     {
-                        jornada4_1_update();
+                        await jornada4_1_update();
                     }
                 }
                 if (jornada == 5)
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada5_0();
+                        await jornada5_0();
                     }
                     else
                     {
-                        jornada5_1_update();
+                        await jornada5_1_update();
                     }
                 }
                 if (jornada == 6)
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada6_0();
+                        await jornada6_0();
                     }
                     else
                     {
-                        jornada6_1_update();
+                        await jornada6_1_update();
                     }
                 }
                 if (jornada == 7)
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada7_0();
+                        await jornada7_0();
                     }
                     else
                     {
-                        jornada7_1_update();
+                        await jornada7_1_update();
                     }
                 }
                 if (jornada == 8)
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada8_0();
+                        await jornada8_0();
                     }
                     else
                     {
-                        jornada8_1_update();
+                        await jornada8_1_update();
                     }
                 }
                 if (jornada == 9)
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada9_0();
+                        await jornada9_0();
                     }
                     else
                     {
-                        jornada9_1_update();
+                        await jornada9_1_update();
                     }
                 }
                 if (jornada == 10)
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada10_0();
+                        await jornada10_0();
                     }
                     else
                     {
-                        jornada10_1_update();
+                        await jornada10_1_update();
                     }
                 }
                 if (jornada == 11)
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada11_0();
+                        await jornada11_0();
                     }
                     else
                     {
-                        jornada11_1_update();
+                        await jornada11_1_update();
                     }
                 }
                 if (jornada == 12)
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada12_0();
+                        await jornada12_0();
                     }
                     else
                     {
-                        jornada12_1_update();
+                        await jornada12_1_update();
                     }
                 }
                 if (jornada == 13)
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada13_0();
+                        await jornada13_0();
                     }
                     else
                     {
-                        jornada13_1_update();
+                        await jornada13_1_update();
                     }
                 }
                 if (jornada == 14)
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada14_0();
+                        await jornada14_0();
                     }
                     else
                     {
-                        jornada14_1_update();
+                        await jornada14_1_update();
                     }
                 }
                 if (jornada == 15)
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada15_0();
+                        await jornada15_0();
                     }
                     else
                     {
-                        jornada15_1_update();
+                        await jornada15_1_update();
                     }
                 }
 
@@ -199,7 +200,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void savePoolsPublic()
+        private async Task jornada1_0()
         {
             try
             {
@@ -275,7 +276,7 @@ namespace belvivex.Views
 
         HttpClient clientLoadPoolsExist = new HttpClient();
 
-        private async void loadPools()
+        private async void jornada1_1()
         {
             try
             {

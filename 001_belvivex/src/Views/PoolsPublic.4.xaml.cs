@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -16,7 +17,7 @@ namespace belvivex.Views
 {
     public partial class PoolsPublic : ContentPage
     {
-        private async void saveQuiniela(object sender, EventArgs e)
+        private async Task jornada1_1_update()
         {
             try
             {
@@ -149,7 +150,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void goLoadResult()
+        private async void jornada1_1_loadResult()
         {
             try
             {
@@ -266,7 +267,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void getQuinielaP()
+        private async void jornada2_1()
         {
             try
             {
@@ -500,7 +501,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void saveQuinielaP(object sender, EventArgs e)
+        private async Task jornada2_0()
         {
             try
             {

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;using Xamarin.Forms;
@@ -11,7 +12,7 @@ namespace belvivex.Views
 {
 	public partial class PoolsPublic : ContentPage
 	{
-        public async void sendPool()
+        public async Task jornada2_1_update()
         {
           
 
@@ -108,7 +109,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void loadResult()
+        public async void jornada2_1_loadResult()
         {
             try
             {
@@ -208,7 +209,7 @@ namespace belvivex.Views
               
             }
         }
-        public async void sendPool2()
+        public async Task jornada3_0()
         {
 
 
@@ -301,7 +302,7 @@ namespace belvivex.Views
                 }
             }
         }
-        public async void loadPool2()
+        public async void jornada3_1()
         {
             try
             {

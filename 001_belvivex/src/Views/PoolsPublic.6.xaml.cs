@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -9,11 +10,10 @@ using belvivex.Models;
 
 namespace belvivex.Views
 {
-    [XamlFilePath("/Users/developer/Desktop/belvivex mundial pro/belvivex/belvivex/Views/PoolsPublic.xaml")]
     public partial class PoolsPublic : ContentPage
     {
 
-        private async void SavePoolsPublic_Clicked(System.Object sender, System.EventArgs e)
+        private async Task jornada4_1_update()
         {
            try
             {
@@ -103,7 +103,7 @@ namespace belvivex.Views
 
         }
 
-        private async void LoadResult()
+        private async void jornada4_1_loadResult()
         {
           try
             {
@@ -198,7 +198,7 @@ namespace belvivex.Views
 
             }
         }
-        private async void SaveUpdatePools()
+        private async Task jornada5_0()
         {
           try
             {
@@ -284,7 +284,7 @@ namespace belvivex.Views
                 #endregion
             }
         }
-        private async void LoadPools()
+        private async void jornada5_1()
         {
            try
             {

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -9,7 +10,7 @@ namespace belvivex.Views
 {
     public partial class PoolsPublic : ContentPage
     {
-        private async void Predictions()
+        private async Task jornada6_0()
         {
             try
             {
@@ -100,7 +101,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void UpdatePredictions()
+        private async Task jornada5_1_update()
         {
             try
             {
@@ -192,7 +193,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void LoadResult()
+        private async void jornada5_1_loadResult()
         {
             try
             {
@@ -291,7 +292,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void LoadPools()
+        private async void jornada6_1()
         {
             try
             {

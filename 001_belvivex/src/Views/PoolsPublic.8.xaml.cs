@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -13,7 +14,7 @@ namespace belvivex.Views
 {
     public partial class PoolsPublic : ContentPage
     {
-        public async void SavePoolsPublic ()
+        public async Task jornada6_1_update()
         {
 
             try {
@@ -96,7 +97,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void SetResult()
+        public async void jornada6_1_loadResult()
         {
             try
             {
@@ -192,7 +193,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void SaveNewPoolsPublic ()
+        public async Task jornada7_0()
         {
 
             try {
@@ -273,7 +274,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void LoadPools()
+        public async void jornada7_1()
         {
 
 

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 
 using Xamarin.Forms;
@@ -12,7 +13,7 @@ namespace belvivex.Views
 {
 	public partial class PoolsPublic : ContentPage
 	{
-		public async void quinielaPublic()
+		public async Task jornada7_1_update()
 		{
             var client = new HttpClient();
 
@@ -106,7 +107,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void quinielaLoadResults()
+        public async void jornada7_1_loadResult()
         {
             try
             {
@@ -205,7 +206,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void quinielaLoad()
+        public async Task jornada8_0()
         {
             var client = new HttpClient();
 
@@ -299,7 +300,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void quinielaLoadPoolsExist()
+        public async void jornada8_1()
         {
             try
             {

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
@@ -7,7 +8,6 @@ using Plugin.FilePicker.Abstractions;
 using System.Net.Http;
 using Rg.Plugins.Popup.Services;
 using belvivex.Models;
-using belvivex.ViewModels;
 using Plugin.Toasts;
 using Toasts.Forms.Plugin.Abstractions;
 using Plugin.Share;
@@ -21,7 +21,68 @@ namespace belvivex.Views
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PoolsPublic : ContentPage
 	{
-		private async void savePools() 
+		int id, room, idUsuario_crear, jornada, matches;
+		HttpClient clientLoadMatches, clientExistPools, clientLoadResult;
+		LoadMatches loadMatches;
+		string poolsExist, dateNext;
+		string idPartidoP1, idPartidoP2, idPartidoP3, idPartidoP4, idPartidoP5, idPartidoP6, idPartidoP7, idPartidoP8;
+		string selectionP1, selectionP2, selectionP3, selectionP4, selectionP5, selectionP6, selectionP7, selectionP8;
+		bool blLP1, blEP1, blVP1, blLP2, blEP2, blVP2, blLP3, blEP3, blVP3, blLP4, blEP4, blVP4;
+		bool blLP5, blEP5, blVP5, blLP6, blEP6, blVP6, blLP7, blEP7, blVP7, blLP8, blEP8, blVP8;
+
+		public PoolsPublic(int idUsuario_crear, int room, int jornada)
+		{
+			InitializeComponent();
+
+			id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+			this.idUsuario_crear = idUsuario_crear;
+			this.room = room;
+			this.jornada = jornada;
+
+			clientLoadMatches = new HttpClient();
+			clientExistPools = new HttpClient();
+			clientLoadResult = new HttpClient();
+
+			btnSave.Clicked += Save_Clicked;
+
+			AddPicks(localP1, empateP1, visitanteP1, v => { selectionP1 = v; blLP1 = v == "local"; blEP1 = v == "empate"; blVP1 = v == "visitante"; });
+			AddPicks(localP2, empateP2, visitanteP2, v => { selectionP2 = v; blLP2 = v == "local"; blEP2 = v == "empate"; blVP2 = v == "visitante"; });
+			AddPicks(localP3, empateP3, visitanteP3, v => { selectionP3 = v; blLP3 = v == "local"; blEP3 = v == "empate"; blVP3 = v == "visitante"; });
+			AddPicks(localP4, empateP4, visitanteP4, v => { selectionP4 = v; blLP4 = v == "local"; blEP4 = v == "empate"; blVP4 = v == "visitante"; });
+			AddPicks(localP5, empateP5, visitanteP5, v => { selectionP5 = v; blLP5 = v == "local"; blEP5 = v == "empate"; blVP5 = v == "visitante"; });
+			AddPicks(localP6, empateP6, visitanteP6, v => { selectionP6 = v; blLP6 = v == "local"; blEP6 = v == "empate"; blVP6 = v == "visitante"; });
+			AddPicks(localP7, empateP7, visitanteP7, v => { selectionP7 = v; blLP7 = v == "local"; blEP7 = v == "empate"; blVP7 = v == "visitante"; });
+			AddPicks(localP8, empateP8, visitanteP8, v => { selectionP8 = v; blLP8 = v == "local"; blEP8 = v == "empate"; blVP8 = v == "visitante"; });
+
+			PoolsLoad();
+		}
+
+		// The three outcome images of a match work as a single-choice group: the tapped one shows
+		// Checked.png and the other two Unchecked.png.
+		void AddPicks(Image local, Image empate, Image visitante, Action<string> select)
+		{
+			foreach (var pick in new[] { new { image = local, value = "local" }, new { image = empate, value = "empate" }, new { image = visitante, value = "visitante" } })
+			{
+				var tap = new TapGestureRecognizer();
+				tap.Tapped += (s, e) =>
+				{
+					select(pick.value);
+					local.Source = pick.value == "local" ? "Checked.png" : "Unchecked.png";
+					empate.Source = pick.value == "empate" ? "Checked.png" : "Unchecked.png";
+					visitante.Source = pick.value == "visitante" ? "Checked.png" : "Unchecked.png";
+				};
+				pick.image.GestureRecognizers.Add(tap);
+			}
+		}
+
+		// btnDetail appears once the round's result is loaded: it shows the results tab.
+		void LoadDetailReferal(object sender, EventArgs e)
+		{
+			slResult.IsVisible = true;
+			tabsPools.SelectedIndex = 1;
+		}
+
+		private async Task jornada3_1_update()
 		{
 			try
 			{
@@ -115,7 +176,7 @@ namespace belvivex.Views
 			}
 		}
 
-		private async void loadResult()
+		private async void jornada3_1_loadResult()
 		{
 			try
 			{
@@ -210,7 +271,7 @@ namespace belvivex.Views
 
 		//----------JORNADA 4 INICIO
 
-		private async void savePoolsPublic()
+		private async Task jornada4_0()
 		{
 			try
 			{
@@ -304,7 +365,7 @@ namespace belvivex.Views
 			}
 		}
 
-		private async void loadPoolsExist() 
+		private async void jornada4_1()
 		{
 			try
 			{

@@ -1,7 +1,7 @@
 /*
  * The friend picker that finishes a pool's creation (opened from CreatePoolsGroupSJ): a tabbed page
  * whose tabs send the invitations; WhereGoFriends.whereGoFriends tells which pool is being created
- * (2: a group pool).
+ * (1: a public pool, 2: a group pool).
  */
 using belvivex.Models;
 using Xamarin.Forms;
@@ -17,6 +17,8 @@ namespace belvivex.Views
             InitializeComponent();
             if (WhereGoFriends.whereGoFriends == 2)
                 Children.Add(new CreatePoolsGroupFriends());
+            if (WhereGoFriends.whereGoFriends == 1)
+                Children.Add(new CreatePoolsPublicFriends());
         }
     }
 }
