@@ -62,5 +62,56 @@ namespace belvivex.Tests
                         .Select(i => app.Store.AccountById(i.UserId).Email).OrderBy(e => e));
             }
         }
+
+        /// <summary>Carla's group "Amigos" (rounds 17 and 18, stake 100) with Beto and Dani invited, made on the server.</summary>
+        static PoolGroup SeedGroup(AppHarness app, bool accepted = false)
+        {
+            lock (app.Store.Sync)
+            {
+                var store = app.Store;
+                var g = store.AddGroup(store.AccountByEmail("carla@quiniela.test"), "Amigos", 2, 100, new[] { 17, 18 });
+                foreach (var email in new[] { "beto@quiniela.test", "dani@quiniela.test" })
+                {
+                    var i = store.InviteToGroup(g, store.AccountByEmail(email).Id);
+                    if (accepted) { i.Status = GroupInviteStatus.Accepted; g.Members.Add(i.UserId); }
+                }
+                return g;
+            }
+        }
+
+        [Fact]
+        public void A_friend_accepts_the_invitation_and_another_declines_it()
+        {
+            using var app = new AppHarness();
+            var g = SeedGroup(app);
+            LogIn(app, "beto@quiniela.test", "beto");
+            OpenGroups(app);
+            Assert.Contains("btnSolicitud: ButtonNormal \"1\"", app.Show());
+            app.Run("tap imgBtnSolicitud");
+            Assert.Contains("[0] Amigos | Recompensa: 1er = 80% y 2do = 20% | Coins: 100 | Creado: Carla", app.WaitFor("[0] Amigos"));
+            app.Run("item lvRequest 0");
+            Assert.Contains("lbJornada18: Label \"Jornada 18\"", app.WaitForPage("TransparentRIGroup"));
+            app.Run("tap btnYes");
+            app.WaitFor("[0] Amigos | >");
+
+            app.Run("answer Si");
+            app.Run("tap btnLogout");
+            LogIn(app, "dani@quiniela.test", "dani");
+            OpenGroups(app);
+            app.Run("tap btnSolicitud");
+            app.WaitFor("[0] Amigos");
+            app.Run("item lvSolicitud 0");
+            app.WaitForPage("TransparentSolicitud");
+            app.Run("tap btnNo");
+            Assert.Contains("lvListGroups: ListView, 0 items", app.WaitFor("btnSolicitud: ButtonNormal \"0\" (disabled)"));
+
+            lock (app.Store.Sync)
+            {
+                var beto = app.Store.AccountByEmail("beto@quiniela.test");
+                Assert.Contains(beto.Id, g.Members);
+                Assert.Equal(400, beto.Coins);
+                Assert.Equal(GroupInviteStatus.Declined, app.Store.GroupInvites.Single(i => i.UserId == app.Store.AccountByEmail("dani@quiniela.test").Id).Status);
+            }
+        }
     }
 }
