@@ -113,5 +113,44 @@ namespace belvivex.Tests
                 Assert.Equal(GroupInviteStatus.Declined, app.Store.GroupInvites.Single(i => i.UserId == app.Store.AccountByEmail("dani@quiniela.test").Id).Status);
             }
         }
+
+        [Fact]
+        public void A_member_leaves_a_group_and_the_creator_deletes_it()
+        {
+            using var app = new AppHarness();
+            PoolGroup g;
+            lock (app.Store.Sync)
+            {
+                g = SeedGroup(app, accepted: true);
+                g.Rounds = new() { 18, 19 }; // not started yet: leaving is still allowed
+            }
+            LogIn(app, "beto@quiniela.test", "beto");
+            OpenGroups(app);
+            app.WaitFor("[0] Amigos");
+            app.Run("item lvListGroups 0");
+            Assert.Contains("[2] 3 | Dani", app.WaitFor("btnRemoveRoom: ButtonNormal \"Salir\""));
+            app.Run("answer Si");
+            app.Run("tap btnRemoveRoom");
+            app.WaitFor("lvListGroups: ListView, 0 items");
+
+            app.Run("answer Si");
+            app.Run("tap btnLogout");
+            LogIn(app, "carla@quiniela.test", "carla");
+            OpenGroups(app);
+            app.WaitFor("[0] Amigos");
+            app.Run("item lvListGroups 0");
+            Assert.DoesNotContain("Beto", app.WaitFor("btnRemoveRoom: ButtonNormal \"Eliminar\""));
+            app.Run("answer Si");
+            Assert.Contains("message: Se ha eliminado correctamente", app.Run("tap btnRemoveRoom"));
+            app.WaitFor("lvListGroups: ListView, 0 items");
+
+            lock (app.Store.Sync)
+            {
+                Assert.Empty(app.Store.Groups);
+                Assert.Equal(550, app.Store.AccountByEmail("beto@quiniela.test").Coins); // half the stake back
+                Assert.Equal(600, app.Store.AccountByEmail("dani@quiniela.test").Coins); // the whole stake back
+                Assert.Equal(1050, app.Store.AccountByEmail("carla@quiniela.test").Coins); // half the stake back
+            }
+        }
     }
 }
