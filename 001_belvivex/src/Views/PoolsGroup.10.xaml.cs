@@ -17,7 +17,7 @@ namespace belvivex.Views
     public partial class PoolsGroup : ContentPage
     {
         
-        async void SaveGroup(object sender, EventArgs e)
+        async void jornada5_1_update()
         {
             try
             {
@@ -118,7 +118,7 @@ namespace belvivex.Views
 
         }
         
-        async void LoadGroupMatches()
+        async void jornada5_1_loadResult()
         {
             try
             {
@@ -209,7 +209,7 @@ namespace belvivex.Views
 
         }
         
-        async void ReSaveGroup(object sender, EventArgs e)
+        async void jornada6_0()
         {
             try
             {
@@ -307,7 +307,7 @@ namespace belvivex.Views
             }
         }
         
-        async void LoadExistPools()
+        async void jornada6_1()
         {
             try
             {

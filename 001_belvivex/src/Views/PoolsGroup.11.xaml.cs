@@ -14,7 +14,7 @@ namespace belvivex.Views
 	[XamlCompilation (XamlCompilationOptions.Compile)]
 	public partial class PoolsGroup : ContentPage
     { 
-        async void Pools_Clicked(object sender, EventArgs e){
+        async void jornada6_1_update(){
             try
             {
                 foreach (Partido p in loadMatches.partidos)
@@ -83,7 +83,7 @@ namespace belvivex.Views
                 }
             }
         }
-        async void LoaderPools() {
+        async void jornada7_1() {
             try
             {
                 Uri requestUrl = new Uri(Settings.GROUP);
@@ -267,7 +267,7 @@ namespace belvivex.Views
                 }
             }
         }
-        async void CreatePoolLocalGroup(Object sender, EventArgs args)
+        async void jornada7_0()
         {
             try
             {
@@ -337,7 +337,7 @@ namespace belvivex.Views
                 }
             }
 		}
-        async void LoaderResult(Object sender, EventArgs args) {
+        async void jornada6_1_loadResult() {
             try
             {
 

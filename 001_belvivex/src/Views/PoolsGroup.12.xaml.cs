@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace belvivex.Views
 {	
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PoolsGroup : ContentPage
 	{	
 		public PoolsGroup ()
@@ -19,7 +18,7 @@ namespace belvivex.Views
 
 		}
 
-		async void btnSendParticipacion_Clicked(System.Object sender, System.EventArgs e)
+		async void jornada7_1_update()
 		{
 			try
 			{
@@ -90,10 +89,10 @@ namespace belvivex.Views
 
 		void btnDetail_Clicked(System.Object sender, System.EventArgs e)
 		{
-			LoadResults();
+			jornada7_1_loadResult();
 		}
 
-		async void LoadResults()
+		async void jornada7_1_loadResult()
 		{
 			try
 			{
@@ -137,7 +136,7 @@ namespace belvivex.Views
             catch{}
 		}
 
-		async void btnSendParticipacionOctavos_Clicked(System.Object sender, System.EventArgs e)
+		async void jornada8_0()
 		{
 			try
 			{
@@ -206,7 +205,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async void LoadPoolsOctavos()
+		async void jornada8_1()
 		{
 			try
 			{

@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace belvivex.Views
 { 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PoolsGroup : ContentPage
     {
         private const string ProblemMessage = "¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde";
@@ -27,7 +26,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void SaveUpdateRound8Pools()
+        private async void jornada8_1_update()
         {
             try
             {
@@ -90,7 +89,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void LoadRound8Results()
+        private async void jornada8_1_loadResult()
         {
             try
             {
@@ -130,7 +129,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void SaveRound9Pools()
+        private async void jornada9_0()
         {
             try
             {
@@ -193,7 +192,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void LoadRound9Pools()
+        private async void jornada9_1()
         {
             try
             {

@@ -6,7 +6,6 @@ using belvivex.Controllers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Acr.UserDialogs;
-using belvivex.CustomRenderers;
 using FFImageLoading.Transformations;
 using FFImageLoading.Forms;
 using Toasts.Forms.Plugin.Abstractions;
@@ -16,7 +15,7 @@ namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
-        async void SaveUpdatePoolsJornada9()
+        async void jornada9_1_update()
         {
             try
             {
@@ -86,7 +85,7 @@ namespace belvivex.Views
             }
         }
 
-        async void LoadResultJornada9()
+        async void jornada9_1_loadResult()
         {
             try
             {
@@ -128,7 +127,7 @@ namespace belvivex.Views
             }
         }
 
-        async void SavePoolsJornada10()
+        async void jornada10_0()
         {
             try
             {
@@ -198,7 +197,7 @@ namespace belvivex.Views
             }
         }
 
-        async void LoadPoolsJornada10()
+        async void jornada10_1()
         {
             try
             {

@@ -14,7 +14,7 @@ namespace belvivex.Views
     public partial class PoolsGroup : ContentPage
     {
 
-        async private void showIncompletes()
+        async private void jornada10_1_update()
         {
 
             foreach (var t in loadMatches.partidos)
@@ -118,7 +118,7 @@ namespace belvivex.Views
         }
 
 
-        async private void showResult()
+        async private void jornada10_1_loadResult()
         {
 
             try
@@ -242,7 +242,7 @@ namespace belvivex.Views
         }
 
 
-        async private void showIncompletes12()
+        async private void jornada11_0()
         {
 
             foreach (var t in loadMatches.partidos)
@@ -345,7 +345,7 @@ namespace belvivex.Views
 
         }
 
-        async private void loadPools12()
+        async private void jornada11_1()
         {
             try
             {

@@ -10,7 +10,7 @@ namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
-        public async void savePools()
+        public async void jornada11_1_update()
         {
             try
             {
@@ -86,7 +86,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void savePoolsOne()
+        public async void jornada12_0()
         {
             try
             {
@@ -162,7 +162,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void loadPoolsExists()
+        public async void jornada12_1()
         {
             try
             {
@@ -372,7 +372,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void loadMatchResult()
+        public async void jornada11_1_loadResult()
         {
             try
             {

@@ -15,7 +15,7 @@ namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
-        async void Save(object sender, EventArgs e)
+        async void jornada12_1_update()
         {
             try
             {
@@ -129,7 +129,7 @@ namespace belvivex.Views
 
             }
         }
-        async void Initial()
+        async void jornada12_1_loadResult()
         {
             try
             {
@@ -239,7 +239,7 @@ namespace belvivex.Views
             }
         }
 
-        async void Save2(object sender, EventArgs e)
+        async void jornada13_0()
         {
             try
             {
@@ -342,7 +342,7 @@ namespace belvivex.Views
             }
         }
 
-        async void Initial2()
+        async void jornada13_1()
         {
             try
             {

@@ -12,7 +12,7 @@ namespace belvivex.Views
     {
         //QUINIELA GRUPO
         //JORNADA 13
-        async void saveUpdateGroupPools(){
+        async void jornada13_1_update(){
             try
             {
 
@@ -101,7 +101,7 @@ namespace belvivex.Views
 
 
 
-        async void saveGroupPools(){
+        async void jornada14_0(){
             try
             {
 
@@ -190,7 +190,7 @@ namespace belvivex.Views
             }
         }
 
-        async void loadResult(){
+        async void jornada13_1_loadResult(){
             try
             {
                  btnDetail.IsVisible = true;
@@ -257,7 +257,7 @@ namespace belvivex.Views
             {
             }
         }
-        async void loadPoolsExist(){
+        async void jornada14_1(){
             try
             {
                 var uriPollUri = new Uri(Settings.GROUP);

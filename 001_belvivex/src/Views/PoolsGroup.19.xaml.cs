@@ -11,9 +11,7 @@
  */
 using Acr.UserDialogs;
 using belvivex.Controllers;
-using belvivex.Methods;
 using belvivex.Models;
-using belvivex.ModelsViews;
 using Newtonsoft.Json;
 using Rg.Plugins.Popup.Extensions;
 using System;
@@ -33,7 +31,7 @@ namespace belvivex.Views
         /// is async void, its exceptions cannot reach a caller, and the catch below is the only
         /// handling.
         /// </summary>
-        async void onClickSavePools_Two()
+        async void jornada15_0()
         {
             try{
                 // Each wanted id goes into its slot by exact match, so the slot follows the id and
@@ -129,7 +127,7 @@ namespace belvivex.Views
         /// saveUpdateGroupPools key. The two methods differ only in those values, so the form shape
         /// is defined in two places.
         /// </summary>
-        async void onClickSavePools_One()
+        async void jornada14_1_update()
         {
             try
             {
@@ -235,7 +233,7 @@ namespace belvivex.Views
         /// selectionPn, so a later onClickSavePools_Two resends it unchanged. It only turns options
         /// on. The flags and images of the other two options for a match are left as they were.
         /// </summary>
-        async void onClickSavePoolsTwo()
+        async void jornada15_1()
         {
             try
             {
@@ -456,7 +454,7 @@ namespace belvivex.Views
         /// btnDetail, then colors ivC1–ivC8 green for a hit and red otherwise, and writes the
         /// totals into lbResult. Unlike the other methods, it swallows failures without a toast.
         /// </summary>
-        async void loadResult()
+        async void jornada14_1_loadResult()
         {
             try{
                 // These two switches happen before the request, so a failed load still leaves the

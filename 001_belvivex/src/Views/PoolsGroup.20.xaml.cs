@@ -11,7 +11,7 @@ namespace belvivex.Views
     public partial class PoolsGroup : ContentPage
     {
        
-        private async void saveGroup()
+        private async void jornada15_1_update()
         {
             try
             {
@@ -105,7 +105,7 @@ namespace belvivex.Views
                 }
             }
         }
-        private async void loadPoolsExist()
+        private async void Octavos_1()
         {
             try
             {
@@ -312,7 +312,7 @@ namespace belvivex.Views
                 }
             }
         }
-        private async void saveGroup2()
+        private async void Octavos_0()
         {
             try
             {
@@ -406,7 +406,7 @@ namespace belvivex.Views
                 }
             }
         }
-        private async void clientLoadResults()
+        private async void jornada15_1_loadResult()
         {
             try
             {

@@ -13,10 +13,9 @@ using Com.OneSignal.Abstractions;
 
 namespace belvivex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PoolsGroup : ContentPage
     {
-        private async void sendResultGroup()
+        private async void Semifinales_1_loadResult()
         {
             try
             {
@@ -64,7 +63,7 @@ namespace belvivex.Views
 
             }
         }
-        private async void sendPoolsToUpdateGroup()
+        private async void Puesto_1_update()
         {
             try
             {
@@ -134,7 +133,7 @@ namespace belvivex.Views
 
 
         }
-        private async void sendGroupPools()
+        private async void Puesto_0()
         {
             try
             {
@@ -204,7 +203,7 @@ namespace belvivex.Views
 
 
         }
-        private async void loadPoolsGroupExist()
+        private async void Puesto_1()
         {
             try
             {
@@ -258,7 +257,7 @@ namespace belvivex.Views
             }
 
         }
-        private async void sendResults()
+        private async void Puesto_1_loadResult()
         {
             try
             {

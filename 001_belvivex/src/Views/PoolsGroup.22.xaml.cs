@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using belvivex.Controllers;
-using belvivex.DataHandlers;
 using belvivex.Models;
 using Newtonsoft.Json;
 using Plugin.Connectivity;
@@ -15,7 +14,7 @@ namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
-        private async void saveGroupPools()
+        private async void Final_0()
         {
             try
             {
@@ -91,7 +90,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void loadPoolsExist()
+        private async void Final_1()
         {
             try
             {
@@ -145,7 +144,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void updateGroupPools()
+        private async void Final_1_update()
         {
             try
             {
@@ -221,7 +220,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void loadResult()
+        private async void Final_1_loadResult()
         {
             try
             {

@@ -27,6 +27,386 @@ namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
+        int room, idUsuario_crear, id, jornada, matches;
+        object email;
+        string poolsExist, dateNext;
+        LoadMatches loadMatches;
+        HttpClient clientLoadMatches, clientExistPools, clientLoadResult, clientLoadPoolsExist;
+        string selectionP1, selectionP2, selectionP3, selectionP4, selectionP5, selectionP6, selectionP7, selectionP8;
+        string idPartidoP1, idPartidoP2, idPartidoP3, idPartidoP4, idPartidoP5, idPartidoP6, idPartidoP7, idPartidoP8;
+        bool blLP1, blLP2, blLP3, blLP4, blLP5, blLP6, blLP7, blLP8;
+        bool blEP1, blEP2, blEP3, blEP4, blEP5, blEP6, blEP7, blEP8;
+        bool blVP1, blVP2, blVP3, blVP4, blVP5, blVP6, blVP7, blVP8;
+
+        /// <summary>
+        /// One round of a group pool for the signed-in member (PoolsGroupLJ): its matches, the
+        /// member's picks (saved with btnSave) and, once the round is over, the result.
+        /// </summary>
+        public PoolsGroup(int room, int idUsuario_crear, int jornada)
+        {
+            InitializeComponent();
+            this.room = room;
+            this.idUsuario_crear = idUsuario_crear;
+            this.jornada = jornada;
+            id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+            email = Application.Current.Properties[Settings.EMAIL_SHARED_PREF];
+            clientLoadMatches = new HttpClient();
+            clientExistPools = new HttpClient();
+            clientLoadResult = new HttpClient();
+            clientLoadPoolsExist = new HttpClient();
+            btnGoBack.Clicked += (s, e) => Navigation.PopModalAsync();
+            btnSave.Clicked += (s, e) => savePools();
+            loadGroupMatches();
+        }
+
+        void localP1_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blLP1 == false)
+            {
+                selectionP1 = "local";
+                localP1.Source = "Checked.png";
+                blLP1 = true;
+                empateP1.Source = "Unchecked.png";
+                blEP1 = false;
+                visitanteP1.Source = "Unchecked.png";
+                blVP1 = false;
+            }
+        }
+
+        void empateP1_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blEP1 == false)
+            {
+                selectionP1 = "empate";
+                empateP1.Source = "Checked.png";
+                blEP1 = true;
+                localP1.Source = "Unchecked.png";
+                blLP1 = false;
+                visitanteP1.Source = "Unchecked.png";
+                blVP1 = false;
+            }
+        }
+
+        void visitanteP1_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blVP1 == false)
+            {
+                selectionP1 = "visitante";
+                visitanteP1.Source = "Checked.png";
+                blVP1 = true;
+                empateP1.Source = "Unchecked.png";
+                blEP1 = false;
+                localP1.Source = "Unchecked.png";
+                blLP1 = false;
+            }
+        }
+
+        void localP2_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blLP2 == false)
+            {
+                selectionP2 = "local";
+                localP2.Source = "Checked.png";
+                blLP2 = true;
+                empateP2.Source = "Unchecked.png";
+                blEP2 = false;
+                visitanteP2.Source = "Unchecked.png";
+                blVP2 = false;
+            }
+        }
+
+        void empateP2_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blEP2 == false)
+            {
+                selectionP2 = "empate";
+                empateP2.Source = "Checked.png";
+                blEP2 = true;
+                localP2.Source = "Unchecked.png";
+                blLP2 = false;
+                visitanteP2.Source = "Unchecked.png";
+                blVP2 = false;
+            }
+        }
+
+        void visitanteP2_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blVP2 == false)
+            {
+                selectionP2 = "visitante";
+                visitanteP2.Source = "Checked.png";
+                blVP2 = true;
+                empateP2.Source = "Unchecked.png";
+                blEP2 = false;
+                localP2.Source = "Unchecked.png";
+                blLP2 = false;
+            }
+        }
+
+        void localP3_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blLP3 == false)
+            {
+                selectionP3 = "local";
+                localP3.Source = "Checked.png";
+                blLP3 = true;
+                empateP3.Source = "Unchecked.png";
+                blEP3 = false;
+                visitanteP3.Source = "Unchecked.png";
+                blVP3 = false;
+            }
+        }
+
+        void empateP3_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blEP3 == false)
+            {
+                selectionP3 = "empate";
+                empateP3.Source = "Checked.png";
+                blEP3 = true;
+                localP3.Source = "Unchecked.png";
+                blLP3 = false;
+                visitanteP3.Source = "Unchecked.png";
+                blVP3 = false;
+            }
+        }
+
+        void visitanteP3_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blVP3 == false)
+            {
+                selectionP3 = "visitante";
+                visitanteP3.Source = "Checked.png";
+                blVP3 = true;
+                empateP3.Source = "Unchecked.png";
+                blEP3 = false;
+                localP3.Source = "Unchecked.png";
+                blLP3 = false;
+            }
+        }
+
+        void localP4_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blLP4 == false)
+            {
+                selectionP4 = "local";
+                localP4.Source = "Checked.png";
+                blLP4 = true;
+                empateP4.Source = "Unchecked.png";
+                blEP4 = false;
+                visitanteP4.Source = "Unchecked.png";
+                blVP4 = false;
+            }
+        }
+
+        void empateP4_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blEP4 == false)
+            {
+                selectionP4 = "empate";
+                empateP4.Source = "Checked.png";
+                blEP4 = true;
+                localP4.Source = "Unchecked.png";
+                blLP4 = false;
+                visitanteP4.Source = "Unchecked.png";
+                blVP4 = false;
+            }
+        }
+
+        void visitanteP4_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blVP4 == false)
+            {
+                selectionP4 = "visitante";
+                visitanteP4.Source = "Checked.png";
+                blVP4 = true;
+                empateP4.Source = "Unchecked.png";
+                blEP4 = false;
+                localP4.Source = "Unchecked.png";
+                blLP4 = false;
+            }
+        }
+
+        void localP5_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blLP5 == false)
+            {
+                selectionP5 = "local";
+                localP5.Source = "Checked.png";
+                blLP5 = true;
+                empateP5.Source = "Unchecked.png";
+                blEP5 = false;
+                visitanteP5.Source = "Unchecked.png";
+                blVP5 = false;
+            }
+        }
+
+        void empateP5_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blEP5 == false)
+            {
+                selectionP5 = "empate";
+                empateP5.Source = "Checked.png";
+                blEP5 = true;
+                localP5.Source = "Unchecked.png";
+                blLP5 = false;
+                visitanteP5.Source = "Unchecked.png";
+                blVP5 = false;
+            }
+        }
+
+        void visitanteP5_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blVP5 == false)
+            {
+                selectionP5 = "visitante";
+                visitanteP5.Source = "Checked.png";
+                blVP5 = true;
+                empateP5.Source = "Unchecked.png";
+                blEP5 = false;
+                localP5.Source = "Unchecked.png";
+                blLP5 = false;
+            }
+        }
+
+        void localP6_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blLP6 == false)
+            {
+                selectionP6 = "local";
+                localP6.Source = "Checked.png";
+                blLP6 = true;
+                empateP6.Source = "Unchecked.png";
+                blEP6 = false;
+                visitanteP6.Source = "Unchecked.png";
+                blVP6 = false;
+            }
+        }
+
+        void empateP6_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blEP6 == false)
+            {
+                selectionP6 = "empate";
+                empateP6.Source = "Checked.png";
+                blEP6 = true;
+                localP6.Source = "Unchecked.png";
+                blLP6 = false;
+                visitanteP6.Source = "Unchecked.png";
+                blVP6 = false;
+            }
+        }
+
+        void visitanteP6_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blVP6 == false)
+            {
+                selectionP6 = "visitante";
+                visitanteP6.Source = "Checked.png";
+                blVP6 = true;
+                empateP6.Source = "Unchecked.png";
+                blEP6 = false;
+                localP6.Source = "Unchecked.png";
+                blLP6 = false;
+            }
+        }
+
+        void localP7_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blLP7 == false)
+            {
+                selectionP7 = "local";
+                localP7.Source = "Checked.png";
+                blLP7 = true;
+                empateP7.Source = "Unchecked.png";
+                blEP7 = false;
+                visitanteP7.Source = "Unchecked.png";
+                blVP7 = false;
+            }
+        }
+
+        void empateP7_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blEP7 == false)
+            {
+                selectionP7 = "empate";
+                empateP7.Source = "Checked.png";
+                blEP7 = true;
+                localP7.Source = "Unchecked.png";
+                blLP7 = false;
+                visitanteP7.Source = "Unchecked.png";
+                blVP7 = false;
+            }
+        }
+
+        void visitanteP7_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blVP7 == false)
+            {
+                selectionP7 = "visitante";
+                visitanteP7.Source = "Checked.png";
+                blVP7 = true;
+                empateP7.Source = "Unchecked.png";
+                blEP7 = false;
+                localP7.Source = "Unchecked.png";
+                blLP7 = false;
+            }
+        }
+
+        void localP8_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blLP8 == false)
+            {
+                selectionP8 = "local";
+                localP8.Source = "Checked.png";
+                blLP8 = true;
+                empateP8.Source = "Unchecked.png";
+                blEP8 = false;
+                visitanteP8.Source = "Unchecked.png";
+                blVP8 = false;
+            }
+        }
+
+        void empateP8_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            if (blEP8 == false)
+            {
+                selectionP8 = "empate";
+                empateP8.Source = "Checked.png";
+                blEP8 = true;
+                localP8.Source = "Unchecked.png";
+                blLP8 = false;
+                visitanteP8.Source = "Unchecked.png";
+                blVP8 = false;
+            }
+        }
+
+        /// <summary>
+        /// The three outcome images of match 8 work as a single-choice group. Choosing the visitor
+        /// records it in selectionP8, shows Checked.png on visitanteP8, and puts the draw and home
+        /// images and flags back to unchecked. After this runs, blVP8 is the only one of the three
+        /// flags that is true.
+        /// </summary>
+        void visitanteP8_CheckedChanged(System.Object sender, System.EventArgs e)
+        {
+            // The guard makes a second tap on an already chosen visitor do nothing: it neither
+            // unchecks the image nor clears selectionP8.
+            if (blVP8 == false)
+            {
+                // selectionP8 holds the picked outcome as a word; this handler only ever writes
+                // visitante into it.
+                selectionP8 = "visitante";
+                visitanteP8.Source = "Checked.png";
+                blVP8 = true;
+                // Each image change is paired with its flag, so the image shown and the flag never
+                // disagree. The draw and home sides both return to Unchecked.png and false.
+                empateP8.Source = "Unchecked.png";
+                blEP8 = false;
+                localP8.Source = "Unchecked.png";
+                blLP8 = false;
+            }
+        }
+
         /// <summary>
         /// Inputs are the instance fields jornada, id, room and idUsuario_crear, which must be set
         /// before the call. Outputs are widget state plus the fields loadMatches, matches,

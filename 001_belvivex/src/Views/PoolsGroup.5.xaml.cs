@@ -7,7 +7,6 @@ using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Extensions;
 using belvivex.Controllers;
 using belvivex.Models;
-using belvivex.ViewModels;
 //OneSignal
 using Com.OneSignal;
 
@@ -16,7 +15,6 @@ using Newtonsoft.Json;
 
 namespace belvivex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PoolsGroup : ContentPage
     {
         async void savePools()
@@ -377,7 +375,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void jornada1_1_update()
+        public async void jornada1_1()
         {
             try
             {

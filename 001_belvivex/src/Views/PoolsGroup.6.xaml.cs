@@ -20,7 +20,7 @@ namespace belvivex.Views
     public partial class PoolsGroup : ContentPage
     {
 
-        async void exPartidos1(object sender, EventArgs args)
+        async void jornada1_1_update()
         {
             foreach (Partido item in loadMatches.partidos)
             {
@@ -131,7 +131,7 @@ namespace belvivex.Views
 
         
 
-        async void exPools(object sender, EventArgs args)
+        async void jornada1_1_loadResult()
         {
             try
             {
@@ -234,7 +234,7 @@ namespace belvivex.Views
 
         }
 
-        async void exPartidos2(object sender, EventArgs args)
+        async void jornada2_0()
         {
             foreach (Partido item in loadMatches.partidos)
             {
@@ -341,7 +341,7 @@ namespace belvivex.Views
             }
         }
 
-        async void LoadPools()
+        async void jornada2_1()
         {
             try
             {

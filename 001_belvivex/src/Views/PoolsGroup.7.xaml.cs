@@ -10,10 +10,9 @@ using belvivex.Controllers;
 
 namespace belvivex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PoolsGroup : ContentPage
     {
-        private async void pintarPools()
+        private async void jornada3_1()
         {
             try
             {
@@ -238,7 +237,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void loadResult()
+        public async void jornada2_1_loadResult()
         {
             try
             {
@@ -339,7 +338,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void Send2(object sender, EventArgs e)
+        private async void jornada2_1_update()
         {
             try
             {                
@@ -440,7 +439,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void Send(object sender, EventArgs e)
+        private async void jornada3_0()
         {
             try
             {

@@ -4,7 +4,7 @@ namespace belvivex.Views {
     
     public partial class PoolsGroup : global::Xamarin.Forms.ContentPage {
         
-        public async void OnSendPools(global::System.Object sender, global::System.EventArgs e) {
+        public async void jornada3_1_update() {
             try {
                 foreach (belvivex.Models.Partido item in this.loadMatches.partidos) {
                     if ((item.idPartido == 31)) {
@@ -77,7 +77,7 @@ namespace belvivex.Views {
             }
         }
         
-        public async void OnLoad(global::System.Object sender, global::System.EventArgs e) {
+        public async void jornada3_1_loadResult() {
             try {
                 this.btnDetail.IsVisible = true;
                 this.slPools.IsVisible = false;
@@ -149,7 +149,7 @@ namespace belvivex.Views {
             }
         }
 
-        public async void OnSendPools2(global::System.Object sender, global::System.EventArgs e) {
+        public async void jornada4_0() {
             try {
                 foreach (belvivex.Models.Partido item in this.loadMatches.partidos) {
                     if ((item.idPartido == 41)) {
@@ -222,7 +222,7 @@ namespace belvivex.Views {
             }
         }
         
-        public async void OnLoad2(object sender, global::System.EventArgs e) {
+        public async void jornada4_1() {
             try {
                 var uri = new System.Uri(Settings.GROUP);
                 var values = new global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>>();

@@ -9,7 +9,7 @@ namespace belvivex.Views
 {
 	public partial class PoolsGroup : ContentPage
 	{
-		async void updateGroupPools()
+		async void jornada4_1_update()
 		{
 			try
 			{
@@ -76,7 +76,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async void saveGroupPools()
+		async void jornada5_0()
 		{
 			try
 			{
@@ -143,7 +143,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async void Button_Clicked_1(object sender, EventArgs e)
+		async void jornada4_1_loadResult()
 		{
 			try
 			{
@@ -213,7 +213,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async void loadPoolsExist()
+		async void jornada5_1()
 		{
 			try
 			{

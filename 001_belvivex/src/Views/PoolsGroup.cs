@@ -11,7 +11,7 @@ namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
-        public async void savePool()
+        public async void Cuartos_1_update()
         {
             try
             {
@@ -97,7 +97,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void loadResult()
+        public async void Cuartos_1_loadResult()
         {
 
             try
@@ -172,7 +172,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void loadPools()
+        public async void Semifinales_1()
         {
 
             try
@@ -260,7 +260,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void savePool2()
+        public async void Semifinales_0()
         {
             try
             {
@@ -336,7 +336,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void savePool3()
+        public async void Semifinales_1_update()
         {
             try
             {

@@ -26,31 +26,6 @@ namespace belvivex.Views
     {
         #region Eventos
         /// <summary>
-        /// The three outcome images of match 8 work as a single-choice group. Choosing the visitor
-        /// records it in selectionP8, shows Checked.png on visitanteP8, and puts the draw and home
-        /// images and flags back to unchecked. After this runs, blVP8 is the only one of the three
-        /// flags that is true.
-        /// </summary>
-        void visitanteP8_CheckedChanged(System.Object sender, System.EventArgs e)
-        {
-            // The guard makes a second tap on an already chosen visitor do nothing: it neither
-            // unchecks the image nor clears selectionP8.
-            if (blVP8 == false)
-            {
-                // selectionP8 holds the picked outcome as a word; this handler only ever writes
-                // visitante into it.
-                selectionP8 = "visitante";
-                visitanteP8.Source = "Checked.png";
-                blVP8 = true;
-                // Each image change is paired with its flag, so the image shown and the flag never
-                // disagree. The draw and home sides both return to Unchecked.png and false.
-                empateP8.Source = "Unchecked.png";
-                blEP8 = false;
-                localP8.Source = "Unchecked.png";
-                blLP8 = false;
-            }
-        }
-        /// <summary>
         /// Only pops this page off the navigation stack; nothing in this handler sends selectionP8
         /// or any other pick to the service.
         /// </summary>

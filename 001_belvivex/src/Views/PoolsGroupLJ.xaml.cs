@@ -129,7 +129,7 @@ namespace belvivex.Views
                  
                     if (idUsuario_id == id)
                     {
-                        // waits for PoolsGroup: await Navigation.PushModalAsync(new PoolsGroup(room, idUsuario_crear, jornada.numberJornada));
+                        await Navigation.PushModalAsync(new PoolsGroup(room, idUsuario_crear, jornada.numberJornada));
                     }
 
                     else
@@ -160,7 +160,7 @@ namespace belvivex.Views
 
                 if (idUsuario_id == id)
                 {
-                    // waits for PoolsGroup: await Navigation.PushModalAsync(new PoolsGroup(room, idUsuario_crear, jor));
+                    await Navigation.PushModalAsync(new PoolsGroup(room, idUsuario_crear, jor));
                 }
 
                 else

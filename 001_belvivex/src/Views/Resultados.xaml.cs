@@ -16,7 +16,7 @@ namespace belvivex.Views
     {
 
 
-        private async void OnGuardar(object sender, EventArgs e)
+        private async void Octavos_1_update()
         {
         
             foreach (Partido p in loadMatches.partidos)
@@ -119,7 +119,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void ResultGoup()
+        private async void Octavos_1_loadResult()
         {
             btnDetail.IsVisible = true;
             slPools.IsVisible = false;
@@ -232,7 +232,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void OnGuardarF7(object sender, EventArgs e)
+        private async void Cuartos_0()
         {
 
             foreach (Partido p in loadMatches.partidos)
@@ -321,7 +321,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void OnPoolsRound2()
+        private async void Cuartos_1()
         {
             
             try
