@@ -13,7 +13,7 @@ namespace belvivex.Views
 	public partial class PoolsGroupSee : ContentPage
 	{
 
-		async void CargarPoolsJornada12()
+		async void jornada12_1()
 		{
 			try
 			{
@@ -231,7 +231,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async void CargarResultadosJornada12()
+		async void jornada12_1_loadResult()
 		{
 			try
 			{
@@ -340,7 +340,7 @@ namespace belvivex.Views
 
 		}
 
-		async void CargarPoolsJornada13()
+		async void jornada13_1()
 		{
 			try
 			{

@@ -12,7 +12,7 @@ namespace belvivex.Views
 {	
 	public partial class PoolsGroupSee : ContentPage
 	{	
-		async void loadResult()
+		async void jornada13_1_loadResult()
 		{
 			try
 			{
@@ -112,7 +112,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async void loadCheckMyPools14()
+		async void jornada14_1()
 		{
 			try {
 				var request = new Uri(Settings.GROUP);
@@ -315,7 +315,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async void loadResult14()
+		async void jornada14_1_loadResult()
 		{
 			try
 			{
@@ -415,7 +415,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async void loadCheckMyPools15()
+		async void jornada15_1()
 		{
 			try {
 				var request = new Uri(Settings.GROUP);
@@ -617,5 +617,110 @@ namespace belvivex.Views
 				}
 			}
 		}
+        private async void jornada15_1_loadResult()
+        {
+            try
+            {
+            String uriString = Settings.GROUP;
+            var uri = new Uri(uriString);
+
+
+            var values = new List<KeyValuePair<string, string>>
+            {
+                    new KeyValuePair<string, string>("idUsuario_invitado", idUsuario_invitado.ToString()),
+                    new KeyValuePair<string, string>("idJornada", "15"),
+                    new KeyValuePair<string, string>("room", room.ToString()),
+                    new KeyValuePair<string, string>("idUsuario_crear", idUsuario_crear.ToString()),
+                    new KeyValuePair<string, string>("loadResultInvitado", "loadResultInvitado")
+            };
+
+            var content = new FormUrlEncodedContent(values);
+            var response = await clientLoadResult.PostAsync(uri, content);
+
+            var result = JsonConvert.DeserializeObject<LoadResults>(response.Content.ReadAsStringAsync().Result);
+
+            foreach (var item in result.resultado)
+                {
+
+                if (item.partido1.Equals("acierto"))
+                {
+                    ivC1.BackgroundColor = Color.Green;
+                }
+                else
+                {
+                    ivC1.BackgroundColor = Color.Red;
+                }
+
+                if (item.partido2.Equals("acierto"))
+                {
+                    ivC2.BackgroundColor = Color.Green;
+                }
+                else
+                {
+                    ivC2.BackgroundColor = Color.Red;
+                }
+
+                if (item.partido3.Equals("acierto"))
+                {
+                    ivC3.BackgroundColor = Color.Green;
+                }
+                else
+                {
+                    ivC3.BackgroundColor = Color.Red;
+                }
+
+                if (item.partido4.Equals("acierto"))
+                {
+                    ivC4.BackgroundColor = Color.Green;
+                }
+                else
+                {
+                    ivC4.BackgroundColor = Color.Red;
+                }
+
+                if (item.partido5.Equals("acierto"))
+                {
+                    ivC5.BackgroundColor = Color.Green;
+                }
+                else
+                {
+                    ivC5.BackgroundColor = Color.Red;
+                }
+
+                if (item.partido6.Equals("acierto"))
+                {
+                    ivC6.BackgroundColor = Color.Green;
+                }
+                else
+                {
+                    ivC6.BackgroundColor = Color.Red;
+                }
+
+                if (item.partido7.Equals("acierto"))
+                {
+                    ivC7.BackgroundColor = Color.Green;
+                }
+                else
+                {
+                    ivC7.BackgroundColor = Color.Red;
+                }
+
+                if (item.partido8.Equals("acierto"))
+                {
+                    ivC8.BackgroundColor = Color.Green;
+                }
+                else
+                {
+                    ivC8.BackgroundColor = Color.Red;
+                }
+
+
+                    lbResult.Text = "Resultado \n Aciertos: " + item.acierto + "\n Fallos: " + item.noacierto+ "\n Puntos: " + item.puntos;
+                }
+
+            }
+            catch { }
+
+        }
 	}
 }

@@ -10,7 +10,6 @@
  */
 using System.Collections.Generic;
 using Acr.UserDialogs;
-using belvivex.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Globalization;

@@ -13,7 +13,7 @@ namespace belvivex.Views
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PoolsGroupSee : ContentPage
 	{
-		private async void LoadPoolsJornada1()
+		private async void jornada1_1()
 		{
 			try
 			{
@@ -210,7 +210,7 @@ namespace belvivex.Views
 			}
 		}
 
-		private async void LoadResults()
+		private async void jornada1_1_loadResult()
 		{
 			try
 			{
@@ -244,7 +244,7 @@ namespace belvivex.Views
 			}
 		}
 
-		private async void LoadPoolsJornada2()
+		private async void jornada2_1()
 		{
 			try
 			{

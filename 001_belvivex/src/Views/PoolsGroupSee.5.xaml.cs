@@ -10,7 +10,7 @@ namespace belvivex.Views
 {
     public partial class PoolsGroupSee : ContentPage
 	{
-		private async void Result()
+		private async void jornada2_1_loadResult()
 		{
 			try
 			{
@@ -100,7 +100,7 @@ namespace belvivex.Views
 			{
 			}
 		}
-		private async void OpinionesPools()
+		private async void jornada3_1()
 		{
 			try
 			{
@@ -181,7 +181,7 @@ namespace belvivex.Views
 				}
 			}
 		}
-		private async void ResultTres()
+		private async void jornada3_1_loadResult()
 		{
 			try
 			{
@@ -271,7 +271,7 @@ namespace belvivex.Views
 			{
 			}
 		}
-		private async void OpinionesPoolsTres()
+		private async void jornada4_1()
 		{
 			try
 			{

@@ -10,10 +10,9 @@ using Xamarin.Forms.Xaml;
 
 namespace belvivex.Views
 { 
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PoolsGroupSee : ContentPage
 	{
-        async void LoadPools()
+        async void jornada5_1()
         {
             try
             {
@@ -249,7 +248,7 @@ namespace belvivex.Views
             }
         }
 
-        async void LoadJornada4()
+        async void jornada4_1_loadResult()
         {
             try
             {
@@ -349,7 +348,7 @@ namespace belvivex.Views
             { }
         }
 
-        async void LoadJornada5()
+        async void jornada5_1_loadResult()
         {
             try
             {
@@ -449,7 +448,7 @@ namespace belvivex.Views
             { }
         }
 
-        async void LoadJornada6()
+        async void jornada6_1()
         {
             try
             {

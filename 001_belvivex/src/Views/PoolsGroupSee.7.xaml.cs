@@ -7,7 +7,6 @@ using System.Net.Http;
 using Toasts.Forms.Plugin.Abstractions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using belvivex.DataBase;
 using Acr.UserDialogs;
 using belvivex.Controllers;
 using Plugin.LocalNotifications;
@@ -19,7 +18,7 @@ namespace belvivex.Views
     {
       
 
-        async void Handle_ItemTapped(object sender, ItemTappedEventArgs e)
+        async void jornada6_1_loadResult()
         {
             try
             {
@@ -118,7 +117,7 @@ namespace belvivex.Views
             }
         }
 
-        async void Handle_ItemTappedPoolsExist(object sender, ItemTappedEventArgs e)
+        async void jornada7_1()
         {
             try
             {
@@ -359,7 +358,7 @@ namespace belvivex.Views
             }
     }
 
-        async void Handle_ItemTapped3(object sender, ItemTappedEventArgs e)
+        async void jornada7_1_loadResult()
         {
             try
             {

@@ -11,8 +11,6 @@ using belvivex.Controllers;
 using Rg.Plugins.Popup.Extensions;
 using Newtonsoft.Json;
 
-using belvivex.Popups;
-using belvivex.Validations;
 using System.Net.Http;
 
 using FFImageLoading.Forms;
@@ -32,7 +30,7 @@ namespace belvivex.Views
 		HttpClient clientLoadResult = new HttpClient();
 
 
-		async void clientLoadPoolsExist1()
+		async void jornada8_1()
 		{
 
 			try
@@ -323,7 +321,7 @@ namespace belvivex.Views
 
 
 
-		async void clientLoadResult1()
+		async void jornada8_1_loadResult()
 		{
 
 			try
@@ -487,7 +485,7 @@ namespace belvivex.Views
 
 
 
-		async void clientLoadPoolsExist2()
+		async void jornada9_1()
 		{
 
 			try
@@ -775,7 +773,7 @@ namespace belvivex.Views
 
 
 
-		async void clientLoadResult2()
+		async void jornada9_1_loadResult()
 		{
 
 			try

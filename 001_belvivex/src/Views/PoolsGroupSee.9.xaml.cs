@@ -1,9 +1,9 @@
 /*
  * Shows an invited player's group pool for two rounds by posting form data to the endpoint in
- * Settings.GROUP and painting the parsed JSON onto the page. verificaEnvioQuinielaP1 and
- * verificaEnvioQuinielaP2 load the saved picks for round "10" or "11". For each of eight match
+ * Settings.GROUP and painting the parsed JSON onto the page. jornada10_1 and
+ * jornada11_1 load the saved picks for round "10" or "11". For each of eight match
  * slots they set a flag, put Checked.png on the image that was picked and store the selection
- * string. verificaResultP1 and verificaResultP2 send the same ids with a different action and
+ * string. jornada10_1_loadResult and jornada11_1_loadResult send the same ids with a different action and
  * color eight boxes green or red, then write a hits, misses and points summary. Both rounds share
  * one set of slot fields and controls, so the method of a pair that runs last decides what is
  * shown. idUsuario_invitado, room and idUsuario_crear must be set before any method runs, because
@@ -30,7 +30,7 @@ namespace belvivex.Views
         /// await, and the caller cannot await it; every exception after that is handled by the
         /// catch at the end.
         /// </summary>
-        public async void verificaEnvioQuinielaP1()
+        public async void jornada10_1()
         {
             try
             {
@@ -40,7 +40,7 @@ namespace belvivex.Views
 
                 // The ids are sent as strings and the round is fixed to "10". The last pair
                 // carries the action name as both key and value. It is the only field that differs
-                // from the request in verificaResultP1.
+                // from the request in jornada10_1_loadResult.
                 var parameters = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("idUsuario_invitado", idUsuario_invitado.ToString()),
@@ -277,7 +277,7 @@ namespace belvivex.Views
         /// Loads the round "10" outcome. It colors one box per match slot and writes the totals
         /// into lbResult, using the same ids as the picks request.
         /// </summary>
-        public async void verificaResultP1()
+        public async void jornada10_1_loadResult()
         {
             
                 // The catch here is empty. Any failure leaves the boxes and the label as they were
@@ -400,10 +400,10 @@ namespace belvivex.Views
 
         /// <summary>
         /// Loads the round "11" picks into the same slots, fields and images that round "10" uses.
-        /// It clears nothing first, so images checked by an earlier verificaEnvioQuinielaP1 call
+        /// It clears nothing first, so images checked by an earlier jornada10_1 call
         /// stay checked, and the selection strings take this round's values.
         /// </summary>
-        public async void verificaEnvioQuinielaP2()
+        public async void jornada11_1()
         {
             try
             {
@@ -627,16 +627,16 @@ namespace belvivex.Views
         }
 
         /// <summary>
-        /// Loads the round "11" outcome into the same eight boxes and label that verificaResultP1
+        /// Loads the round "11" outcome into the same eight boxes and label that jornada10_1_loadResult
         /// uses. The colors on screen belong to whichever of the two methods finished last.
         /// </summary>
-        public async void verificaResultP2()
+        public async void jornada11_1_loadResult()
         {
             try
             {
                 string uri = Settings.GROUP;
 
-                // This request matches verificaResultP1 except that idJornada is "11".
+                // This request matches jornada10_1_loadResult except that idJornada is "11".
                 var parameters = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("idUsuario_invitado", idUsuario_invitado.ToString()),

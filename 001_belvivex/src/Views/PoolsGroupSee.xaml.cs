@@ -1,14 +1,16 @@
 /*
- * Belongs to the ContentPage partial class that shows a group's pool, and declares one set of
- * methods for each later matchday and knockout stage. Every method body shown here is empty, so
- * any call returns at once without reading or changing page state. The methods share no fields,
- * and no call order among them matters.
+ * Belongs to the ContentPage partial class that shows a group member's pool: the page's fields, its
+ * constructor (which starts SendResults), and one set of methods for each knockout stage. Every
+ * stage method body shown here is empty, so any call returns at once without reading or changing
+ * page state. The stage methods share no fields, and no call order among them matters.
  */
 using Com.OneSignal;
 using Com.OneSignal.Abstractions;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
-using belvivex.Class;
+using belvivex.Controllers;
+using belvivex.Models;
+using System.Net.Http;
 using Plugin.Connectivity;
 using Plugin.FilePicker;
 using Plugin.Share;
@@ -25,32 +27,42 @@ namespace belvivex.Views
 {
     public partial class PoolsGroupSee : ContentPage
     {
+        int room, idUsuario_crear, idUsuario_invitado, jornada, matches;
+        string dateNext;
+        LoadMatches loadMatches;
+        HttpClient clientLoadMatches, clientexistPoolsInvitado;
+        bool blLP1, blLP2, blLP3, blLP4, blLP5, blLP6, blLP7, blLP8;
+        bool blEP1, blEP2, blEP3, blEP4, blEP5, blEP6, blEP7, blEP8;
+        bool blVP1, blVP2, blVP3, blVP4, blVP5, blVP6, blVP7, blVP8;
+        string selectionP1, selectionP2, selectionP3, selectionP4, selectionP5, selectionP6, selectionP7, selectionP8;
 
-        /// <summary>
-        /// As an async void method with no awaits, it finishes during the call itself and gives
-        /// callers no task to await or check.
-        /// </summary>
-        public async void jornada13_1_loadResult()
-        {
-        }
+        Button btnGoBack;
+        ActivityIndicator loader;
+        Label lbJornada, lbResult;
+        StackLayout slP1, slP2, slP3, slP4, slP5, slP6, slP7, slP8;
+        CircleImageNormal ivC1, ivC2, ivC3, ivC4, ivC5, ivC6, ivC7, ivC8;
+        CachedImage ivL1, ivL2, ivL3, ivL4, ivL5, ivL6, ivL7, ivL8, ivV1, ivV2, ivV3, ivV4, ivV5, ivV6, ivV7, ivV8;
+        AutoLabel lbL1, lbL2, lbL3, lbL4, lbL5, lbL6, lbL7, lbL8, lbV1, lbV2, lbV3, lbV4, lbV5, lbV6, lbV7, lbV8;
+        Image localP1, localP2, localP3, localP4, localP5, localP6, localP7, localP8;
+        Image empateP1, empateP2, empateP3, empateP4, empateP5, empateP6, empateP7, empateP8;
+        Image visitanteP1, visitanteP2, visitanteP3, visitanteP4, visitanteP5, visitanteP6, visitanteP7, visitanteP8;
 
-        private async void jornada14_1()
+        public PoolsGroupSee(int rm, int idU_c, int idU_i, int jor)
         {
-            
-        }
-        public async void jornada14_1_loadResult()
-        {
-        }
+            InitializeComponent();
 
-        private async void jornada15_1()
-        {
-            
-        }
+            btnGoBack.Clicked += (s, e) => { Navigation.PopModalAsync(); };
 
-        public async void jornada15_1_loadResult()
-        {
-        }
+            room = rm;
+            idUsuario_crear = idU_c;
+            idUsuario_invitado = idU_i;
+            jornada = jor;
 
+            clientLoadMatches = new HttpClient();
+            clientexistPoolsInvitado = new HttpClient();
+
+            SendResults();
+        }
 
 
         /// <summary>
