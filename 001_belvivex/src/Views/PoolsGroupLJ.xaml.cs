@@ -134,7 +134,7 @@ namespace belvivex.Views
 
                     else
                     {
-                            // waits for PoolsGroupSee: await Navigation.PushModalAsync(new PoolsGroupSee(room, idUsuario_crear, idUsuario_id,jornada.numberJornada));
+                            await Navigation.PushModalAsync(new PoolsGroupSee(room, idUsuario_crear, idUsuario_id,jornada.numberJornada));
 
                 }
 
@@ -165,7 +165,7 @@ namespace belvivex.Views
 
                 else
                 {
-                    // waits for PoolsGroupSee: await Navigation.PushModalAsync(new PoolsGroupSee(room, idUsuario_crear, idUsuario_id, jor));
+                    await Navigation.PushModalAsync(new PoolsGroupSee(room, idUsuario_crear, idUsuario_id, jor));
                 }
         }
 

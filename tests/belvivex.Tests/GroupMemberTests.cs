@@ -1,0 +1,82 @@
+// A group member's picks and results, group scores (issue 10). The group and the other member's picks are put
+// in the server's store (making them is the group-pools issue's job); the rest goes through the app. The data
+// file is the seed with every round moved 9400 minutes on, so round 15 is open and round 14 finished.
+using System.IO;
+using System.Text.Json.Nodes;
+using Server;
+using Xunit;
+
+namespace belvivex.Tests
+{
+    public class GroupMemberTests
+    {
+        static string ShiftedData()
+        {
+            var data = JsonNode.Parse(File.ReadAllText(ServerOptions.DefaultDataFile));
+            foreach (var round in data["rounds"].AsArray())
+                if ((int)round["id"] > 0)
+                    foreach (var key in new[] { "start", "close", "result" }) round[key] = (double)round[key] + 9400;
+            var path = Path.Combine(Path.GetTempPath(), "group-member-data.json");
+            File.WriteAllText(path, data.ToJsonString());
+            return path;
+        }
+
+        /// <summary>Carla's group (rounds 14 and 15) with Beto; Beto picked both rounds.</summary>
+        static PoolGroup GroupWithPicks(AppHarness app)
+        {
+            lock (app.Store.Sync)
+            {
+                var carla = app.Store.AccountByEmail("carla@quiniela.test");
+                var beto = app.Store.AccountByEmail("beto@quiniela.test");
+                var g = app.Store.AddGroup(carla, "Amigos", 1, 100, new[] { 14, 15 });
+                g.Members.Add(beto.Id);
+                // round 14: Bélgica 5-2 Túnez (local: hit), Corea del Sur 1-2 México (empate: miss)
+                app.Store.GroupPicks.Add(new GroupPick { Room = g.Room, UserId = beto.Id, Round = 14, Match = 141, Value = "local" });
+                app.Store.GroupPicks.Add(new GroupPick { Room = g.Room, UserId = beto.Id, Round = 14, Match = 142, Value = "empate" });
+                app.Store.GroupPicks.Add(new GroupPick { Room = g.Room, UserId = beto.Id, Round = 15, Match = 151, Value = "visitante" });
+                app.Store.GroupPicks.Add(new GroupPick { Room = g.Room, UserId = beto.Id, Round = 15, Match = 152, Value = "empate" });
+                return g;
+            }
+        }
+
+        static void LogInAsCarla(AppHarness app)
+        {
+            app.WaitForPage("Main");
+            app.Run("tap btnLogin");
+            app.Run("type eEmail carla@quiniela.test");
+            app.Run("type ePassword carla");
+            app.Run("tap Continuar");
+            app.WaitForPage("MainPage");
+        }
+
+        [Fact]
+        public void See_another_members_picks_for_the_open_round_and_a_finished_rounds_result()
+        {
+            using var app = new AppHarness(ShiftedData());
+            GroupWithPicks(app);
+            LogInAsCarla(app);
+            app.Run("tap slBelbenixGroup");
+            app.WaitFor("detail: HomePoolsGroup");
+            app.WaitFor("[0] Amigos");
+            app.Run("item lvListGroups 0");
+            app.WaitFor("Beto");
+            app.Run("item lvPeolpePoints 0");
+            app.WaitForPage("PoolsGroupLJ");
+
+            app.Run("item lvListGroupJornadas 1");
+            var open = app.WaitFor("lbL1: AutoLabel \"Alemania\"");
+            Assert.Contains("visitanteP1: Image src=Checked.png", open);
+            Assert.Contains("empateP2: Image src=Checked.png", open);
+            Assert.Contains("localP1: Image src=Unchecked.png", open);
+            Assert.Contains("slP3: StackLayout (hidden)", open);
+            app.Run("back");
+
+            app.WaitForPage("PoolsGroupLJ");
+            app.Run("item lvListGroupJornadas 0");
+            var finished = app.WaitFor("Aciertos: 1");
+            Assert.Contains("lbL1: AutoLabel \"Bélgica\"", finished);
+            Assert.Contains("localP1: Image src=Checked.png (disabled)", finished);
+            Assert.Contains("Fallos: 1", finished);
+        }
+    }
+}
