@@ -152,5 +152,54 @@ namespace belvivex.Tests
                 Assert.Equal(1050, app.Store.AccountByEmail("carla@quiniela.test").Coins); // half the stake back
             }
         }
+
+        [Fact]
+        public void A_member_picks_an_open_round_sees_the_picks_again_and_a_finished_round_shows_its_result()
+        {
+            using var app = new AppHarness();
+            PoolGroup g;
+            lock (app.Store.Sync)
+            {
+                g = SeedGroup(app, accepted: true);
+                g.Rounds = new() { 16, 17 };
+                int carla = app.Store.AccountByEmail("carla@quiniela.test").Id;
+                // Round 16 (finished: 4-3, 2-1, 1-1, 1-1) was picked while it was open: two hits.
+                foreach (var (match, value) in new[] { (161, "local"), (162, "visitante"), (163, "empate"), (164, "local") })
+                    app.Store.GroupPicks.Add(new GroupPick { Room = g.Room, UserId = carla, Round = 16, Match = match, Value = value });
+            }
+            LogIn(app, "carla@quiniela.test", "carla");
+            OpenGroups(app);
+            app.WaitFor("[0] Amigos");
+            app.Run("item lvListGroups 0");
+            Assert.Contains("[0] 1 | Carla | 2 | 2 | 2", app.WaitFor("lvPeolpePoints: ListView, 3 items"));
+            app.Run("item lvPeolpePoints 0");
+            app.WaitFor("lvListGroupJornadas: ListView, 2 items");
+
+            app.Run("item lvListGroupJornadas 1");
+            Assert.Contains("lbL4: AutoLabel \"Rusia\"", app.WaitFor("lbV1: AutoLabel \"Francia\""));
+            app.Run("tap localP1");
+            app.Run("tap empateP2");
+            app.Run("tap visitanteP2");
+            app.Run("tap btnSave");
+            app.WaitForPage("PoolsGroupLJ");
+            app.Run("item lvListGroupJornadas 1");
+            var again = app.WaitFor("localP1: Image src=Checked.png");
+            Assert.Contains("empateP2: Image src=Unchecked.png", again);
+            Assert.Contains("visitanteP2: Image src=Checked.png", again);
+
+            app.Run("back");
+            app.WaitForPage("PoolsGroupLJ");
+            app.Run("item lvListGroupJornadas 0");
+            var result = app.WaitFor("Aciertos: 2");
+            Assert.Contains("Fallos: 2", result);
+            Assert.Contains("Puntos: 2", result);
+            Assert.Contains("btnSave: Button \"Guardar\" (hidden)", result);
+
+            lock (app.Store.Sync)
+            {
+                var picks = app.Store.GroupPicksOf(g.Room, app.Store.AccountByEmail("carla@quiniela.test").Id, 17).ToList();
+                Assert.Equal(new[] { (171, "local"), (172, "visitante") }, picks.Select(p => (p.Match, p.Value)));
+            }
+        }
     }
 }
