@@ -201,5 +201,27 @@ namespace belvivex.Tests
                 Assert.Equal(new[] { (171, "local"), (172, "visitante") }, picks.Select(p => (p.Match, p.Value)));
             }
         }
+
+        [Fact]
+        public void Accepting_an_invitation_without_coins_for_the_stake_is_refused()
+        {
+            using var app = new AppHarness();
+            var g = SeedGroup(app);
+            var beto = app.Store.AccountByEmail("beto@quiniela.test");
+            lock (app.Store.Sync) beto.Coins = 50;
+            LogIn(app, "beto@quiniela.test", "beto");
+            OpenGroups(app);
+            app.Run("tap imgBtnSolicitud");
+            app.WaitFor("[0] Amigos");
+            app.Run("item lvRequest 0");
+            app.WaitForPage("TransparentRIGroup");
+            Assert.Contains("alert: Disculpa | No tienes coins", app.Run("tap btnYes"));
+            lock (app.Store.Sync)
+            {
+                Assert.DoesNotContain(beto.Id, g.Members);
+                Assert.Equal(50, beto.Coins);
+                Assert.Single(app.Store.PendingGroupInvites(beto.Id));
+            }
+        }
     }
 }

@@ -5,8 +5,8 @@
  * fields link the methods: the load method fills selectionP1–P8 and the bl flags from saved picks,
  * and the save methods send those same selectionP fields along with match ids taken from
  * loadMatches.partidos into idPartidoP1–P8. When a load runs before a save, the save resends what
- * was loaded. Slot n always pairs idPartidoPn with selectionPn. The load and onClickSavePools_Two
- * use idJornada 15 and ids 151–158, while onClickSavePools_One and loadResult use 14 and ids
+ * was loaded. Slot n always pairs idPartidoPn with selectionPn. The load and jornada15_0
+ * use idJornada 15 and ids 151–158, while jornada14_1_update and jornada14_1_loadResult use 14 and ids
  * 141–148. Failures show one fixed toast, except in the result view, which shows nothing.
  */
 using Acr.UserDialogs;
@@ -27,7 +27,7 @@ namespace belvivex.Views
         /// <summary>
         /// Saves the picks sent with idJornada 15: match ids 151–158 fill slots P1–P8, and the form
         /// carries the saveGroupPools key. It reads selectionP1–P8 as they stand, so whatever
-        /// onClickSavePoolsTwo or the option taps left there is what gets sent. Because the method
+        /// jornada15_1 or the option taps left there is what gets sent. Because the method
         /// is async void, its exceptions cannot reach a caller, and the catch below is the only
         /// handling.
         /// </summary>
@@ -123,7 +123,7 @@ namespace belvivex.Views
             }
         }
         /// <summary>
-        /// Follows the same flow as onClickSavePools_Two but for ids 141–148, idJornada 14 and the
+        /// Follows the same flow as jornada15_0 but for ids 141–148, idJornada 14 and the
         /// saveUpdateGroupPools key. The two methods differ only in those values, so the form shape
         /// is defined in two places.
         /// </summary>
@@ -131,7 +131,7 @@ namespace belvivex.Views
         {
             try
             {
-                // The idPartidoP fields are shared with onClickSavePools_Two, so a slot whose id
+                // The idPartidoP fields are shared with jornada15_0, so a slot whose id
                 // is missing from the list still holds whatever id that method last wrote.
                 foreach (Partido p in loadMatches.partidos)
                 {
@@ -230,7 +230,7 @@ namespace belvivex.Views
         /// <summary>
         /// Reloads the user's saved picks for idJornada 15 and shows each one on the page: it sets
         /// the option's bl flag, swaps its image to Checked.png and stores the choice in
-        /// selectionPn, so a later onClickSavePools_Two resends it unchanged. It only turns options
+        /// selectionPn, so a later jornada15_0 resends it unchanged. It only turns options
         /// on. The flags and images of the other two options for a match are left as they were.
         /// </summary>
         async void jornada15_1()
@@ -254,7 +254,7 @@ namespace belvivex.Views
                 // id and one pick.
                 foreach (Quiniela q in JsonConvert.DeserializeObject<LoadPools>(responseLoadPoolsExist).quiniela)
                 {
-                    // Ids 151–158 map to slots 1–8, the same pairing onClickSavePools_Two uses
+                    // Ids 151–158 map to slots 1–8, the same pairing jornada15_0 uses
                     // when sending. A row with any other id is skipped.
                     if (q.idPartido == 151)
                     {
