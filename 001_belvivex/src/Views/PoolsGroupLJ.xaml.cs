@@ -129,12 +129,12 @@ namespace belvivex.Views
                  
                     if (idUsuario_id == id)
                     {
-                        // waits for PoolsGroup: await Navigation.PushModalAsync(new PoolsGroup(room, idUsuario_crear, jornada.numberJornada));
+                        await Navigation.PushModalAsync(new PoolsGroup(room, idUsuario_crear, jornada.numberJornada));
                     }
 
                     else
                     {
-                            // waits for PoolsGroupSee: await Navigation.PushModalAsync(new PoolsGroupSee(room, idUsuario_crear, idUsuario_id,jornada.numberJornada));
+                            await Navigation.PushModalAsync(new PoolsGroupSee(room, idUsuario_crear, idUsuario_id,jornada.numberJornada));
 
                 }
 
@@ -160,12 +160,12 @@ namespace belvivex.Views
 
                 if (idUsuario_id == id)
                 {
-                    // waits for PoolsGroup: await Navigation.PushModalAsync(new PoolsGroup(room, idUsuario_crear, jor));
+                    await Navigation.PushModalAsync(new PoolsGroup(room, idUsuario_crear, jor));
                 }
 
                 else
                 {
-                    // waits for PoolsGroupSee: await Navigation.PushModalAsync(new PoolsGroupSee(room, idUsuario_crear, idUsuario_id, jor));
+                    await Navigation.PushModalAsync(new PoolsGroupSee(room, idUsuario_crear, idUsuario_id, jor));
                 }
         }
 
