@@ -401,6 +401,13 @@ namespace PhoneHost
                     if (!(e is Page) && string.Equals(Screen.TextOf(e)?.Trim(), name, StringComparison.OrdinalIgnoreCase)
                         && (!(e is VisualElement ve) || Screen.IsShown(ve))) byText.Add(e);
             }
+            // Else a text inside a row of a list (the row made with its item bound).
+            if (byText.Count == 0)
+                foreach (var list in pages.SelectMany(Screen.Tree).OfType<ListView>().Where(Screen.IsShown).ToList())
+                    foreach (var item in Screen.ItemsOf(list))
+                        if (Screen.MakeRow(list, item) is Element row)
+                            byText.AddRange(Screen.Tree(row).Where(e => string.Equals(Screen.TextOf(e)?.Trim(), name, StringComparison.OrdinalIgnoreCase)
+                                                                         && (!(e is VisualElement ve) || Screen.IsShown(ve))));
             var match = byText.FirstOrDefault(Screen.IsTappable) ?? byText.FirstOrDefault();
             if (match != null) return match;
             Print("no " + name + " on " + (TopPage?.GetType().Name ?? "the screen"));

@@ -41,7 +41,15 @@ namespace PhoneHost
                     if (f.Name.Contains('<') || !typeof(Element).IsAssignableFrom(f.FieldType)) continue;
                     if (f.GetValue(owner) is Element e && !(e is Page) && seen.Add(e)) yield return (f.Name, e);
                 }
+            // Views with a XAML of their own inside a page (Home, Advertising …): their named views too.
+            if (owner is Page)
+                foreach (var inner in InPage(owner).Where(e => e != owner && e.GetType().GetMethod("InitializeComponent", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) != null))
+                    foreach (var named in NamedViews(inner)) if (seen.Add(named.View)) yield return named;
         }
+
+        /// <summary>The elements of a page, without those of the pages it holds.</summary>
+        static IEnumerable<Element> InPage(Element root) =>
+            new[] { root }.Concat(((IElementController)root).LogicalChildren.Where(c => !(c is Page)).SelectMany(InPage));
 
         /// <summary>Prints the page's named views (with list rows), else its texts, and its toolbar items;
         /// `listed` holds what an outer page already printed.</summary>
@@ -212,7 +220,7 @@ namespace PhoneHost
                 var row = MakeRow(list, item);
                 if (row != null) return Texts(row);
             }
-            catch (Exception ex) { return new List<string> { "(row failed: " + ex.GetType().Name + ": " + ex.Message + ")" }; }
+            catch (Exception ex) { return new List<string> { "(row failed: " + ex.GetType().Name + ": " + ex.Message + ")" + ex.InnerException }; }
             return new List<string> { item?.ToString() ?? "" };
         }
 

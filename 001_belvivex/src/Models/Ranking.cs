@@ -1,6 +1,6 @@
 /*
  * Models for upcoming fixtures, the user's own score, the overall ranking and per-group
- * scoreboards, all filled from JSON. Two properties reshape their stored text when read, so what a
+ * scoreboards, all filled from JSON. Two properties reshape their text when read, so what a
  * binding shows differs from what was deserialized. Group data comes in two shapes: MyScoreGroup
  * carries the creator id and a nested list of members, while ListScoreGroup is the flat summary
  * without members.
@@ -87,9 +87,9 @@ namespace belvivex.Models
                 {
                     mes = "Diciembre";
                 }
-                // Minute 30 is shown as it is; any other minute gets a leading 0, so minute 0
+                // Minutes from 10 are shown as they are; others get a leading 0, so minute 0
                 // becomes "00".
-                if (date.Minute.ToString()== "30")
+                if (date.Minute >= 10)
                 {
                     minutos = date.Minute.ToString();
                 }
@@ -97,8 +97,7 @@ namespace belvivex.Models
                 {
                     minutos = "0"+date.Minute;
                 }
-                sle = date.Day + " " + mes + " " + date.Year + " " + date.Hour + ":" + minutos;
-                return sle;
+                return date.Day + " " + mes + " " + date.Year + " " + date.Hour + ":" + minutos;
             }
             set
             {

@@ -132,29 +132,32 @@ namespace belvivex.Views
             if (fechaFinal < fechaActual) jornada = "20";
         }
 
-        private async void ChangeImage()
+        private void BtnSolicitud_Clicked()
         {
-            //Options to display
-            var options = new List<string> {
-                    "Tomar Foto",
-                    "Seleccionar Foto"
-            };
 
-            var action = await DisplayActionSheet("Drag icon from your device", "Cancel", null, options.ToArray());
-
-            //this is to get a picture from the gallery
-            if (action == "Seleccionar Foto")
+            if (numNotificy == 0)
             {
-                FileData file = await CrossFilePicker.Current.PickFile();
-            }
-            else if (action == "Tomar Foto")
-            {
-                Acr.UserDialogs.UserDialogs.Instance.Toast("Icono actualizado");
-            }
-        }
 
-        private void ChangeName()
-        {
+                if (Device.OS == TargetPlatform.Android)
+                {
+                    Xamarin.Forms.DependencyService.Get<Controllers.IMessage>().LongAlert("No hay solicitud");
+                }
+
+                if (Device.OS == TargetPlatform.iOS)
+                {
+                    Xamarin.Forms.DependencyService.Get<Controllers.IMessage>().LongAlert("No hay solicitud");
+
+                    return;
+                }
+            }
+            else
+            {
+                this.IsPresented = false;
+
+                // Open page
+                Navigation.PushModalAsync(new Views.NotificationsAll());
+            }
+
         }
 
         void LoadLocalNotifications()

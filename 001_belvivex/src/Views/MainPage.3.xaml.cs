@@ -605,33 +605,5 @@ namespace belvivex.Views
             await App.Current.MainPage.Navigation.PushModalAsync(new Views.PlayVsMachinePage());
             this.IsPresented = false;
         }
-
-        private void BtnSolicitud_Clicked()
-        {
-
-            if (numNotificy == 0)
-            {
-
-                if (Device.OS == TargetPlatform.Android)
-                {
-                    Xamarin.Forms.DependencyService.Get<Controllers.IMessage>().LongAlert("No hay solicitud");
-                }
-
-                if (Device.OS == TargetPlatform.iOS)
-                {
-                    Xamarin.Forms.DependencyService.Get<Controllers.IMessage>().LongAlert("No hay solicitud");
-
-                    return;
-                }
-            }
-            else
-            {
-                this.IsPresented = false;
-
-                // Open page
-                Navigation.PushModalAsync(new Views.NotificationsAll());
-            }
-
-        }
 }
 }

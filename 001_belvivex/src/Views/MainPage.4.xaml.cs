@@ -14,7 +14,7 @@ namespace belvivex.Views
 	public partial class MainPage : MasterDetailPage
 	{
 		#region <-- Mehtods -->
-		public async void changeImageProfile()
+		public async void ChangeImage()
 		{
 			try
 			{
@@ -112,7 +112,7 @@ namespace belvivex.Views
 			}
 		}
 
-		public async void changeNickName ()
+		public async void ChangeName ()
 		{
 			PromptConfig prompt = new PromptConfig();
 			prompt.InputType = Acr.UserDialogs.InputType.Name;

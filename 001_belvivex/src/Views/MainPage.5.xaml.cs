@@ -113,8 +113,9 @@ namespace belvivex.Views
 
         protected bool Invoke()
         {
+            if (Application.Current.MainPage != this) return false;
             OneTime();
-            return Application.Current.MainPage == this;
+            return true;
         }
 
         private async void OneTime()

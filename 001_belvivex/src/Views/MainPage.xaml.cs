@@ -160,6 +160,14 @@ namespace belvivex.Views
                     alNotifications.IsVisible = true;
                     alUserCoins.IsVisible = true;
 
+                    var gestureSolicitudes = new TapGestureRecognizer();
+                    gestureSolicitudes.Tapped += (s, e) =>
+                    {
+                        BtnSolicitud_Clicked();
+                    };
+
+                    btnSolicitud.GestureRecognizers.Add(gestureSolicitudes);
+
                     id = Application.Current.Properties[Settings.ID_SHARED_PREF];
                     name = Application.Current.Properties[Settings.NOMBRE_SHARED_PREF];
                     coins = Application.Current.Properties[Settings.COINS_SHARED_PREF];

@@ -1,3 +1,4 @@
+using System;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 
@@ -13,7 +14,38 @@ namespace belvivex.Views
             BackgroundColor = Color.FromHex("#80000000");
             var btnClose = new Button { Text = "Cerrar" };
             btnClose.Clicked += async (s, e) => await Navigation.PopPopupAsync();
-            Content = new StackLayout { Margin = 20, Padding = 20, BackgroundColor = Color.White, VerticalOptions = LayoutOptions.Center, Children = { btnClose } };
+            Content = new StackLayout
+            {
+                Margin = 20, Padding = 20, BackgroundColor = Color.White, VerticalOptions = LayoutOptions.Center,
+                Children =
+                {
+                    Entry("Vaxal Grupal", () => new HomePoolsGroup(), false),
+                    Entry("Vaxal Público", () => new HomePoolsPublic(), false),
+                    Entry("Notificaciones", () => new NotificationsAll(), true),
+                    btnClose,
+                },
+            };
+        }
+
+        /// <summary>An entry: the page becomes the main page's detail (or is pushed modal); a guest goes to Login.</summary>
+        Button Entry(string text, Func<Page> page, bool modal)
+        {
+            var button = new Button { Text = text };
+            button.Clicked += async (s, e) =>
+            {
+                await Navigation.PopPopupAsync();
+                var main = (MasterDetailPage)Application.Current.MainPage;
+                if (!(Application.Current.Properties.ContainsKey("IsLoggedIn") && (bool)Application.Current.Properties["IsLoggedIn"]))
+                    await main.Navigation.PushModalAsync(new Login());
+                else if (modal)
+                    await main.Navigation.PushModalAsync(page());
+                else
+                {
+                    main.Detail = new NavigationPage(page()) { BarTextColor = Color.White };
+                    Settings.ON_BACK_PAGE = 1;
+                }
+            };
+            return button;
         }
     }
 }
