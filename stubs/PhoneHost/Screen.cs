@@ -220,7 +220,7 @@ namespace PhoneHost
                 var row = MakeRow(list, item);
                 if (row != null) return Texts(row);
             }
-            catch (Exception ex) { return new List<string> { "(row failed: " + ex.GetType().Name + ": " + ex.Message + ")" + ex.InnerException }; }
+            catch (Exception ex) { return new List<string> { "(row failed: " + ex.GetType().Name + ": " + ex.Message + ")" }; }
             return new List<string> { item?.ToString() ?? "" };
         }
 
