@@ -13,6 +13,7 @@ namespace belvivex.Views
         }
 
         HttpClient clientQuiniela;
+        List<MasterPageItem> masterPageItems;
         string jornada;
         string existeQuiniela = "0";
 
@@ -258,7 +259,7 @@ namespace belvivex.Views
             {
                 Title = "Casa",
                 IconSource = "icon.png",
-                TargetType = typeof(Home)
+                TargetType = typeof(HomePages)
             });
 
             if (existeQuiniela.Equals("0"))
