@@ -1,13 +1,12 @@
 /*
  * Fetches the matches of one tournament round from the server and fills a fixed grid of up to
- * eight match rows with home and away team names and flag images. The constructor only builds the
- * XAML controls. LoadMatches does the work and must run after it, because every named control it
- * touches is created by InitializeComponent. LoadMatches posts the round number held in jornada,
+ * eight match rows with home and away team names and flag images. The constructor builds the XAML
+ * controls, works out the round open for picks (jornada, dateNext) and then starts LoadMatches,
+ * which touches the named controls InitializeComponent created. LoadMatches posts the round number held in jornada,
  * parses the JSON reply into a list of Partido objects, and reveals as many rows as there are
  * matches. It then picks one of twenty round blocks by jornada, writes the dates, routes each
  * match to its row by idPartido, and swaps the spinner for the content.
  */
-using belvivex.Extensions;
 using belvivex.Models;
 using Newtonsoft.Json;
 using Plugin.Connectivity.Abstractions;
@@ -23,8 +22,8 @@ namespace belvivex.Views
     public partial class FirstTimePools : ContentPage
     {
         /// <summary>
-        /// Builds the page but fetches nothing; filling the grid is left to LoadMatches, which
-        /// depends on the controls this constructor creates.
+        /// Builds the page, picks the round open for picks and starts LoadMatches, which depends
+        /// on the controls this constructor creates.
         /// </summary>
         public FirstTimePools()
         {
@@ -32,6 +31,30 @@ namespace belvivex.Views
             // (slP1–slP8, lbL1, ivV1, loader, stackLayout and the rest) to their fields. Before
             // this call those fields are null, so nothing may touch them earlier.
             InitializeComponent();
+
+            id = Application.Current.Properties[Settings.ID_SHARED_PREF];
+            clientPools = new HttpClient();
+
+            // The round MainPage checked before opening this page (its jornadaSiguiente): the last round
+            // that has started, or the next one once its picks have closed; dateNext is when its picks close.
+            string format = "HH:mm:ss MM/dd/yyyy";
+            var ci = new System.Globalization.CultureInfo("es-MX");
+            string[] fechas = { Settings.fechaJornada1, Settings.fechaJornada2, Settings.fechaJornada3, Settings.fechaJornada4, Settings.fechaJornada5,
+                Settings.fechaJornada6, Settings.fechaJornada7, Settings.fechaJornada8, Settings.fechaJornada9, Settings.fechaJornada10,
+                Settings.fechaJornada11, Settings.fechaJornada12, Settings.fechaJornada13, Settings.fechaJornada14, Settings.fechaJornada15,
+                Settings.fechaOctavos, Settings.fechaCuartos, Settings.fechaSemifinales, Settings.fechaPuesto, Settings.fechaFinal };
+            string[] fechasFQ = { Settings.fechaJornada1FQ, Settings.fechaJornada2FQ, Settings.fechaJornada3FQ, Settings.fechaJornada4FQ, Settings.fechaJornada5FQ,
+                Settings.fechaJornada6FQ, Settings.fechaJornada7FQ, Settings.fechaJornada8FQ, Settings.fechaJornada9FQ, Settings.fechaJornada10FQ,
+                Settings.fechaJornada11FQ, Settings.fechaJornada12FQ, Settings.fechaJornada13FQ, Settings.fechaJornada14FQ, Settings.fechaJornada15FQ,
+                Settings.fechaOctavosFQ, Settings.fechaCuartosFQ, Settings.fechaSemifinalesFQ, Settings.fechaPuestoFQ, Settings.fechaFinalFQ };
+            for (int n = 1; n <= fechas.Length; n++)
+            {
+                if (DateTime.ParseExact(fechas[n - 1], format, ci) < DateTime.Now)
+                    jornada = DateTime.ParseExact(fechasFQ[n - 1], format, ci) < DateTime.Now ? n + 1 : n;
+            }
+            dateNext = string.Format("{0:dddd d MMMM}", DateTime.ParseExact(fechasFQ[jornada - 1], format, ci));
+
+            LoadMatches();
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace belvivex.Views
     public partial class FirstTimePools : ContentPage
     {
 
-		private async void SaveMatchdayOne()
+		private async void jornada1()
 		{
 			try
 			{
@@ -119,7 +119,7 @@ namespace belvivex.Views
 			}
 		}
 
-		private async void SaveMatchdayTwo()
+		private async void jornada2()
 		{
 			try
 			{
@@ -226,7 +226,7 @@ namespace belvivex.Views
 			}
 		}
 
-		private async void SaveMatchdayThree()
+		private async void jornada3()
 		{
 			try
 			{

@@ -11,10 +11,9 @@ using FFImageLoading.Transformations;
 
 namespace belvivex.Views
 {
-    [XamlCompilation (XamlCompilationOptions.Compile)]
     public partial class FirstTimePools : ContentPage
     {
-        public async void BuscarPartidosJornadaRonda16()
+        public async void jornada4()
         {
             try
             {
@@ -143,7 +142,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void BuscarPartidosJornadaRonda32()
+        public async void jornada5()
         {
             try
             {
@@ -272,7 +271,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void BuscarPartidosJornadaRonda1fase()
+        public async void jornada6()
         {
             try
             {

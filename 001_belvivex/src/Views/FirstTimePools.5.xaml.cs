@@ -12,7 +12,7 @@ namespace belvivex.Views
 {
     public partial class FirstTimePools : ContentPage
     {
-        async void SaveJornada7()
+        async void jornada7()
         {
             try {
                 System.Uri Uri1 = new Uri (Settings.INDIVIDUAL_CARGAR_PARTIDOS);
@@ -123,7 +123,7 @@ namespace belvivex.Views
             }
         }
 
-        async void SaveJornada8()
+        async void jornada8()
         {
             try {
                 System.Uri Uri1 = new Uri (Settings.INDIVIDUAL_CARGAR_PARTIDOS);
@@ -234,7 +234,7 @@ namespace belvivex.Views
             }
         }
 
-        async void SaveJornada9()
+        async void jornada9()
         {
             try {
                 System.Uri Uri1 = new Uri (Settings.INDIVIDUAL_CARGAR_PARTIDOS);

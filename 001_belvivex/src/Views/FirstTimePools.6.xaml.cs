@@ -10,7 +10,7 @@ namespace belvivex.Views
 {
 	public partial class FirstTimePools : ContentPage
 	{
-		private async void BtnGuardarPools10_Clicked(object sender, EventArgs e)
+		private async void jornada10()
 		{
 			try
 			{
@@ -120,7 +120,7 @@ namespace belvivex.Views
 			}
 		}
 
-		private async void BtnGuardarPools11_Clicked(object sender, EventArgs e)
+		private async void jornada11()
 		{
 			try
 			{
@@ -230,7 +230,7 @@ namespace belvivex.Views
 			}
 		}
 
-		private async void BtnGuardarPools12_Clicked(object sender, EventArgs e)
+		private async void jornada12()
 		{
 			try
 			{

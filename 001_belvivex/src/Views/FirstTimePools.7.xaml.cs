@@ -14,7 +14,7 @@ namespace belvivex.Views
 	public partial class FirstTimePools : ContentPage
     {
 
-        public async void Save_Pools()
+        public async void jornada13()
         {
             try
             {
@@ -133,7 +133,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void Save_Pools2()
+        public async void jornada14()
         {
             try
             {
@@ -253,7 +253,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void Save_Pools3()
+        public async void jornada15()
         {
             try
             {

@@ -17,7 +17,7 @@ namespace belvivex.Views
 {
     public partial class FirstTimePools : ContentPage
     {
-        async void OnLoadMatches ()
+        async void Octavos()
         {
             try
             {
@@ -140,7 +140,7 @@ namespace belvivex.Views
             }
         }
 
-        async void OnLoadMatches1()
+        async void Cuartos()
         {
             try
             {
@@ -243,7 +243,7 @@ namespace belvivex.Views
             }
         }
 
-        async void OnLoadMatches2()
+        async void Semifinales()
         {
             try
             {

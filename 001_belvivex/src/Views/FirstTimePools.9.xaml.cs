@@ -13,7 +13,7 @@ namespace belvivex.Views
 	public partial class FirstTimePools : ContentPage
 	{	
 		
-		async void SaveResultFirstTime(object sender, EventArgs e)
+		async void Puesto()
 		{
 			try{
 				Uri uri = new Uri(Settings.INDIVIDUAL_CARGAR_PARTIDOS);
@@ -93,7 +93,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async void SaveResultFirstTimeJ19(object sender, EventArgs e)
+		async void Final()
 		{
 			try { 
 				Uri uri = new Uri(Settings.INDIVIDUAL_CARGAR_PARTIDOS);

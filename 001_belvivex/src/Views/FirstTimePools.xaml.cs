@@ -2,6 +2,7 @@ using belvivex.Controllers;
 using Plugin.LocalNotifications;
 using Plugin.Share;
 using System;
+using System.Net.Http;
 using Toasts.Forms.Plugin.Abstractions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -10,6 +11,104 @@ namespace belvivex.Views
 {
     public partial class FirstTimePools : ContentPage
     {
+        int jornada;
+        int matches;
+        int click;
+        object id;
+        string dateNext;
+        string pools;
+        string poolsSave;
+        HttpClient clientPools;
+        string selectionP1, selectionP2, selectionP3, selectionP4, selectionP5, selectionP6, selectionP7, selectionP8;
+        string idPartidoP1, idPartidoP2, idPartidoP3, idPartidoP4, idPartidoP5, idPartidoP6, idPartidoP7, idPartidoP8;
+        bool blLP1, blLP2, blLP3, blLP4, blLP5, blLP6, blLP7, blLP8;
+        bool blEP1, blEP2, blEP3, blEP4, blEP5, blEP6, blEP7, blEP8;
+        bool blVP1, blVP2, blVP3, blVP4, blVP5, blVP6, blVP7, blVP8;
+
+        private void localP1_CheckedChanged(object sender, EventArgs e)
+        {
+            if (blLP1 == false)
+            {
+                selectionP1 = "local";
+                localP1.Source = "Checked.png";
+                blLP1 = true;
+                empateP1.Source = "Unchecked.png";
+                blEP1 = false;
+                visitanteP1.Source = "Unchecked.png";
+                blVP1 = false;
+            }
+        }
+
+        private void empateP1_CheckedChanged(object sender, EventArgs e)
+        {
+            if (blEP1 == false)
+            {
+                selectionP1 = "empate";
+                empateP1.Source = "Checked.png";
+                blEP1 = true;
+                localP1.Source = "Unchecked.png";
+                blLP1 = false;
+                visitanteP1.Source = "Unchecked.png";
+                blVP1 = false;
+            }
+        }
+
+        private void visitanteP1_CheckedChanged(object sender, EventArgs e)
+        {
+            if (blVP1 == false)
+            {
+                selectionP1 = "visitante";
+                visitanteP1.Source = "Checked.png";
+                blVP1 = true;
+                empateP1.Source = "Unchecked.png";
+                blEP1 = false;
+                localP1.Source = "Unchecked.png";
+                blLP1 = false;
+            }
+        }
+
+        private void localP2_CheckedChanged(object sender, EventArgs e)
+        {
+            if (blLP2 == false)
+            {
+                selectionP2 = "local";
+                localP2.Source = "Checked.png";
+                blLP2 = true;
+                empateP2.Source = "Unchecked.png";
+                blEP2 = false;
+                visitanteP2.Source = "Unchecked.png";
+                blVP2 = false;
+            }
+        }
+
+        private void empateP2_CheckedChanged(object sender, EventArgs e)
+        {
+            if (blEP2 == false)
+            {
+                selectionP2 = "empate";
+                empateP2.Source = "Checked.png";
+                blEP2 = true;
+                localP2.Source = "Unchecked.png";
+                blLP2 = false;
+                visitanteP2.Source = "Unchecked.png";
+                blVP2 = false;
+            }
+        }
+
+        private void visitanteP2_CheckedChanged(object sender, EventArgs e)
+        {
+            if (blVP2 == false)
+            {
+                selectionP2 = "visitante";
+                visitanteP2.Source = "Checked.png";
+                blVP2 = true;
+                empateP2.Source = "Unchecked.png";
+                blEP2 = false;
+                localP2.Source = "Unchecked.png";
+                blLP2 = false;
+            }
+        }
+
         private void localP3_CheckedChanged(object sender, EventArgs e)
         {
             if (blLP3 == false)

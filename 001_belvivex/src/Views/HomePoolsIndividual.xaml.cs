@@ -122,7 +122,7 @@ namespace belvivex.Views
                 // Blocks run in order and each later match overwrites jornada, so the last
                 // matchday whose fjN has passed wins; once its feN has passed too, the next number
                 // is shown. Example: if now is after fj3 and fe3 but before fj4, block 3 sets "3"
-                // then "4" and block 4 is skipped, giving "4". After fe15 the result is "16".
+                // then "4" and block 4 is skipped, giving "4". After the Final has started the result is "20".
                 if (fj1 < timeNow2)
                 {
                     jornada = "1";
@@ -197,6 +197,30 @@ namespace belvivex.Views
                 {
                     jornada = "15";
                     if (fe15 < timeNow2) { jornada = "16"; }
+                }
+                if (fjocta < timeNow2)
+                {
+                    jornada = "16";
+                    if (feocta < timeNow2) { jornada = "17"; }
+                }
+                if (fjcua < timeNow2)
+                {
+                    jornada = "17";
+                    if (fecua < timeNow2) { jornada = "18"; }
+                }
+                if (fsemi < timeNow2)
+                {
+                    jornada = "18";
+                    if (fesemi < timeNow2) { jornada = "19"; }
+                }
+                if (fpues < timeNow2)
+                {
+                    jornada = "19";
+                    if (fepues < timeNow2) { jornada = "20"; }
+                }
+                if (ffinal < timeNow2)
+                {
+                    jornada = "20";
                 }
 
                 // When jornada is still null the label reads just "Jornada ".

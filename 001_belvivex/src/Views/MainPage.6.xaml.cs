@@ -116,6 +116,237 @@ namespace belvivex.Views
 			}
 		}
 
+        private async void CreatePool_Pressed(object sender, EventArgs e)
+        {
+            try
+            {
+                if (fechaJornadaInicio > fechaActual)
+                {
+                    await this.DisplayAlert("Proximamente", "Hasta que la temporada nueva para poder empezar la quiniela", "De acuerdo");
+                    click = 0;
+                }
+                else
+                {
+                    if (fechaJornada1 < fechaActual) 
+                    {
+                        jornadaSiguiente = "1";
+                        if (fechaJornada1FQ < fechaActual)
+                            jornadaSiguiente = "2";
+                    }
+                    if (fechaJornada2 < fechaActual)
+                    {
+                        jornadaSiguiente = "2";
+                        if (fechaJornada2FQ < fechaActual)
+                            jornadaSiguiente = "3";
+                    }
+                     if (fechaJornada3 < fechaActual)
+                    {
+                        jornadaSiguiente = "3";
+                        if (fechaJornada3FQ < fechaActual)
+                            jornadaSiguiente = "4";
+                    }
+                     if (fechaJornada4 < fechaActual)
+                    {
+                        jornadaSiguiente = "4";
+                        if (fechaJornada4FQ < fechaActual)
+                            jornadaSiguiente = "5";
+                    }
+                     if (fechaJornada5 < fechaActual)
+                    {
+                        jornadaSiguiente = "5";
+                        if (fechaJornada5FQ < fechaActual)
+                            jornadaSiguiente = "6";
+                    }
+                     if (fechaJornada6 < fechaActual)
+                    {
+                        jornadaSiguiente = "6";
+                        if (fechaJornada6FQ < fechaActual)
+                            jornadaSiguiente = "7";
+                    }
+                     if (fechaJornada7 < fechaActual)
+                    {
+                        jornadaSiguiente = "7";
+                        if (fechaJornada7FQ < fechaActual)
+                            jornadaSiguiente = "8";
+                    }
+                     if (fechaJornada8 < fechaActual)
+                    {
+                        jornadaSiguiente = "8";
+                        if (fechaJornada8FQ < fechaActual)
+                            jornadaSiguiente = "9";
+                    }
+                     if (fechaJornada9 < fechaActual)
+                    {
+                        jornadaSiguiente = "9";
+                        if (fechaJornada9FQ < fechaActual)
+                            jornadaSiguiente = "10";
+                    }
+                     if (fechaJornada10 < fechaActual)
+                    {
+                        jornadaSiguiente = "10";
+                        if (fechaJornada10FQ < fechaActual)
+                            jornadaSiguiente = "11";
+                    }
+                     if (fechaJornada11 < fechaActual)
+                    {
+                        jornadaSiguiente = "11";
+                        if (fechaJornada11FQ < fechaActual)
+                            jornadaSiguiente = "12";
+                    }
+                     if (fechaJornada12 < fechaActual)
+                    {
+                        jornadaSiguiente = "12";
+                        if (fechaJornada12FQ < fechaActual)
+                            jornadaSiguiente = "13";
+                    }
+                     if (fechaJornada13 < fechaActual)
+                    {
+                        jornadaSiguiente = "13";
+                        if (fechaJornada13FQ < fechaActual)
+                            jornadaSiguiente = "14";
+                    }
+                     if (fechaJornada14 < fechaActual)
+                    {
+                        jornadaSiguiente = "14";
+                        if (fechaJornada14FQ < fechaActual)
+                            jornadaSiguiente = "15";
+                    }
+                     if (fechaJornada15 < fechaActual)
+                    {
+                        jornadaSiguiente = "15";
+                        if (fechaJornada15FQ < fechaActual)
+                            jornadaSiguiente = "16";
+                    }
+                     if (fechaOctavos < fechaActual)
+                    {
+                        jornadaSiguiente = "16";
+                        if (fechaOctavosFQ < fechaActual)
+                            jornadaSiguiente = "17";
+                    }
+                     if (fechaCuartos < fechaActual)
+                    {
+                        jornadaSiguiente = "17";
+                        if (fechaCuartosFQ < fechaActual)
+                            jornadaSiguiente = "18";
+                    }
+                     if (fechaSemifinales < fechaActual)
+                    {
+                        jornadaSiguiente = "18";
+                        if (fechaSemifinalesFQ < fechaActual)
+                            jornadaSiguiente = "19";
+                    }
+                     if (fechaPuesto < fechaActual)
+                    {
+                        jornadaSiguiente = "19";
+                        if (fechaPuestoFQ < fechaActual)
+                            jornadaSiguiente = "20";
+                    }
+                    if (fechaFinal < fechaActual)
+                    {
+                        jornadaSiguiente = "20";
+                        if (fechaFinalFQ < fechaActual)
+                        {
+                            await this.DisplayAlert("Fin", "No hay partidos, hasta proxima 2019", "Ok");
+                        }
+                        else
+                        {
+                            var uri = new Uri(Settings.INDIVIDUAL_QUINIELA);
+                            var formContent = new FormUrlEncodedContent(new[]
+                            {
+                            new KeyValuePair<string, string>("idUsuario", id.ToString()),
+                            new KeyValuePair<string, string>("idJornada", jornadaSiguiente),
+                            new KeyValuePair<string, string>("existeQuiniela", "existeQuiniela"),
+                        });
+
+                            //execute the post request
+                            var response = await clientQuiniela.PostAsync(uri, formContent);
+                            string responseString = response.Content.ReadAsStringAsync().Result;
+
+                            if (responseString.Equals("0"))
+                            {
+                                await this.Navigation.PushModalAsync(new FirstTimePools());
+                                IsPresented = false;
+                                click = 0;
+                            }
+                            else
+                            {
+                                if (responseString.Equals("1"))
+                                {
+                                    await this.Navigation.PushModalAsync(new PoolsIndividual(jornadaSiguiente, "0"));
+                                    IsPresented = false;
+                                    click = 0;
+                                }
+                            }
+                            responseString = null;
+                        }
+                    }
+                    else
+                    {
+                        var uri = new Uri(Settings.INDIVIDUAL_QUINIELA);
+                        var formContent = new FormUrlEncodedContent(new[]
+                        {
+                            new KeyValuePair<string, string>("idUsuario", id.ToString()),
+                            new KeyValuePair<string, string>("idJornada", jornadaSiguiente),
+                            new KeyValuePair<string, string>("existeQuiniela", "existeQuiniela"),
+                        });
+
+                        //execute the post request
+                        var response = await clientQuiniela.PostAsync(uri, formContent);
+                        string responseString = response.Content.ReadAsStringAsync().Result;
+
+                        if (responseString.Equals("0"))
+                        {
+                            await this.Navigation.PushModalAsync(new FirstTimePools());
+                            IsPresented = false;
+                            click = 0;
+                        }
+                        else
+                        {
+                            if (responseString.Equals("1"))
+                            {
+                                await this.Navigation.PushModalAsync(new PoolsIndividual(jornadaSiguiente, "0"));
+                                IsPresented = false;
+                                click = 0;
+                            }
+                        }
+                        responseString = null;
+                    }
+                }
+            }
+            catch
+            {
+                await this.DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+                click = 0;
+            }
+        }
+
+		private async void openViewFromHome()
+		{
+			if (isLoggedIn)
+			{
+				if(click == 0)
+				{
+					click++;
+					await Navigation.PushModalAsync(new SelectionDayIndividual(jornada));
+					Settings.ON_BACK_PAGE = 1;
+					click = 0;
+				}
+				else
+				{
+					if (Device.OS == TargetPlatform.iOS)
+						DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+
+					if (Device.OS == TargetPlatform.Android)
+						DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+
+				}
+			}
+			else
+			{
+				await Navigation.PushModalAsync(new Login());
+			}
+		}
+
 		private async void paymyAccountOnTap()
 		{
 			#region Ya tiene cuenta Pro

@@ -46,6 +46,22 @@ namespace belvivex.Views
 
         }
 
+        private async void Scores()
+        {
+
+            if (isLoggedIn)
+            {
+                this.Detail = new NavigationPage(new ScoresIndividual()) { BarTextColor = Color.White };
+                Settings.ON_BACK_PAGE = 1;
+                this.IsPresented = false;
+            }
+            else
+            {
+                await this.Navigation.PushModalAsync(new Login());
+            }
+
+        }
+
         private async void InfoIndividual()
         {
             await DisplayAlert("1 jugador", "Juega y demuestra que tan aficionado eres, crea quinielas individuales y descubre que tan fan eres del mundial, ve tus resultados y la posición de tus quinielas.", "Ok");

@@ -259,6 +259,37 @@ namespace belvivex.Views
 
                 slBelbenixFree.GestureRecognizers.Add(gBelbenixFree);
 
+                var gSubBelbenixFreeMyPools = new TapGestureRecognizer();
+                gSubBelbenixFreeMyPools.Tapped += async (s, e) =>
+                {
+                    if (isLoggedIn)
+                    {
+                        Detail = new NavigationPage(new HomePoolsIndividual()) { BarTextColor = Color.White };
+                        Settings.ON_BACK_PAGE = 1;
+                        IsPresented = false;
+                    }
+                    else
+                        await Navigation.PushModalAsync(new Login());
+                };
+
+                slSubBelbenixFreeMyPools.GestureRecognizers.Add(gSubBelbenixFreeMyPools);
+
+                var gSubBelbenixFreeMyResults = new TapGestureRecognizer();
+                gSubBelbenixFreeMyResults.Tapped += (s, e) =>
+                {
+                    openViewFromHome();
+                };
+
+                slSubBelbenixFreeMyResults.GestureRecognizers.Add(gSubBelbenixFreeMyResults);
+
+                var gSubBelbenixFreeMyScore = new TapGestureRecognizer();
+                gSubBelbenixFreeMyScore.Tapped += (s, e) =>
+                {
+                    Scores();
+                };
+
+                slSubBelbenixFreeMyScore.GestureRecognizers.Add(gSubBelbenixFreeMyScore);
+
                 btnInfoBelbenixFree.Clicked += (s, e) =>
                 {
                     InfoIndividual();

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Net.Http;
 using System.Collections.Generic;
@@ -17,7 +18,7 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividual : ContentPage
     {
-        async void CargarPartidos()
+        async Task jornada8_0()
         {
             try
             {
@@ -95,7 +96,7 @@ namespace belvivex.Views
                         new KeyValuePair<string, string> ("selectionP8", selectionP8),
                         new KeyValuePair<string, string> ("existe", "1"),
                         new KeyValuePair<string, string> ("idJornada", "8"),
-                        new KeyValuePair<string, string> ("numero", "0"),
+                        new KeyValuePair<string, string> ("numero", numero.ToString()),
                         new KeyValuePair<string, string> ("guardar", "guardar"),
                 });
                 var result = await client.PostAsync(uri, formContent);
@@ -120,7 +121,7 @@ namespace belvivex.Views
         }
 
 
-        async void CargarQuiniela()
+        async void jornada8_1()
         {
             try
             {
@@ -316,7 +317,7 @@ namespace belvivex.Views
         }
 
 
-        async void ActualizarQuiniela()
+        async Task jornada8_1_update()
         {
             try
             {

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Net.Http;
 using System.Collections.Generic;
@@ -11,7 +12,7 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividual : ContentPage 
     {        
-		public async void saveFunction (int contador) 
+		public async Task jornada9_0() 
 		{
 			Uri requestUri3 = new Uri (Settings.INDIVIDUAL_CARGAR_PARTIDOS);
 			try {
@@ -73,7 +74,7 @@ namespace belvivex.Views
 					new KeyValuePair<string, string>("selectionP8", selectionP8),
 					new KeyValuePair<string, string>("existe", "1"),
 					new KeyValuePair<string, string>("idJornada", "9"),
-					new KeyValuePair<string, string>("numero", "0"),
+					new KeyValuePair<string, string>("numero", numero.ToString()),
 					new KeyValuePair<string, string>("guardar", "guardar")
                 });
 				HttpResponseMessage response = await clientPoolsSave.PostAsync(requestUri, PostValues);
@@ -91,7 +92,7 @@ namespace belvivex.Views
 			}
 		}
 
-		public async void saveFunctionP (int contador) 
+		public async Task jornada9_1_update() 
 		{
 			Uri requestUri3 = new Uri (Settings.INDIVIDUAL_CARGAR_PARTIDOS);
 			try {
@@ -170,7 +171,7 @@ namespace belvivex.Views
 			}
 		}
 
-		public async void LoadPoolsIndividual (int contador) 
+		public async void jornada9_1() 
 		{
 			try {
 				Uri requestUriLP = new Uri (Settings.INDIVIDUAL_CARGAR_PARTIDOS);

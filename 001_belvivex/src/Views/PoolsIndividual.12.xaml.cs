@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -14,12 +15,19 @@ namespace belvivex.Views
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PoolsIndividual : ContentPage
 	{	
-		public PoolsIndividual ()
+		public PoolsIndividual (string jornada, string numero)
 		{
 			InitializeComponent ();
+			this.jornada = Convert.ToInt32 (jornada);
+			this.numero = numero;
+			id = Application.Current.Properties [Settings.ID_SHARED_PREF];
+			clientPools = new HttpClient ();
+			clientPoolsLoad = new HttpClient ();
+			clientPoolsRemove = new HttpClient ();
+			loadMatches ();
 		}
 		
-		async void CargarPronosticos() {
+		async Task jornada10_0() {
 			
 			try {
 
@@ -85,7 +93,7 @@ namespace belvivex.Views
 						new KeyValuePair<string, string> ("selectionP8",selectionP8),
 						new KeyValuePair<string, string> ("existe","1"),
 						new KeyValuePair<string, string> ("idJornada","10"),
-						new KeyValuePair<string, string> ("numero","0"),
+						new KeyValuePair<string, string> ("numero",numero.ToString()),
 						new KeyValuePair<string, string> ("guardar","guardar")
 					});
 
@@ -104,7 +112,7 @@ namespace belvivex.Views
 			} catch (Exception ex) {}
 		}
 
-		async void LlenarPool() {
+		async void jornada10_1() {
 			try {
 				var uriPoolLoad = new Uri (Settings.INDIVIDUAL_CARGAR_PARTIDOS);
 
@@ -260,7 +268,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async void ActualizarPronosticos() {
+		async Task jornada10_1_update() {
 
 			try {
 

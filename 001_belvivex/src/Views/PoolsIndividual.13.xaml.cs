@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using belvivex.Controllers;
 using belvivex.Models;
 using Newtonsoft.Json;
@@ -11,7 +12,7 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividual : ContentPage
     {
-        private async void save()
+        private async Task jornada11_0()
         {
             try
             {
@@ -101,7 +102,7 @@ namespace belvivex.Views
 
                     new KeyValuePair<string, string>("existe", "1"),
                     new KeyValuePair<string, string>("idJornada", "11"),
-                    new KeyValuePair<string, string>("numero", "0"),
+                    new KeyValuePair<string, string>("numero", numero.ToString()),
                     new KeyValuePair<string, string>("guardar", "guardar"),
                 });
 
@@ -127,7 +128,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void Load()
+        private async void jornada11_1()
         {
             try
             {
@@ -321,7 +322,7 @@ namespace belvivex.Views
             }
         }
 
-        async void Save()
+        async Task jornada11_1_update()
         {
             try
             {

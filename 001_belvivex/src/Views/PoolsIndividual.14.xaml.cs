@@ -1,5 +1,5 @@
+using System.Threading.Tasks;
 using belvivex.Controllers;
-using belvivex.Helpers;
 using belvivex.Models;
 using System;
 using System.Collections.Generic;
@@ -22,7 +22,7 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividual : ContentPage
     {
-        private async void LoadPools()
+        private async Task jornada12_0()
         {
             try
             {
@@ -73,7 +73,7 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("existe", "1"),
                     // Datos extra
                     new KeyValuePair<string, string>("idJornada", "12"),
-                    new KeyValuePair<string, string>("numero", "0"),
+                    new KeyValuePair<string, string>("numero", numero.ToString()),
                     // PHP IF Variable
                     new KeyValuePair<string, string>("guardar", "guardar"),
                 });
@@ -92,7 +92,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void LoadPoolsInfo()
+        private async void jornada12_1()
         {
             try
             {
@@ -285,7 +285,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void UpdatePools()
+        private async Task jornada12_1_update()
         {
             try
             {

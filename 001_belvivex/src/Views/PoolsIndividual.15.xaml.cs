@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using Rg.Plugins.Popup.Extensions;
@@ -18,7 +19,7 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividual : ContentPage
     {
-        private async void LoadPools()
+        private async Task jornada13_0()
         {
             try
             {
@@ -105,7 +106,7 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("existe", "1"),
 
                     new KeyValuePair<string, string>("idJornada", "13"),
-                    new KeyValuePair<string, string>("numero", "0"),
+                    new KeyValuePair<string, string>("numero", numero.ToString()),
                     new KeyValuePair<string, string>("guardar", "guardar"),
                 });
 
@@ -130,7 +131,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void LoadSave()
+        private async void jornada13_1()
         {
             try
             {
@@ -334,7 +335,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void ActualizarQuiniela()
+        private async Task jornada13_1_update()
         {
             try
             {

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using belvivex.Models;
@@ -16,7 +17,7 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividual : ContentPage
     {
-        private async void ActivitySave()
+        private async Task jornada14_0()
         {
             try
             {
@@ -92,7 +93,7 @@ namespace belvivex.Views
                         new System.Collections.Generic.KeyValuePair<string, string>("selectionP8", selectionP8),
                         new System.Collections.Generic.KeyValuePair<string, string>("existe", "1"),
                         new System.Collections.Generic.KeyValuePair<string, string>("idJornada", "14"),
-                        new System.Collections.Generic.KeyValuePair<string, string>("numero", "0"),
+                        new System.Collections.Generic.KeyValuePair<string, string>("numero", numero.ToString()),
                         new System.Collections.Generic.KeyValuePair<string, string>("guardar", "guardar"),
                     });
 
@@ -120,7 +121,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void ActivityPoolsLoad()
+        private async void jornada14_1()
         {
             try{
                 try
@@ -321,7 +322,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void ActivityEditSave()
+        private async Task jornada14_1_update()
         {
             try
             {

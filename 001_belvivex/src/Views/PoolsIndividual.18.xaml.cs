@@ -1,9 +1,9 @@
+using System.Threading.Tasks;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
 using FFImageLoading.Work;
 using belvivex.Controllers;
 using belvivex.Models;
-using belvivex.Resources;
 using Newtonsoft.Json;
 using Plugin.Connectivity;
 using Rg.Plugins.Popup.Extensions;
@@ -17,7 +17,7 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividual : ContentPage
 	{
-        private async void saveChanges()
+        private async Task Octavos_0()
         {
             try
             {
@@ -100,7 +100,7 @@ namespace belvivex.Views
 
             new KeyValuePair<string, string>("existe", "1"),
             new KeyValuePair<string, string>("idJornada", "16"),
-            new KeyValuePair<string, string>("numero", "0"),
+            new KeyValuePair<string, string>("numero", numero.ToString()),
             new KeyValuePair<string, string>("guardar", "guardar")
             });
 
@@ -125,7 +125,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void cargarPartidos()
+        private async void Octavos_1()
         {
 
             try
@@ -322,7 +322,7 @@ namespace belvivex.Views
 
         }
 
-        private async void updateChanges()
+        private async Task Octavos_1_update()
         {
             try
             {

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -10,10 +11,9 @@ using Xamarin.Forms.Xaml;
 
 namespace belvivex.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PoolsIndividual : ContentPage
 	{
-		private async void SavePoolsJornada17()
+		private async Task Cuartos_0()
 		{
 			try
 			{
@@ -69,7 +69,7 @@ namespace belvivex.Views
 					new KeyValuePair<string, string>("selectionP8", selectionP8),
 					new KeyValuePair<string, string>("existe", "1"),
 					new KeyValuePair<string, string>("idJornada", "17"),
-					new KeyValuePair<string, string>("numero", "0"),
+					new KeyValuePair<string, string>("numero", numero.ToString()),
 					new KeyValuePair<string, string>("guardar", "guardar")
 				});
 				HttpResponseMessage saveResponse = await client.PostAsync(saveUri, saveContent);
@@ -92,7 +92,7 @@ namespace belvivex.Views
 			}
 		}
 
-		private async void LoadPoolsJornada17()
+		private async void Cuartos_1()
 		{
 			try
 			{
@@ -200,7 +200,7 @@ namespace belvivex.Views
 			}
 		}
 
-		private async void UpdatePoolsJornada17()
+		private async Task Cuartos_1_update()
 		{
 			try
 			{
@@ -278,7 +278,7 @@ namespace belvivex.Views
 			}
 		}
 
-		private async void SavePoolsJornada18()
+		private async Task Semifinales_0()
 		{
 			try
 			{
@@ -326,7 +326,7 @@ namespace belvivex.Views
 					new KeyValuePair<string, string>("selectionP8", selectionP8),
 					new KeyValuePair<string, string>("existe", "1"),
 					new KeyValuePair<string, string>("idJornada", "18"),
-					new KeyValuePair<string, string>("numero", "0"),
+					new KeyValuePair<string, string>("numero", numero.ToString()),
 					new KeyValuePair<string, string>("guardar", "guardar")
 				});
 				HttpResponseMessage saveResponse = await client.PostAsync(saveUri, saveContent);

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -13,7 +14,7 @@ namespace belvivex.Views
 {
 	public partial class PoolsIndividual : ContentPage
 	{
-		async void jornada181()
+		async void Semifinales_1()
 		{
 			try{
 				var url = new Uri (Settings.INDIVIDUAL_CARGAR_PARTIDOS);
@@ -65,7 +66,7 @@ namespace belvivex.Views
 			}
 			catch{}
 		}
-		async void jornada182 ()
+		async Task Semifinales_1_update()
 		{
 			try{
 				var url = new Uri (Settings.INDIVIDUAL_CARGAR_PARTIDOS);
@@ -121,7 +122,7 @@ namespace belvivex.Views
 			}
 			catch{}
 		}
-		async void jornada191(){
+		async void Puesto_1(){
 			try{
 				var url = new Uri (Settings.INDIVIDUAL_CARGAR_PARTIDOS);
 				var content = new FormUrlEncodedContent (new[]  {
@@ -155,7 +156,7 @@ namespace belvivex.Views
 			}
 			catch{}
 		}
-		async void jornada192(){
+		async Task Puesto_1_update(){
 			try{
 				var url = new Uri (Settings.INDIVIDUAL_CARGAR_PARTIDOS);
 				var content = new FormUrlEncodedContent (new[]  {
@@ -207,7 +208,7 @@ namespace belvivex.Views
 			}
 			catch{}
 		}
-		async void jornada192Save(){
+		async Task Puesto_0(){
 			try{
 				var url = new Uri (Settings.INDIVIDUAL_CARGAR_PARTIDOS);
 				var content = new FormUrlEncodedContent (new[]  {
@@ -244,7 +245,7 @@ namespace belvivex.Views
 					new KeyValuePair<string, string> ("selectionP8", selectionP8),
 					new KeyValuePair<string, string> ("existe", "1"),
 					new KeyValuePair<string, string> ("idJornada", "19"),
-					new KeyValuePair<string, string> ("numero", "0"),
+					new KeyValuePair<string, string> ("numero", numero.ToString()),
 					new KeyValuePair<string, string> ("guardar", "guardar")
 				});
 				var responseS = await clientPoolsSave.PostAsync (urlS, contentS);

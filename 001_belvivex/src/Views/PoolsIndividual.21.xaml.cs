@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 
@@ -12,7 +13,7 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividual : ContentPage
     {
-        private async void LoadLocalIndividual()
+        private async Task Final_0()
         {
             try
             {
@@ -59,7 +60,7 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("selectionP8", selectionP8),
                     new KeyValuePair<string, string>("existe", "1"),
                     new KeyValuePair<string, string>("idJornada", "20"),
-                    new KeyValuePair<string, string>("numero", "0"),
+                    new KeyValuePair<string, string>("numero", numero.ToString()),
                     new KeyValuePair<string, string>("guardar", "guardar")
                 });
 
@@ -83,7 +84,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void LoadPoolsIndividual()
+        private async Task Final_1_update()
         {
             try
             {
@@ -153,7 +154,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void LoadIndividual()
+        private async void Final_1()
         {
             try
             {

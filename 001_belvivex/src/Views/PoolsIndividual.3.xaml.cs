@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -14,7 +15,7 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividual : ContentPage
     {
-        async void SendSave()
+        async Task jornada1_0()
         {
             try
             {
@@ -84,7 +85,7 @@ namespace belvivex.Views
                     new KeyValuePair<String, String>("selectionP8", selectionP8),
                     new KeyValuePair<String, String>("existe", "1"), 
                     new KeyValuePair<String, String>("idJornada", "1"), 
-                    new KeyValuePair<String, String>("numero", "0"), 
+                    new KeyValuePair<String, String>("numero", numero.ToString()), 
                     new KeyValuePair<String, String>("guardar", "guardar")
                 });
                 var response2 = await client2.PostAsync(uri2, values2);
@@ -109,7 +110,7 @@ namespace belvivex.Views
             }
         }
 
-        async void SendReload()
+        async void jornada1_1()
         {
             try
             {
@@ -301,7 +302,7 @@ namespace belvivex.Views
             }
         }
 
-        async void SendUpdate()
+        async Task jornada1_1_update()
         {
             try
             {

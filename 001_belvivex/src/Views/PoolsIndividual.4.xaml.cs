@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -13,7 +14,7 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividual : ContentPage
     {
-		private async void loadPools()
+		private async void jornada2_1()
 		{
 			try
 			{
@@ -216,7 +217,7 @@ namespace belvivex.Views
 
 			}
 		}
-		private async void savePools()
+		private async Task jornada2_0()
 		{
 
 			try
@@ -304,7 +305,7 @@ namespace belvivex.Views
 
 					new KeyValuePair<string, string>("existe", "1"),
 					new KeyValuePair<string, string>("idJornada", "2"),
-					new KeyValuePair<string, string>("numero", "0"),
+					new KeyValuePair<string, string>("numero", numero.ToString()),
 					new KeyValuePair<string, string>("guardar", "guardar")
 				});
 
@@ -327,7 +328,7 @@ namespace belvivex.Views
 			catch { }
 		}
 
-		private async void actualizePools()
+		private async Task jornada2_1_update()
 		{
 
 			try

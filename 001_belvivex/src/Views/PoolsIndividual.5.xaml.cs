@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using belvivex.Controllers;
 using belvivex.Models;
 using Newtonsoft.Json;
@@ -20,7 +21,6 @@ using Xamarin.Forms.Xaml;
 
 namespace belvivex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PoolsIndividual : ContentPage
     {
         
@@ -381,7 +381,7 @@ namespace belvivex.Views
       * Save the pools of the user
       **/
 
-        public async void SaveQuinielaIndividual()
+        public async Task jornada3_0()
         {
             try
             {
@@ -429,7 +429,7 @@ namespace belvivex.Views
 
                         new KeyValuePair<string, string>("existe", "1"),
                         new KeyValuePair<string, string>("idJornada", "3"),
-                        new KeyValuePair<string, string>("numero", "0"),
+                        new KeyValuePair<string, string>("numero", numero.ToString()),
                         new KeyValuePair<string, string>("guardar", "guardar")
                      });
 
@@ -459,7 +459,7 @@ namespace belvivex.Views
       * get the pools of the user
       **/
 
-        public async void LoadQuinielaIndividual()
+        public async void jornada3_1()
         {
             try
             {
@@ -535,7 +535,7 @@ namespace belvivex.Views
       * Update the pools of the user
       **/
 
-        public async void UpdateQuinielaIndividual()
+        public async Task jornada3_1_update()
         {
             try
             {

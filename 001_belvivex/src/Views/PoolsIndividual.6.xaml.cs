@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -21,7 +22,7 @@ namespace belvivex.Views
     {        
         #region Metodo Guardar GR
 
-        private async void SaveGettingReady()
+        private async Task jornada4_0()
         {
             try
             {
@@ -84,7 +85,7 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("selectionP8", selectionP8),
                     new KeyValuePair<string, string>("existe", "1"),
                     new KeyValuePair<string, string>("idJornada", "4"),
-                    new KeyValuePair<string, string>("numero", "0"),
+                    new KeyValuePair<string, string>("numero", numero.ToString()),
                     new KeyValuePair<string, string>("guardar", "guardar"),
                 });
 
@@ -112,7 +113,7 @@ namespace belvivex.Views
 
         #region Metodo Guardar
 
-        private async void Save()
+        private async void jornada4_1()
         {
             try
             {
@@ -316,7 +317,7 @@ namespace belvivex.Views
 
         #region Metodo Modificar
 
-        private async void Modify()
+        private async Task jornada4_1_update()
         {
             try
             {

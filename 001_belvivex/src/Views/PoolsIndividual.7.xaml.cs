@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -10,7 +11,7 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividual : ContentPage
     {
-        public async void saveMatches(object sender, EventArgs e)
+        public async Task jornada5_0()
         {
             try
             {
@@ -61,7 +62,7 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("selectionP8", selectionP8),
                     new KeyValuePair<string, string>("existe", "1"),
                     new KeyValuePair<string, string>("idJornada", "5"),
-                    new KeyValuePair<string, string>("numero", "0"),
+                    new KeyValuePair<string, string>("numero", numero.ToString()),
                     new KeyValuePair<string, string>("guardar", "guardar"),
                 });
 
@@ -86,7 +87,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void load(object sender, EventArgs e)
+        public async void jornada5_1()
         {
             try
             {
@@ -278,7 +279,7 @@ namespace belvivex.Views
             catch (Exception) { }
         }
 
-        public async void update(object sender, EventArgs e)
+        public async Task jornada5_1_update()
         {
             try
             {

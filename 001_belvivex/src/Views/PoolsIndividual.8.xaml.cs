@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 using Xamarin.Forms;
 using Plugin.Share;
@@ -14,7 +15,7 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividual : ContentPage
     {
-		private async void cargarPartidos()
+		private async Task jornada6_0()
 		{
 			try
 			{
@@ -87,7 +88,7 @@ namespace belvivex.Views
 					new KeyValuePair<string, string>("selectionP8", selectionP8),
 					new KeyValuePair<string, string>("existe", "1"),
 					new KeyValuePair<string, string>("idJornada", "6"),
-					new KeyValuePair<string, string>("numero", "0"),
+					new KeyValuePair<string, string>("numero", numero.ToString()),
 					new KeyValuePair<string, string>("guardar" , "guardar")
 				});
 				HttpResponseMessage responseSave = await clientSave.PostAsync(uriSave, contentSave);
@@ -109,7 +110,7 @@ namespace belvivex.Views
 			}
 		}
 
-		private async void cargarPronosticos()
+		private async void jornada6_1()
 		{
 			try
 			{
@@ -301,7 +302,7 @@ namespace belvivex.Views
 			}
 		}
 		
-    	private async void guardarPronosticos()
+    	private async Task jornada6_1_update()
 		{
 			try
 			{

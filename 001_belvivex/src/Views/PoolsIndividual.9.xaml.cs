@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System;
 
 using Xamarin.Forms;
@@ -15,7 +16,7 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividual : ContentPage
     {
-		public async void GetPartidos()
+		public async Task jornada7_0()
 		{
 			try {
 
@@ -92,7 +93,7 @@ namespace belvivex.Views
 
 					new KeyValuePair<string, string>("existe", "1"),
 					new KeyValuePair<string, string>("idJornada", "7"),
-					new KeyValuePair<string, string>("numero", "0"),
+					new KeyValuePair<string, string>("numero", numero.ToString()),
 					new KeyValuePair<string, string>("guardar", "guardar")
 				}));
 
@@ -114,7 +115,7 @@ namespace belvivex.Views
 			}
 		}
 
-		public async void GetPoolsIndividual()
+		public async void jornada7_1()
 		{
 			try
 			{
@@ -311,7 +312,7 @@ namespace belvivex.Views
 			}
 		}
 
-		public async void UpdatePools()
+		public async Task jornada7_1_update()
 		{
 			try
 			{

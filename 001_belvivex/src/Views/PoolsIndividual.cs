@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Threading.Tasks;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
@@ -25,16 +26,16 @@ namespace belvivex.Views
             var response = await clientPools.PostAsync(uri, content);
             poolsExiste = response.Content.ReadAsStringAsync().Result;
 
-            if(selectionP1==null && matches == 1)
+            if(selectionP1==null && matches >= 1)
             {
                 await DisplayAlert("Aún no haz terminado", "Por favor selecciona el partido 1", "Continuar");
-            }else if (selectionP2 == null && matches == 2)
+            }else if (selectionP2 == null && matches >= 2)
             {
                 await DisplayAlert("Aún no haz terminado", "Por favor selecciona el partido 2", "Continuar");
-            }else if (selectionP3 == null && matches == 3)
+            }else if (selectionP3 == null && matches >= 3)
             {
                 await DisplayAlert("Aún no haz terminado", "Por favor selecciona el partido 3", "Continuar");
-            }else if (selectionP4 == null && matches == 4)
+            }else if (selectionP4 == null && matches >= 4)
             {
                 await DisplayAlert("Aún no haz terminado", "Por favor selecciona el partido 4", "Continuar");
             }else if (selectionP5 == null && matches == 8)
@@ -54,134 +55,137 @@ namespace belvivex.Views
             {
                 if (jornada == 1) {
                     if (poolsExiste.Equals("0"))
-                        jornada1_0();
+                        await jornada1_0();
                     else if (poolsExiste.Equals("1"))
-                        jornada1_1_update();
+                        await jornada1_1_update();
                 }
                 if (jornada == 2) {
                     if (poolsExiste.Equals("0"))
-                        jornada2_0();
+                        await jornada2_0();
                     else if (poolsExiste.Equals("1"))
-                        jornada2_1_update();
+                        await jornada2_1_update();
                 }
                 if (jornada == 3) {
                     if (poolsExiste.Equals("0"))
-                        jornada3_0();
+                        await jornada3_0();
                     else if (poolsExiste.Equals("1"))
-                        jornada3_1_update();
+                        await jornada3_1_update();
                 }
                 if (jornada == 4) {
                     if (poolsExiste.Equals("0"))
-                        jornada4_0();
+                        await jornada4_0();
                     else if (poolsExiste.Equals("1"))
-                        jornada4_1_update();
+                        await jornada4_1_update();
                 }
                 if (jornada == 5) {
                     if (poolsExiste.Equals("0"))
-                        jornada5_0();
+                        await jornada5_0();
                     else if (poolsExiste.Equals("1"))
-                        jornada5_1_update();
+                        await jornada5_1_update();
                 }
                 if (jornada == 6) {
                     if (poolsExiste.Equals("0"))
-                        jornada6_0();
+                        await jornada6_0();
                     else if (poolsExiste.Equals("1"))
-                        jornada6_1_update();
+                        await jornada6_1_update();
                 }
                 if (jornada == 7) {
                     if (poolsExiste.Equals("0"))
-                        jornada7_0();
+                        await jornada7_0();
                     else if (poolsExiste.Equals("1"))
-                        jornada7_1_update();
+                        await jornada7_1_update();
                 }
                 if (jornada == 8) {
                     if (poolsExiste.Equals("0"))
-                        jornada8_0();
+                        await jornada8_0();
                     else if (poolsExiste.Equals("1"))
-                        jornada8_1_update();
+                        await jornada8_1_update();
                 }
                 if (jornada == 9) {
                     if (poolsExiste.Equals("0"))
-                        jornada9_0();
+                        await jornada9_0();
                     else if (poolsExiste.Equals("1"))
-                        jornada9_1_update();
+                        await jornada9_1_update();
                 }
                 if (jornada == 10) {
                     if (poolsExiste.Equals("0"))
-                        jornada10_0();
+                        await jornada10_0();
                     else if (poolsExiste.Equals("1"))
-                        jornada10_1_update();
+                        await jornada10_1_update();
                 }
                 if (jornada == 11) {
                     if (poolsExiste.Equals("0"))
-                        jornada11_0();
+                        await jornada11_0();
                     else if (poolsExiste.Equals("1"))
-                        jornada11_1_update();
+                        await jornada11_1_update();
                 }
                 if (jornada == 12) {
                     if (poolsExiste.Equals("0"))
-                        jornada12_0();
+                        await jornada12_0();
                     else if (poolsExiste.Equals("1"))
-                        jornada12_1_update();
+                        await jornada12_1_update();
                 }
                 if (jornada == 13) {
                     if (poolsExiste.Equals("0"))
-                        jornada13_0();
+                        await jornada13_0();
                     else if (poolsExiste.Equals("1"))
-                        jornada13_1_update();
+                        await jornada13_1_update();
                 }
                 if (jornada == 14) {
                     if (poolsExiste.Equals("0"))
-                        jornada14_0();
+                        await jornada14_0();
                     else if (poolsExiste.Equals("1"))
-                        jornada14_1_update();
+                        await jornada14_1_update();
                 }
                 if (jornada == 15) {
                     if (poolsExiste.Equals("0"))
-                        jornada15_0();
+                        await jornada15_0();
                     else if (poolsExiste.Equals("1"))
-                        jornada15_1_update();
+                        await jornada15_1_update();
                 }
                 if (jornada == 16) {
                     if (poolsExiste.Equals("0"))
-                        Octavos_0();
+                        await Octavos_0();
                     else if (poolsExiste.Equals("1"))
-                        Octavos_1_update();
+                        await Octavos_1_update();
                 }
                 if (jornada == 17) {
                     if (poolsExiste.Equals("0"))
-                        Cuartos_0();
+                        await Cuartos_0();
                     else if(poolsExiste.Equals("1"))
-                        Cuartos_1_update();
+                        await Cuartos_1_update();
                 }
                 if (jornada == 18) {
                     if (poolsExiste.Equals("0"))
-                        Semifinales_0();
+                        await Semifinales_0();
                     else if (poolsExiste.Equals("1"))
-                        Semifinales_1_update();
+                        await Semifinales_1_update();
                 }
                 if (jornada == 19) {
                     if (poolsExiste.Equals("0"))
-                        Puesto_0();
+                        await Puesto_0();
                     else if(poolsExiste.Equals("1"))
-                        Puesto_1_update();
+                        await Puesto_1_update();
                 }
                 if (jornada == 20) {
                     if (poolsExiste.Equals("0"))
-                        Final_0();
+                        await Final_0();
                     else if (poolsExiste.Equals("1"))
-                        Final_1_update();
+                        await Final_1_update();
                 }
             }                
             await Navigation.PopPopupAsync();
-            await Navigation.PopModalAsync();
-            if (Device.OS == TargetPlatform.Android)
+            if (poolsSave == "1")
             {
-                DependencyService.Get<Controllers.IMessage>().LongAlert("Ha guardado correctamente");
-            }
-            if (Device.OS == TargetPlatform.iOS)
-            {
-                DependencyService.Get<Controllers.IMessage>().LongAlert("Ha guardado correctamente");
+                await Navigation.PopModalAsync();
+                if (Device.OS == TargetPlatform.Android)
+                {
+                    DependencyService.Get<Controllers.IMessage>().LongAlert("Ha guardado correctamente");
+                }
+                if (Device.OS == TargetPlatform.iOS)
+                {
+                    DependencyService.Get<Controllers.IMessage>().LongAlert("Ha guardado correctamente");
+                }
             }
         }
 

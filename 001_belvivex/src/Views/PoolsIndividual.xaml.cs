@@ -1,7 +1,7 @@
 /*
- * Declares a Xamarin.Forms content page with three parameterless async void routines for each
- * round (suffixed _0, _1 and _1_update) and an override of the hook Xamarin.Forms calls when the
- * page is given its width and height.
+ * Declares the fields of the individual-pool page (the round and pool it shows, the picks and the
+ * clients) and an override of the hook Xamarin.Forms calls when the page is given its width and
+ * height. Each round's routines (suffixed _0 save, _1 load and _1_update) stand in the other pieces.
  */
 using Xamarin.Forms;
 using System.Net.Http;
@@ -12,8 +12,6 @@ using Plugin.FilePicker;
 using Plugin.FilePicker.Abstractions;
 
 using Toasts.Forms.Plugin.Abstractions;
-
-using belvivex.Dependencies;
 
 using Rg.Plugins.Popup;
 
@@ -37,332 +35,23 @@ namespace belvivex.Views
 {	
 	public partial class PoolsIndividual : ContentPage
 	{
-        async void jornada2_1()
-        {
-               
-        }
-
-        async void jornada2_1_update()
-        {
-     
-
-        }
-
-
-
-      
-
-        async void jornada3_0()
-        {
-          
-
-        }
-
-        async void jornada3_1()
-        {
-            
-        }
-
-        async void jornada3_1_update()
-        {
-            
-
-        }
-
-        async void jornada4_0()
-        {
-
-
-        }
-
-        async void jornada4_1()
-        {
-         
-        }
-
-        async void jornada4_1_update()
-        {
-          
-
-        }
-
-        async void jornada5_0()
-        {
-           
-
-        }
-
-        async void jornada5_1()
-        {
-         
-
-        }
-
-        async void jornada5_1_update()
-        {
-           
-        }
-
-        async void jornada6_0()
-        {
-          
-
-        }
-
-        async void jornada6_1()
-        {
-            
-
-        }
-
-        async void jornada6_1_update()
-        {
-           
-
-        }
-
-        async void jornada7_0()
-        {
-           
-
-        }
-
-        async void jornada7_1()
-        {
-          
-        }
-
-        async void jornada7_1_update()
-        {
-            
-
-        }
-
-        async void jornada8_0()
-        {
-           
-        }
-
-        async void jornada8_1()
-        {
-           
-        }
-
-        async void jornada8_1_update()
-        {
-           
-
-        }
-
-        async void jornada9_0()
-        {
-           
-
-        }
-
-        async void jornada9_1()
-        {
-          
-
-        }
-
-        async void jornada9_1_update()
-        {
-           
-
-        }
-
-        async void jornada10_0()
-        {
-           
-
-        }
-
-        async void jornada10_1()
-        {
-      
-
-        }
-
-        async void jornada10_1_update()
-        {
-           
-
-        }
-
-        async void jornada11_0()
-        {
-           
-
-        }
-
-        async void jornada11_1()
-        {
-           
-
-        }
-
-        async void jornada11_1_update()
-        {
-          
-
-        }
-
-        async void jornada12_0()
-        {
-            
-
-        }
-
-        async void jornada12_1()
-        {
-          
-
-        }
-
-        async void jornada12_1_update()
-        {
-           
-
-        }
-
-        async void jornada13_0()
-        {
-          
-
-        }
-
-        async void jornada13_1()
-        {
-        
-
-        }
-
-        async void jornada13_1_update()
-        {
-          
-
-        }
-
-        async void jornada14_0()
-        {
-            
-
-        }
-
-        async void jornada14_1()
-        {
-         
-
-        }
-
-        async void jornada14_1_update()
-        {
-          
-
-        }
-
-        async void jornada15_0()
-        {
-          
-
-        }
-
-        async void jornada15_1()
-        {
-           
-
-        }
-
-        async void jornada15_1_update()
-        {
-           
-        }
-
-
-        async void Octavos_0()
-        {
-           
-        }
-
-        async void Octavos_1()
-        {
-         
-
-        }
-
-        async void Octavos_1_update()
-        {
-           
-
-        }
-
-        async void Cuartos_0()
-        {
-            
-
-        }
-
-        async void Cuartos_1()
-        {
-         
-
-        }
-
-        async void Cuartos_1_update()
-        {
-            
-
-        }
-
-        async void Semifinales_0()
-        {
-           
-
-        }
-
-        async void Semifinales_1()
-        {
-           
-        }
-
-        async void Semifinales_1_update()
-        {
-         
-
-        }
-
-        async void Puesto_0()
-        {
-          
-        }
-
-        async void Puesto_1()
-        {
-           
-        }
-
-        async void Puesto_1_update()
-        {
-           
-
-        }
-
-        async void Final_0()
-        {
-           
-        }
-
-        async void Final_1()
-        {
-           
-        }
-
-        async void Final_1_update()
-        {
-         
-
-        }
+        int jornada;
+        int matches;
+        string numero;
+        object id;
+        string dateNext;
+        string pools;
+        string poolsExiste;
+        string poolsSave;
+        string poolsRemove;
+        HttpClient clientPools;
+        HttpClient clientPoolsLoad;
+        HttpClient clientPoolsRemove;
+        string selectionP1, selectionP2, selectionP3, selectionP4, selectionP5, selectionP6, selectionP7, selectionP8;
+        string idPartidoP1, idPartidoP2, idPartidoP3, idPartidoP4, idPartidoP5, idPartidoP6, idPartidoP7, idPartidoP8;
+        bool blLP1, blLP2, blLP3, blLP4, blLP5, blLP6, blLP7, blLP8;
+        bool blEP1, blEP2, blEP3, blEP4, blEP5, blEP6, blEP7, blEP8;
+        bool blVP1, blVP2, blVP3, blVP4, blVP5, blVP6, blVP7, blVP8;
 
         /// <summary>
         /// Xamarin.Forms calls this each time the page is assigned a size, for example on first

@@ -12,7 +12,7 @@ namespace belvivex.Views
 	public partial class PoolsIndividualResult : ContentPage
 	{
 
-		public async void LoadPools()
+		public async void Octavos_1()
 		{
 			try
 			{
@@ -215,7 +215,7 @@ namespace belvivex.Views
 			{
 			}
 		}
-		public async void LoadPools2()
+		public async void Cuartos_1()
 		{
 			try
 			{
@@ -330,7 +330,7 @@ namespace belvivex.Views
 			}
 		}
 
-		public async void LoadPools1()
+		public async void Semifinales_1()
 		{
 			try
 			{
@@ -401,7 +401,7 @@ namespace belvivex.Views
 			}
 		}
 
-		public async void LoadPools3()
+		public async void Puesto_1()
 		{
 			try
 			{
@@ -450,7 +450,7 @@ namespace belvivex.Views
 			}
 		}
 
-		public async void LoadPools4()
+		public async void Final_1()
 		{
 			try
 			{

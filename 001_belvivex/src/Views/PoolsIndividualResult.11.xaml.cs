@@ -8,10 +8,9 @@ namespace belvivex.Views
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PoolsIndividualResult : ContentPage
     {
-        private async void Loadpools()
+        private async void loadResult()
         {
             try
             {

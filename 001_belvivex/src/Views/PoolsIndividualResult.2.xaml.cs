@@ -1,6 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Net.Http;
 using belvivex.Controllers;
-using belvivex.Resources;
 using belvivex.Models;
 using Xamarin.Forms;
 using FFImageLoading.Forms;
@@ -12,9 +13,6 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividualResult : ContentPage
     {
-        Result result;
-        List<ResultsPool> listResult;
-
         Button btnGoBack;
         ActivityIndicator loader;
         Label lbResult;
@@ -38,11 +36,34 @@ namespace belvivex.Views
         AutoLabel lbV1, lbV2, lbV3, lbV4, lbV5, lbV6, lbV7, lbV8;
         CachedImage ivV1, ivV2, ivV3, ivV4, ivV5, ivV6, ivV7, ivV8;
 
-        public PoolsIndividualResult()
+        int jornada;
+        int matches;
+        string numero;
+        object id;
+        string dateNext;
+        string pools;
+        string poolsExiste;
+        string poolsResult;
+        HttpClient clientPools;
+        HttpClient clientPoolsLoad;
+        string selectionP1, selectionP2, selectionP3, selectionP4, selectionP5, selectionP6, selectionP7, selectionP8;
+        bool blLP1, blLP2, blLP3, blLP4, blLP5, blLP6, blLP7, blLP8;
+        bool blEP1, blEP2, blEP3, blEP4, blEP5, blEP6, blEP7, blEP8;
+        bool blVP1, blVP2, blVP3, blVP4, blVP5, blVP6, blVP7, blVP8;
+
+        public PoolsIndividualResult(string jornada, string numero)
         {
             InitializeComponent();
 
            setupHelper();
+            this.jornada = Convert.ToInt32(jornada);
+            this.numero = numero;
+            id = Application.Current.Properties[Settings.ID_SHARED_PREF];
+            clientPools = new HttpClient();
+            clientPoolsLoad = new HttpClient();
+            btnGoBack.Clicked += (s, e) => Navigation.PopModalAsync();
+            btnDetail.Clicked += (s, e) => slPools.IsVisible = !slPools.IsVisible;
+            cargarPartidos();
         }
 
         public void setupHelper(){
@@ -238,6 +259,306 @@ namespace belvivex.Views
         static Image CreateUncheckedImage()
         {
             return new Image { Source = "Unchecked.png", WidthRequest = 27, HeightRequest = 27 };
+        }
+
+        protected override void OnSizeAllocated(double width, double height)
+        {
+            base.OnSizeAllocated(width, height);
+
+            Device.OnPlatform(
+                iOS: () =>
+                {
+                    if (width >= 414)
+                    {
+
+                    }
+                    else if (width >= 375)
+                    {
+
+                    }
+                    else if (width >= 320 && height >= 500)
+                    {
+                    }
+                    else if (width >= 320)
+                    {
+                    }
+                },
+
+                Android: () =>
+                {
+
+                    if (width >= 414)
+                    {
+                        if (matches >= 1)
+                        {
+                            localP1.WidthRequest = 16;
+                            localP1.WidthRequest = 16;
+                            empateP1.WidthRequest = 16;
+                            empateP1.WidthRequest = 16;
+                            visitanteP1.WidthRequest = 16;
+                            visitanteP1.WidthRequest = 16;
+                        }
+                        if (matches >= 2)
+                        {
+                            localP2.WidthRequest = 16;
+                            localP2.WidthRequest = 16;
+                            empateP2.WidthRequest = 16;
+                            empateP2.WidthRequest = 16;
+                            visitanteP2.WidthRequest = 16;
+                            visitanteP2.WidthRequest = 16;
+                        }
+                        if (matches >= 3)
+                        {
+                            localP3.WidthRequest = 16;
+                            localP3.WidthRequest = 16;
+                            empateP3.WidthRequest = 16;
+                            empateP3.WidthRequest = 16;
+                            visitanteP3.WidthRequest = 16;
+                            visitanteP3.WidthRequest = 16;
+                        }
+                        if (matches >= 4)
+                        {
+                            localP4.WidthRequest = 16;
+                            localP4.WidthRequest = 16;
+                            empateP4.WidthRequest = 16;
+                            empateP4.WidthRequest = 16;
+                            visitanteP4.WidthRequest = 16;
+                            visitanteP4.WidthRequest = 16;
+                        }
+                        if (matches == 8)
+                        {
+                            localP5.WidthRequest = 16;
+                            localP5.WidthRequest = 16;
+                            empateP5.WidthRequest = 16;
+                            empateP5.WidthRequest = 16;
+                            visitanteP5.WidthRequest = 16;
+                            visitanteP5.WidthRequest = 16;
+                            localP6.WidthRequest = 16;
+                            localP6.WidthRequest = 16;
+                            empateP6.WidthRequest = 16;
+                            empateP6.WidthRequest = 16;
+                            visitanteP6.WidthRequest = 16;
+                            visitanteP6.WidthRequest = 16;
+                            localP7.WidthRequest = 16;
+                            localP7.WidthRequest = 16;
+                            empateP7.WidthRequest = 16;
+                            empateP7.WidthRequest = 16;
+                            visitanteP7.WidthRequest = 16;
+                            visitanteP7.WidthRequest = 16;
+                            localP8.WidthRequest = 16;
+                            localP8.WidthRequest = 16;
+                            empateP8.WidthRequest = 16;
+                            empateP8.WidthRequest = 16;
+                            visitanteP8.WidthRequest = 16;
+                            visitanteP8.WidthRequest = 16;
+
+                        }
+                    }
+                    else if (width >= 375)
+                    {
+                        if (matches >= 1)
+                        {
+                            localP1.WidthRequest = 13;
+                            localP1.WidthRequest = 13;
+                            empateP1.WidthRequest = 13;
+                            empateP1.WidthRequest = 13;
+                            visitanteP1.WidthRequest = 13;
+                            visitanteP1.WidthRequest = 13;
+                        }
+                        if (matches >= 2)
+                        {
+                            localP2.WidthRequest = 13;
+                            localP2.WidthRequest = 13;
+                            empateP2.WidthRequest = 13;
+                            empateP2.WidthRequest = 13;
+                            visitanteP2.WidthRequest = 13;
+                            visitanteP2.WidthRequest = 13;
+                        }
+                        if (matches >= 3)
+                        {
+                            localP3.WidthRequest = 13;
+                            localP3.WidthRequest = 13;
+                            empateP3.WidthRequest = 13;
+                            empateP3.WidthRequest = 13;
+                            visitanteP3.WidthRequest = 13;
+                            visitanteP3.WidthRequest = 13;
+                        }
+                        if (matches >= 4)
+                        {
+                            localP4.WidthRequest = 13;
+                            localP4.WidthRequest = 13;
+                            empateP4.WidthRequest = 13;
+                            empateP4.WidthRequest = 13;
+                            visitanteP4.WidthRequest = 13;
+                            visitanteP4.WidthRequest = 13;
+                        }
+                        if (matches == 8)
+                        {
+                            localP5.WidthRequest = 13;
+                            localP5.WidthRequest = 13;
+                            empateP5.WidthRequest = 13;
+                            empateP5.WidthRequest = 13;
+                            visitanteP5.WidthRequest = 13;
+                            visitanteP5.WidthRequest = 13;
+                            localP6.WidthRequest = 13;
+                            localP6.WidthRequest = 13;
+                            empateP6.WidthRequest = 13;
+                            empateP6.WidthRequest = 13;
+                            visitanteP6.WidthRequest = 13;
+                            visitanteP6.WidthRequest = 13;
+                            localP7.WidthRequest = 13;
+                            localP7.WidthRequest = 13;
+                            empateP7.WidthRequest = 13;
+                            empateP7.WidthRequest = 13;
+                            visitanteP7.WidthRequest = 13;
+                            visitanteP7.WidthRequest = 13;
+                            localP8.WidthRequest = 13;
+                            localP8.WidthRequest = 13;
+                            empateP8.WidthRequest = 13;
+                            empateP8.WidthRequest = 13;
+                            visitanteP8.WidthRequest = 13;
+                            visitanteP8.WidthRequest = 13;
+
+                        }
+                    }
+                    else if (width >= 320 && height >= 500)
+                    {
+                        if (matches >= 1)
+                        {
+                            localP1.WidthRequest = 10;
+                            localP1.WidthRequest = 10;
+                            empateP1.WidthRequest = 10;
+                            empateP1.WidthRequest = 10;
+                            visitanteP1.WidthRequest = 10;
+                            visitanteP1.WidthRequest = 10;
+                        }
+                        if (matches >= 2)
+                        {
+                            localP2.WidthRequest = 10;
+                            localP2.WidthRequest = 10;
+                            empateP2.WidthRequest = 10;
+                            empateP2.WidthRequest = 10;
+                            visitanteP2.WidthRequest = 10;
+                            visitanteP2.WidthRequest = 10;
+                        }
+                        if (matches >= 3)
+                        {
+                            localP3.WidthRequest = 10;
+                            localP3.WidthRequest = 10;
+                            empateP3.WidthRequest = 10;
+                            empateP3.WidthRequest = 10;
+                            visitanteP3.WidthRequest = 10;
+                            visitanteP3.WidthRequest = 10;
+                        }
+                        if (matches >= 4)
+                        {
+                            localP4.WidthRequest = 10;
+                            localP4.WidthRequest = 10;
+                            empateP4.WidthRequest = 10;
+                            empateP4.WidthRequest = 10;
+                            visitanteP4.WidthRequest = 10;
+                            visitanteP4.WidthRequest = 10;
+                        }
+                        if (matches == 8)
+                        {
+                            localP5.WidthRequest = 10;
+                            localP5.WidthRequest = 10;
+                            empateP5.WidthRequest = 10;
+                            empateP5.WidthRequest = 10;
+                            visitanteP5.WidthRequest = 10;
+                            visitanteP5.WidthRequest = 10;
+                            localP6.WidthRequest = 10;
+                            localP6.WidthRequest = 10;
+                            empateP6.WidthRequest = 10;
+                            empateP6.WidthRequest = 10;
+                            visitanteP6.WidthRequest = 10;
+                            visitanteP6.WidthRequest = 10;
+                            localP7.WidthRequest = 10;
+                            localP7.WidthRequest = 10;
+                            empateP7.WidthRequest = 10;
+                            empateP7.WidthRequest = 10;
+                            visitanteP7.WidthRequest = 10;
+                            visitanteP7.WidthRequest = 10;
+                            localP8.WidthRequest = 10;
+                            localP8.WidthRequest = 10;
+                            empateP8.WidthRequest = 10;
+                            empateP8.WidthRequest = 10;
+                            visitanteP8.WidthRequest = 10;
+                            visitanteP8.WidthRequest = 10;
+
+                        }
+                    }
+                    else if (width >= 320)
+                    {
+                        if (matches >= 1)
+                        {
+                            localP1.WidthRequest = 10;
+                            localP1.WidthRequest = 10;
+                            empateP1.WidthRequest = 10;
+                            empateP1.WidthRequest = 10;
+                            visitanteP1.WidthRequest = 10;
+                            visitanteP1.WidthRequest = 10;
+                        }
+                        if (matches >= 2)
+                        {
+                            localP2.WidthRequest = 10;
+                            localP2.WidthRequest = 10;
+                            empateP2.WidthRequest = 10;
+                            empateP2.WidthRequest = 10;
+                            visitanteP2.WidthRequest = 10;
+                            visitanteP2.WidthRequest = 10;
+                        }
+                        if (matches >= 3)
+                        {
+                            localP3.WidthRequest = 10;
+                            localP3.WidthRequest = 10;
+                            empateP3.WidthRequest = 10;
+                            empateP3.WidthRequest = 10;
+                            visitanteP3.WidthRequest = 10;
+                            visitanteP3.WidthRequest = 10;
+                        }
+                        if (matches >= 4)
+                        {
+                            localP4.WidthRequest = 10;
+                            localP4.WidthRequest = 10;
+                            empateP4.WidthRequest = 10;
+                            empateP4.WidthRequest = 10;
+                            visitanteP4.WidthRequest = 10;
+                            visitanteP4.WidthRequest = 10;
+                        }
+                        if (matches == 8)
+                        {
+                            localP5.WidthRequest = 10;
+                            localP5.WidthRequest = 10;
+                            empateP5.WidthRequest = 10;
+                            empateP5.WidthRequest = 10;
+                            visitanteP5.WidthRequest = 10;
+                            visitanteP5.WidthRequest = 10;
+                            localP6.WidthRequest = 10;
+                            localP6.WidthRequest = 10;
+                            empateP6.WidthRequest = 10;
+                            empateP6.WidthRequest = 10;
+                            visitanteP6.WidthRequest = 10;
+                            visitanteP6.WidthRequest = 10;
+                            localP7.WidthRequest = 10;
+                            localP7.WidthRequest = 10;
+                            empateP7.WidthRequest = 10;
+                            empateP7.WidthRequest = 10;
+                            visitanteP7.WidthRequest = 10;
+                            visitanteP7.WidthRequest = 10;
+                            localP8.WidthRequest = 10;
+                            localP8.WidthRequest = 10;
+                            empateP8.WidthRequest = 10;
+                            empateP8.WidthRequest = 10;
+                            visitanteP8.WidthRequest = 10;
+                            visitanteP8.WidthRequest = 10;
+
+                        }
+                    }
+                }
+
+
+            );
         }
     }
 }

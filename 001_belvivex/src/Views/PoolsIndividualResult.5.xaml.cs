@@ -11,7 +11,7 @@ namespace belvivex.Views
     public partial class PoolsIndividualResult : ContentPage
     {
 
-        public async void LoadPools()
+        public async void jornada1_1()
         {
             try
             {
@@ -220,7 +220,7 @@ namespace belvivex.Views
         }
 
 
-        public async void LoadPoolsJ2()
+        public async void jornada2_1()
         {
             try
             {
@@ -427,7 +427,7 @@ namespace belvivex.Views
 
         }
 
-        public async void LoadPoolsJ3()
+        public async void jornada3_1()
         {
             try
             {

@@ -10,10 +10,9 @@ using Plugin.Connectivity;
 
 namespace belvivex.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PoolsIndividualResult : ContentPage
 	{
-        public async void Chargefix()
+        public async void jornada4_1()
         {
             try
             {
@@ -259,7 +258,7 @@ namespace belvivex.Views
 
         }
 
-        public async void Chargefix1()
+        public async void jornada5_1()
         {
             try
             {
@@ -509,7 +508,7 @@ namespace belvivex.Views
 
         }
 
-        public async void Chargefix2()
+        public async void jornada6_1()
         {
             try
             {

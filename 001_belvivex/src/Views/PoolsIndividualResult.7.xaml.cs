@@ -18,7 +18,7 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividualResult : ContentPage
     {
-        public async void CargarJ12()
+        public async void jornada7_1()
         {
             try
             {
@@ -171,7 +171,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void CargarJ16()
+        public async void jornada8_1()
         {
             try
             {
@@ -324,7 +324,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void CargarJ20()
+        public async void jornada9_1()
         {
             try
             {

@@ -20,7 +20,6 @@ namespace belvivex.Views
 {
 	// Compiles the page's XAML at build time, so markup errors show up when building rather than
 	// when the page is first created.
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 #pragma warning disable CS0436 // El tipo 'PoolsIndividualResult' entra en conflicto con el tipo importado 'PoolsIndividualResult', utilizando el tipo definido en el ensamblado actual
 	public partial class PoolsIndividualResult : ContentPage
 #pragma warning restore CS0436 // El tipo 'PoolsIndividualResult' entra en conflicto con el tipo importado 'PoolsIndividualResult', utilizando el tipo definido en el ensamblado actual
@@ -31,7 +30,7 @@ namespace belvivex.Views
 		/// load failed. The rest of the method runs on the calling synchronization context, so it
 		/// should be started from the UI thread because the loop sets image sources directly.
 		/// </summary>
-		public async void cargarJornada10()
+		public async void jornada10_1()
 		{
 			// Every failure below lands in the empty catch at the end, whether it comes from the
 			// network call, a body that is not JSON or a null quiniela list. Marks set before the
@@ -265,7 +264,7 @@ namespace belvivex.Views
 		/// cargarJornada10 on the same page does not reset the rows. Picks from both matchdays can
 		/// therefore end up checked together, with the later load deciding each selection field.
 		/// </summary>
-		public async void cargarJornada11()
+		public async void jornada11_1()
 		{
 			try
 			{
@@ -473,7 +472,7 @@ namespace belvivex.Views
 		/// <summary>
 		/// Loads matchday 12 the same way, and into the same rows, as the other two methods.
 		/// </summary>
-		public async void cargarJornada12()
+		public async void jornada12_1()
 		{
 			try
 			{

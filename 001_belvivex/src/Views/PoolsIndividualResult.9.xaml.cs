@@ -8,7 +8,7 @@ namespace belvivex.Views
 {
 	public partial class PoolsIndividualResult : ContentPage
 	{
-		async void LoadPoolsJornada13 ()
+		async void jornada13_1()
 		{
 				try {
 					Uri AddCartRec = new Uri (Settings.INDIVIDUAL_CARGAR_PARTIDOS);
@@ -141,7 +141,7 @@ namespace belvivex.Views
 				} catch (Exception) {}
 		}
 
-		async void LoadPoolsJornada14 ()
+		async void jornada14_1()
 		{
 				try {
 					Uri AddCartRec = new Uri (Settings.INDIVIDUAL_CARGAR_PARTIDOS); 
@@ -274,7 +274,7 @@ namespace belvivex.Views
 				} catch (Exception) {}
 		}
 
-		async void LoadPoolsJornada15 ()
+		async void jornada15_1()
 		{
 				try {
 					Uri AddCartRec = new Uri (Settings.INDIVIDUAL_CARGAR_PARTIDOS);

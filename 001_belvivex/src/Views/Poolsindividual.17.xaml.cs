@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
 using Newtonsoft.Json;
@@ -15,7 +16,7 @@ namespace belvivex.Views
 {
     public partial class PoolsIndividual : ContentPage
     {
-        private async void loadMatchesPost()
+        private async Task jornada15_0()
         {
             try
             {
@@ -91,7 +92,7 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("selectionP8", selectionP8),
                     new KeyValuePair<string, string>("existe", "1"),
                     new KeyValuePair<string, string>("idJornada", "15"),
-                    new KeyValuePair<string, string>("numero", "0"),
+                    new KeyValuePair<string, string>("numero", numero.ToString()),
                     new KeyValuePair<string, string>("guardar", "guardar")
                 });
                 var response_save = await client_save.PostAsync(uri_save, formContent_save);
@@ -115,7 +116,7 @@ namespace belvivex.Views
         }
 
 
-        private async void LoadPools()
+        private async void jornada15_1()
         {
             try
             {
@@ -335,7 +336,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void Savelocal()
+        private async Task jornada15_1_update()
         {
             try
             {

@@ -15,9 +15,7 @@ using Newtonsoft.Json;
 
 using Acr.UserDialogs;
 using belvivex.Controllers;
-using belvivex.Interfaces;
 using belvivex.Models;
-using belvivex.ViewModels;
 
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
