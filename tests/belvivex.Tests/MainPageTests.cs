@@ -21,7 +21,7 @@ namespace belvivex.Tests
         }
 
         [Fact]
-        public void Home_tabs_show_the_advertising_and_the_matches_of_the_day_and_an_image_full_size()
+        public void Home_tabs_show_the_advertising_and_the_matches_of_the_day_an_image_full_size_and_the_fast_menu()
         {
             using var app = LoggedIn();
             var ads = app.WaitFor("lvImages: ListView, 2 items");
@@ -34,6 +34,9 @@ namespace belvivex.Tests
             Assert.Contains("lbJornada: Label \"Próxima ", home);
             Assert.Contains("[0] Uruguay | vs | Francia | ", home);
             Assert.Contains("[3] Rusia | vs | Croacia | ", home);
+            app.Run("tap btnFastMenu");
+            app.Run("tap Vaxal Grupal");
+            app.WaitFor("detail: HomePoolsGroup");
         }
 
         [Fact]

@@ -19,23 +19,25 @@ namespace belvivex.Views
                 Margin = 20, Padding = 20, BackgroundColor = Color.White, VerticalOptions = LayoutOptions.Center,
                 Children =
                 {
-                    Entry("Vaxal Grupal", () => new HomePoolsGroup(), false),
-                    Entry("Vaxal Público", () => new HomePoolsPublic(), false),
-                    Entry("Notificaciones", () => new NotificationsAll(), true),
+                    Entry("Mis quinielas", () => new HomePoolsIndividual(), false, true),
+                    Entry("Vaxal Grupal", () => new HomePoolsGroup(), false, true),
+                    Entry("Vaxal Público", () => new HomePoolsPublic(), false, true),
+                    Entry("Notificaciones", () => new NotificationsAll(), true, true),
+                    Entry("Calendario", () => new Calendar(), false, false),
                     btnClose,
                 },
             };
         }
 
-        /// <summary>An entry: the page becomes the main page's detail (or is pushed modal); a guest goes to Login.</summary>
-        Button Entry(string text, Func<Page> page, bool modal)
+        /// <summary>An entry: the page becomes the main page's detail (or is pushed modal); a guest goes to Login where it needs an account.</summary>
+        Button Entry(string text, Func<Page> page, bool modal, bool account)
         {
             var button = new Button { Text = text };
             button.Clicked += async (s, e) =>
             {
                 await Navigation.PopPopupAsync();
                 var main = (MasterDetailPage)Application.Current.MainPage;
-                if (!(Application.Current.Properties.ContainsKey("IsLoggedIn") && (bool)Application.Current.Properties["IsLoggedIn"]))
+                if (account && !(Application.Current.Properties.ContainsKey("IsLoggedIn") && (bool)Application.Current.Properties["IsLoggedIn"]))
                     await main.Navigation.PushModalAsync(new Login());
                 else if (modal)
                     await main.Navigation.PushModalAsync(page());
