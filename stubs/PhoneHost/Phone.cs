@@ -137,7 +137,12 @@ namespace PhoneHost
                         }
                     case "item": { var (name, n) = LastNumber(rest); OnMain(() => Item(name, n)); break; }
                     case "pick": { var (name, n) = LastNumber(rest); OnMain(() => Pick(name, n)); break; }
-                    case "toggle": OnMain(() => Toggle(rest)); break;
+                    case "toggle":
+                        {
+                            var (name, n) = LastNumber(rest);
+                            OnMain(() => { if (name != rest) ToggleRow(name, n); else Toggle(rest); });
+                            break;
+                        }
                     case "answer": lock (answers) answers.Enqueue(rest); break;
                     case "file": OnMain(() => AppSide.SetNextFile(rest)); break;
                     case "facebook":
@@ -153,7 +158,7 @@ namespace PhoneHost
                         if (int.TryParse(rest, out var ms) && ms > 0) Thread.Sleep(ms);
                         break;
                     case "quit": Print("phone off"); End(); break;
-                    default: Print("commands: show, tap NAME, type NAME TEXT, item NAME N, pick NAME N, toggle NAME, answer TEXT, file PATH, facebook ID NAME EMAIL, back, wait MS, quit"); break;
+                    default: Print("commands: show, tap NAME, type NAME TEXT, item NAME N, pick NAME N, toggle NAME [N], answer TEXT, file PATH, facebook ID NAME EMAIL, back, wait MS, quit"); break;
                 }
             }
             catch (TimeoutException ex) { Print("phone: " + ex.Message); }
@@ -459,6 +464,21 @@ namespace PhoneHost
             if (e is Switch sw) sw.IsToggled = !sw.IsToggled;
             else if (e is CheckBox cb) cb.IsChecked = !cb.IsChecked;
             else Print(name + " is not a switch or check box");
+        }
+
+        /// <summary>`toggle LIST N`: flips the switch or check box in row N of a list.</summary>
+        void ToggleRow(string name, int index)
+        {
+            var e = Find(name);
+            if (e == null || !Usable(e, name)) return;
+            var items = Screen.ItemsOf(e);
+            if (items == null) { Print(name + " is not a list"); return; }
+            if (index < 0 || index >= items.Count) { Print(name + " has no row " + index); return; }
+            var row = Screen.MakeRow(e, items[index]);
+            var target = row == null ? null : Screen.Tree(row).FirstOrDefault(x => x is Switch || x is CheckBox);
+            if (target is Switch sw) sw.IsToggled = !sw.IsToggled;
+            else if (target is CheckBox cb) cb.IsChecked = !cb.IsChecked;
+            else Print(name + " row " + index + " has no switch or check box");
         }
 
         void Pick(string name, int index)

@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 
 namespace belvivex.Models
@@ -35,7 +36,15 @@ namespace belvivex.Models
 
         object tokenFB;
 
-        public int msj;
+        /// <summary>
+        /// -1 until a load fails: 0 when the request fails, 1 when parsing or copying fails.
+        /// </summary>
+        public int msj = -1;
+
+        /// <summary>
+        /// The first load, started by the constructor; the page awaits it before reading msj.
+        /// </summary>
+        public Task loading;
 
         public MyFriendsFacebookModel()
         {
@@ -49,7 +58,7 @@ namespace belvivex.Models
             Items = new ObservableCollection<object>();
             // This call is not awaited, so the constructor returns before Items fills, and
             // bindings see friends appear as they are added.
-            LoadMyFriendsFacebook();
+            loading = LoadMyFriendsFacebook();
         }
 
         /// <summary>
@@ -96,7 +105,7 @@ namespace belvivex.Models
             }
         }
 
-        async public void LoadMyFriendsFacebook()
+        async public Task LoadMyFriendsFacebook()
         {
             try
             {

@@ -19,7 +19,7 @@ namespace belvivex.Views
         {
             InitializeComponent();
 
-            id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+            id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
 
             btnGoBack.Clicked += (s, e) => Navigation.PopModalAsync();
             var tapAdd = new TapGestureRecognizer();

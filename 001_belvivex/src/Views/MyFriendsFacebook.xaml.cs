@@ -22,7 +22,7 @@ namespace belvivex.Views
         {
             InitializeComponent();
             //--
-            id = Convert.ToInt16(App.Current.Properties[Settings.ID_SHARED_PREF]);
+            id = Convert.ToInt32(App.Current.Properties[Settings.ID_SHARED_PREF]);
             idFacebook = App.Current.Properties[Settings.ID_FACEBOOK_SHARED_PREF];
             user = App.Current.Properties[Settings.CUENTA_SHARED_PREF];
             name = App.Current.Properties[Settings.NOMBRE_SHARED_PREF];
@@ -47,6 +47,7 @@ namespace belvivex.Views
 		public async void LoadMyFriendsFacebook()
 		{
 			lvMyFriendsFacebook.ItemsSource = myFriendsFacebookModel.Items;
+			await myFriendsFacebookModel.loading;
 			switch (myFriendsFacebookModel.msj)
 			{
 				case 0:

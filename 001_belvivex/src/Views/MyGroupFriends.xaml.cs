@@ -25,7 +25,7 @@ namespace belvivex.Views
             InitializeComponent();
             try
             {  
-                id = Convert.ToInt16(Xamarin.Forms.Application.Current.Properties[Settings.ID_SHARED_PREF]);
+                id = Convert.ToInt32(Xamarin.Forms.Application.Current.Properties[Settings.ID_SHARED_PREF]);
                 user = Xamarin.Forms.Application.Current.Properties[Settings.CUENTA_SHARED_PREF];
                 name = Xamarin.Forms.Application.Current.Properties[Settings.NOMBRE_SHARED_PREF];
                 email = Xamarin.Forms.Application.Current.Properties[Settings.EMAIL_SHARED_PREF];
@@ -83,7 +83,7 @@ namespace belvivex.Views
                 
                 foreach (belvivex.Models.MyGroupFriends myfriends in myGroupFriendsList)
                 {
-                    if (Convert.ToInt16(myfriends.idUsuario) == id)
+                    if (Convert.ToInt32(myfriends.idUsuario) == id)
                     {
                         await DisplayAlert("Atención", "No puedes seleccionar tu cuenta", "Ok");
                         await Navigation.PopPopupAsync(true);
@@ -191,7 +191,7 @@ namespace belvivex.Views
 
                 foreach (belvivex.Models.MyGroupFriends myfriends in myGroupFriendsList)
                 {
-                    if (Convert.ToInt16(myfriends.idUsuario) == id)
+                    if (Convert.ToInt32(myfriends.idUsuario) == id)
                     {
                         await DisplayAlert("Atención", "No puedes seleccionar tu cuenta", "Ok");
                         await Navigation.PopPopupAsync(true);

@@ -1,0 +1,61 @@
+// Stand-in for myFriendsFacebook.php: the Facebook friends of the signed-in user (MyFriendsFacebook).
+// The web service asks Facebook for them with the user's token; here Facebook's answer comes from the
+// data file's "facebookUsers" (token, id, name, friends: ids of other entries).
+using System.Text.Json;
+
+namespace Server.Endpoints
+{
+    [Php("myFriendsFacebook.php")]
+    static class MyFriendsFacebook
+    {
+        public static void Map(PhpRoute r) => r
+            // tokenFB, loadMyFriendsFacebook → LoadFriendsFacebook{friendsFacebook[{name, picture{is_silhouette, url}, id}]}
+            .On("loadMyFriendsFacebook", q =>
+            {
+                var me = q.Store.FacebookUsers.FirstOrDefault(u => u.Token == q["tokenFB"]);
+                if (me == null) return "0";
+                return new
+                {
+                    friendsFacebook = me.Friends.Select(id => q.Store.FacebookUsers.FirstOrDefault(u => u.Id == id)).Where(u => u != null)
+                        .Select(u => new
+                        {
+                            name = u.Name,
+                            picture = new { is_silhouette = string.IsNullOrEmpty(u.Picture), url = string.IsNullOrEmpty(u.Picture) ? q.Store.Data.DefaultImage : u.Picture },
+                            id = u.Id,
+                        }).ToList(),
+                };
+            });
+    }
+}
+
+namespace Server
+{
+    public partial class Store
+    {
+        List<FacebookUser> facebookUsers;
+
+        /// <summary>What Facebook knows (the data file's "facebookUsers"), read on first use.</summary>
+        public List<FacebookUser> FacebookUsers
+        {
+            get
+            {
+                if (facebookUsers != null) return facebookUsers;
+                using var doc = JsonDocument.Parse(File.ReadAllText(DataFile), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true });
+                facebookUsers = doc.RootElement.TryGetProperty("facebookUsers", out var list)
+                    ? list.Deserialize<List<FacebookUser>>(new JsonSerializerOptions { PropertyNameCaseInsensitive = true }) ?? new()
+                    : new();
+                return facebookUsers;
+            }
+        }
+    }
+
+    public class FacebookUser
+    {
+        public string Id { get; set; }
+        public string Name { get; set; }
+        /// <summary>The access token the Facebook SDK hands the phone at sign-in.</summary>
+        public string Token { get; set; }
+        public string Picture { get; set; }
+        public List<string> Friends { get; set; } = new();
+    }
+}
