@@ -209,7 +209,7 @@ namespace belvivex.Views
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "0.0.0.0")]
         private void InitializeComponent()
         {
-            if (Xamarin.Forms.Internals.ResourceLoader.ResourceProvider != null && Xamarin.Forms.Internals.ResourceLoader.ResourceProvider.Invoke("belvivex.Views.ListInvitesShares.xaml") != null)
+            if (Xamarin.Forms.Internals.ResourceLoader.ResourceProvider != null && Xamarin.Forms.Internals.ResourceLoader.ResourceProvider.Invoke(typeof(ListInvitesShares).Assembly.GetName(), "belvivex.Views.ListInvitesShares.xaml") != null)
             {
                 __InitComponentRuntime();
                 return;
@@ -253,7 +253,7 @@ namespace belvivex.Views
             var btnClose = new Xamarin.Forms.Button();
             var stackLayout10 = new Xamarin.Forms.StackLayout();
             var __rootElement = this;
-            var __nameScope = new Xamarin.Forms.Internals.NameScope();
+            Xamarin.Forms.Internals.INameScope __nameScope = new Xamarin.Forms.Internals.NameScope();
             Xamarin.Forms.Internals.NameScope.SetNameScope(__rootElement, __nameScope);
             Xamarin.Forms.Internals.NameScope.SetNameScope(stackLayout10, __nameScope);
             Xamarin.Forms.Internals.NameScope.SetNameScope(image, __nameScope);

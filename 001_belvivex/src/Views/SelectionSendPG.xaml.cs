@@ -356,69 +356,68 @@ namespace belvivex.Views
                                 await Navigation.PopPopupAsync();
                                 if(alert)
                                 {
-                                    // Unlike the friends tab, the e-mail written into the slot is
-                                    // eEmail.Text exactly as typed, not the lowercased
-                                    // emailInvite, and each branch closes the modal itself.
+                                    // The slot gets the lowercased emailInvite that was looked up,
+                                    // and each branch closes the modal itself.
                                     if(inviteNumber == 1 )
                                     {
                                         InvitesSend.nameInvite1 = mensajeUser.name;
-                                        InvitesSend.emailInvite1 = eEmail.Text;
+                                        InvitesSend.emailInvite1 = emailInvite;
                                         InvitesSend.statusInvite1 = 2;
                                         await Navigation.PopModalAsync();
                                     }
                                     if(inviteNumber == 2 )
                                     {
                                         InvitesSend.nameInvite2 = mensajeUser.name;
-                                        InvitesSend.emailInvite2 = eEmail.Text;
+                                        InvitesSend.emailInvite2 = emailInvite;
                                         InvitesSend.statusInvite2 = 2;
                                         await Navigation.PopModalAsync();
                                     }
                                     if(inviteNumber == 3 )
                                     {
                                         InvitesSend.nameInvite3 = mensajeUser.name;
-                                        InvitesSend.emailInvite3 = eEmail.Text;
+                                        InvitesSend.emailInvite3 = emailInvite;
                                         InvitesSend.statusInvite3 = 2;
                      	                await Navigation.PopModalAsync();
                                     }
                                     if(inviteNumber == 4 )
                                     {
                                         InvitesSend.nameInvite4 = mensajeUser.name;
-                                        InvitesSend.emailInvite4 = eEmail.Text;
+                                        InvitesSend.emailInvite4 = emailInvite;
                                         InvitesSend.statusInvite4 = 2;
                                         await Navigation.PopModalAsync();
                                     }
                                     if(inviteNumber == 5 )
                                     {
                                         InvitesSend.nameInvite5 = mensajeUser.name;
-                                        InvitesSend.emailInvite5 = eEmail.Text;
+                                        InvitesSend.emailInvite5 = emailInvite;
                                         InvitesSend.statusInvite5 = 2;
                                         await Navigation.PopModalAsync();
                                     }
                                     if(inviteNumber == 6 )
                                     {
                                         InvitesSend.nameInvite6 = mensajeUser.name;
-                                        InvitesSend.emailInvite6 = eEmail.Text;
+                                        InvitesSend.emailInvite6 = emailInvite;
                                         InvitesSend.statusInvite6 = 2;
                                         await Navigation.PopModalAsync();
                                     }
                                     if(inviteNumber == 7 )
                                     {
                                         InvitesSend.nameInvite7 = mensajeUser.name;
-                                        InvitesSend.emailInvite7 = eEmail.Text;
+                                        InvitesSend.emailInvite7 = emailInvite;
                                         InvitesSend.statusInvite7 = 2;
                                         await Navigation.PopModalAsync();
                                     }
                                     if(inviteNumber == 8 )
                                     {
                                         InvitesSend.nameInvite8 = mensajeUser.name;
-                                        InvitesSend.emailInvite8 = eEmail.Text;
+                                        InvitesSend.emailInvite8 = emailInvite;
                                         InvitesSend.statusInvite8 = 2;
                                         await Navigation.PopModalAsync();
                                     }
                                     if(inviteNumber == 9 )
                                     {
                                         InvitesSend.nameInvite9 = mensajeUser.name;
-                                        InvitesSend.emailInvite9 = eEmail.Text;
+                                        InvitesSend.emailInvite9 = emailInvite;
                                         InvitesSend.statusInvite9 = 2;
                                         await Navigation.PopModalAsync();
                                     }
