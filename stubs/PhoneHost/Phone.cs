@@ -137,12 +137,7 @@ namespace PhoneHost
                         }
                     case "item": { var (name, n) = LastNumber(rest); OnMain(() => Item(name, n)); break; }
                     case "pick": { var (name, n) = LastNumber(rest); OnMain(() => Pick(name, n)); break; }
-                    case "toggle":
-                        {
-                            var (name, n) = LastNumber(rest);
-                            OnMain(() => { if (name != rest) ToggleRow(name, n); else Toggle(rest); });
-                            break;
-                        }
+                    case "toggle": { var (name, n) = LastNumber(rest); OnMain(() => { if (name != rest) ToggleRow(name, n); else Toggle(rest); }); break; }
                     case "answer": lock (answers) answers.Enqueue(rest); break;
                     case "file": OnMain(() => AppSide.SetNextFile(rest)); break;
                     case "facebook":
@@ -466,19 +461,20 @@ namespace PhoneHost
             else Print(name + " is not a switch or check box");
         }
 
-        /// <summary>`toggle LIST N`: flips the switch or check box in row N of a list.</summary>
+        /// <summary>`toggle LIST N`: flips the switch or check box of row N of a list (bound to the row's item).</summary>
         void ToggleRow(string name, int index)
         {
             var e = Find(name);
             if (e == null || !Usable(e, name)) return;
             var items = Screen.ItemsOf(e);
-            if (items == null) { Print(name + " is not a list"); return; }
-            if (index < 0 || index >= items.Count) { Print(name + " has no row " + index); return; }
+            if (items == null || index < 0 || index >= items.Count) { Print(name + " has no row " + index); return; }
             var row = Screen.MakeRow(e, items[index]);
-            var target = row == null ? null : Screen.Tree(row).FirstOrDefault(x => x is Switch || x is CheckBox);
-            if (target is Switch sw) sw.IsToggled = !sw.IsToggled;
-            else if (target is CheckBox cb) cb.IsChecked = !cb.IsChecked;
-            else Print(name + " row " + index + " has no switch or check box");
+            switch (row == null ? null : Screen.Tree(row).FirstOrDefault(x => x is Switch || x is CheckBox))
+            {
+                case Switch sw: sw.IsToggled = !sw.IsToggled; break;
+                case CheckBox cb: cb.IsChecked = !cb.IsChecked; break;
+                default: Print("row " + index + " of " + name + " has no switch or check box"); break;
+            }
         }
 
         void Pick(string name, int index)
