@@ -354,6 +354,7 @@ namespace PhoneHost
             tools.AddRange(page.ToolbarItems);
             if (page is IPageContainer<Page> container && !(page is FlyoutPage) && container.CurrentPage != null)
             {
+                if (page is MultiPage<Page> tabs) sb.Append(indent).Append("tabs: ").AppendLine(string.Join(" ", tabs.Children.Select(t => "[" + t.Title + "]")));
                 ShowPage(sb, container.CurrentPage, role, kind, indent, tools, listed);
                 return;
             }
@@ -400,6 +401,9 @@ namespace PhoneHost
             }
             var match = byText.FirstOrDefault(Screen.IsTappable) ?? byText.FirstOrDefault();
             if (match != null) return match;
+            // A tab, by its title.
+            var tab = pages.OfType<MultiPage<Page>>().SelectMany(m => m.Children).FirstOrDefault(p => string.Equals(p.Title?.Trim(), name, StringComparison.OrdinalIgnoreCase));
+            if (tab != null) return tab;
             Print("no " + name + " on " + (TopPage?.GetType().Name ?? "the screen"));
             return null;
         }
@@ -426,6 +430,7 @@ namespace PhoneHost
                 case MenuItem mi: ((IMenuItemController)mi).Activate(); return;
                 case Switch _:
                 case CheckBox _: Toggle(name); return;
+                case Page tab when tab.Parent is MultiPage<Page> tabs: tabs.CurrentPage = tab; return;
             }
             if (!TapGestures(e)) Print("nothing happens on " + name);
         }
@@ -496,7 +501,7 @@ namespace PhoneHost
             var item = items[index];
             switch (e)
             {
-                case ListView lv:
+                case ListView lv when lv.SelectionMode != ListViewSelectionMode.None:
                     if (lv.IsGroupingEnabled)
                     {
                         int g = 0, left = index;

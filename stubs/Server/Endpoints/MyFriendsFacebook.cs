@@ -24,7 +24,34 @@ namespace Server.Endpoints
                             id = u.Id,
                         }).ToList(),
                 };
+            })
+            // tokenFB, idFacebook, idUsuario_crear, nameCreate, email, namePools, prize, coinsPPr, buyPPr, jornada1–17,
+            // friends={"sendFriends":[{idFacebook,name}]}, sendGroupFriendsFacebook → "1" (group made as group.php's
+            // sendEmailWithExistUser makes it; the friends who have an account invited), "0" unknown creator / too few coins / bad list
+            .On("sendGroupFriendsFacebook", q =>
+            {
+                var creator = q.User("idUsuario_crear");
+                int stake = q.Int("coinsPPr"), buy = q.Int("buyPPr");
+                var friends = FacebookIds(q["friends"]);
+                if (creator == null || creator.Coins < stake + buy || friends == null) return "0";
+                creator.Coins -= stake + buy;
+                var g = q.Store.AddGroup(creator, q["namePools"], q.Int("prize"), stake,
+                                         Enumerable.Range(1, 20).Where(n => q.Int("jornada" + n) == 1));
+                foreach (var a in q.Store.Accounts.Where(a => a.Id != creator.Id && a.FacebookId != null && friends.Contains(a.FacebookId)).ToList())
+                    q.Store.InviteToGroup(g, a.Id);
+                return "1";
             });
+
+        /// <summary>The idFacebook values of {"sendFriends":[{idFacebook,name}]}, or null when it isn't that.</summary>
+        static List<string> FacebookIds(string json)
+        {
+            try
+            {
+                using var doc = JsonDocument.Parse(json ?? "");
+                return doc.RootElement.GetProperty("sendFriends").EnumerateArray().Select(f => f.GetProperty("idFacebook").ToString()).ToList();
+            }
+            catch (Exception e) when (e is JsonException || e is KeyNotFoundException || e is InvalidOperationException) { return null; }
+        }
     }
 }
 
