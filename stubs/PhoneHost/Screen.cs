@@ -47,7 +47,9 @@ namespace PhoneHost
         /// `listed` holds what an outer page already printed.</summary>
         public static void Show(StringBuilder sb, Page page, string indent, List<ToolbarItem> tools, HashSet<Element> listed)
         {
-            var named = NamedViews(page).Where(n => !listed.Contains(n.View)).ToList();
+            // A tab written inside its TabbedPage's XAML: its named views are fields of the TabbedPage.
+            var owner = page.Parent is MultiPage<Page> tabs ? NamedViews(tabs).Where(n => Tree(page).Contains(n.View)) : Enumerable.Empty<(string Name, Element View)>();
+            var named = NamedViews(page).Concat(owner).Where(n => !listed.Contains(n.View)).ToList();
             foreach (var (name, view) in named)
             {
                 listed.Add(view);

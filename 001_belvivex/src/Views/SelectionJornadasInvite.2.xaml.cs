@@ -2,15 +2,14 @@
  * Builds a white page entirely in code. It has a header with a back button shown only on iOS and a
  * centred title, then a five-by-four grid of seventeen numbered gray circle buttons, a finish
  * button and a logo, all inside a scroll view. The constructor builds the whole tree through
- * InitializeComponent, which places each round button through AddDayButton. Tapping finish checks
- * connectivity once, then either replaces the app's main page or shows a toast at the bottom.
+ * InitializeComponent, which places each round button through AddDayButton. Tapping finish runs
+ * BtnNext_Clicked.
  */
 using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using FFImageLoading.Transformations;
-using belvivex.Classes;
 using belvivex.Controllers;
 using Plugin.Connectivity;
 using Xamarin.Forms;
@@ -18,7 +17,6 @@ using Xamarin.Forms.Xaml;
 
 namespace belvivex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SelectionJornadasInvite : ContentPage
     {
         private Button btnGoBack;
@@ -39,11 +37,6 @@ namespace belvivex.Views
         private CircleButton btnJ15;
         private CircleButton btnJ16;
         private CircleButton btnJ17;
-
-        public SelectionJornadasInvite()
-        {
-            InitializeComponent();
-        }
 
         private void InitializeComponent()
         {
@@ -154,29 +147,5 @@ namespace belvivex.Views
             grid.Children.Add(button);
             return button;
         }
-
-        async void BtnNext_Clicked(object sender, EventArgs e)
-        {
-            var isConnected = CrossConnectivity.Current.IsConnected;
-
-            if (isConnected)
-            {
-                // Setting MainPage swaps the app's root page, so this page is discarded instead of
-                // staying on a navigation stack.
-                Application.Current.MainPage = new BelvivexWithPencil();
-                await Task.Delay(100);
-            }
-            else
-            {
-
-                var toastConfig = new ToastConfig("Verifique su conexión a internet");
-                // The duration is in milliseconds, so the toast stays for 1.5 seconds.
-                toastConfig.SetDuration(1500);
-                toastConfig.SetPosition(ToastPosition.Bottom);
-                UserDialogs.Instance.Toast(toastConfig);
-            }
-        }
-
-
     }
 }

@@ -1,12 +1,12 @@
 /*
- * Runs the whole pool-creation flow as soon as the page appears. It first checks that at least one
+ * Runs the whole pool-creation flow when the finish button is tapped. It first checks that at least one
  * of seventeen jornada values is nonzero, then shows a loading popup and posts a createRoomUser
  * form to the Settings.GROUP address, keeping the room value from the JSON reply. With that room
  * it goes through nine invitation slots twice: first the slots whose InvitesSend status is 1, then
  * those whose status is 2, posting one form for each active slot to the same address. Each reply
  * that is exactly "1" adds one to a counter, and that counter alone decides between the error
  * alert and homePoolsGroup. All inputs come from fields and from values read through CreatePPr and
- * InvitesSend, so they must be set before the page is shown.
+ * InvitesSend, so they must be set before the button is tapped.
  */
 using System;
 using System.Collections.Generic;
@@ -21,33 +21,14 @@ using belvivex.Models;
 
 namespace belvivex.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class SelectionJornadasInvite : ContentPage
 	{
 		/// <summary>
-		/// Only builds the page from its markup and sends no request. The jornada values, id, name,
-		/// email and room are read later, in OnAppearing, so they can still be assigned after
-		/// construction and before the page appears.
+		/// The finish button ("Terminar"). Because it is async void, Xamarin.Forms regains control at
+		/// the first await and never sees its exceptions; the try/catch below is the only handler for
+		/// failures after validation.
 		/// </summary>
-		public SelectionJornadasInvite ()
-		{
-			// The class has XamlCompilation set to Compile, so the markup is compiled at build
-			// time and InitializeComponent builds the page's elements from it.
-			InitializeComponent ();
-		}
-
-
-
-
-
-
-		/// <summary>
-		/// Runs every time the page becomes visible, not just once, so navigating back to this page
-		/// repeats the create request and every invitation. Because it is async void, Xamarin.Forms
-		/// regains control at the first await and never sees its exceptions; the try/catch below is
-		/// the only handler for failures after validation.
-		/// </summary>
-		protected async override void OnAppearing()
+		async void BtnNext_Clicked(object sender, EventArgs e)
 		{
 			// All seventeen values are compared with zero, and any nonzero value counts as a
 			// chosen day. Example: if jornada4 is 1 and the rest are 0, the condition is false and
@@ -352,7 +333,7 @@ namespace belvivex.Views
 						new KeyValuePair<string, string>("sendEmailWithNewUser", "sendEmailWithNewUser"),
 						new KeyValuePair<string, string>("id", id.ToString()),
 						new KeyValuePair<string, string>("name", name.ToString()),
-						new KeyValuePair<string, string>("emailInvite14", InvitesSend.emailInvite4),
+						new KeyValuePair<string, string>("emailInvite4", InvitesSend.emailInvite4),
 						new KeyValuePair<string, string>("nameInvite4", InvitesSend.nameInvite4),
 						new KeyValuePair<string, string>("namePools", CreatePPr.namePPr),
 						new KeyValuePair<string, string>("prize", CreatePPr.prizePPr),
