@@ -90,6 +90,9 @@ namespace PhoneHost
 
                 foreach (var old in PopupNavigation.Instance.PopupStack.ToList()) PopupNavigation.Instance.RemovePageAsync(old, false);
                 PopupNavigation.Changed += OnPopupChanged;
+                // One app runs on a phone: a new start keeps no message subscriptions of an earlier app.
+                typeof(MessagingCenter).GetMethod("ClearSubscribers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                    ?.Invoke(null, null);
                 MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, OnAlert);
                 MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, OnActionSheet);
                 MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, OnPrompt);
@@ -354,7 +357,8 @@ namespace PhoneHost
             tools.AddRange(page.ToolbarItems);
             if (page is IPageContainer<Page> container && !(page is FlyoutPage) && container.CurrentPage != null)
             {
-                if (page is MultiPage<Page> tabs) sb.Append(indent).Append("tabs: ").AppendLine(string.Join(" ", tabs.Children.Select(t => "[" + t.Title + "]")));
+                if (page is MultiPage<Page> tabs) // tap a tab by its title
+                    sb.Append(indent).Append("tabs: ").AppendLine(string.Join(" ", tabs.Children.Select(t => "[" + t.Title + (t == tabs.CurrentPage ? "*]" : "]"))));
                 ShowPage(sb, container.CurrentPage, role, kind, indent, tools, listed);
                 return;
             }
@@ -395,15 +399,13 @@ namespace PhoneHost
             foreach (var page in pages)
             {
                 foreach (var t in page.ToolbarItems) if (string.Equals(t.Text?.Trim(), name, StringComparison.OrdinalIgnoreCase)) byText.Add(t);
+                if (page is MultiPage<Page> tabs) byText.AddRange(tabs.Children.Where(t => string.Equals(t.Title?.Trim(), name, StringComparison.OrdinalIgnoreCase)));
                 foreach (var e in Screen.Tree(page))
                     if (!(e is Page) && string.Equals(Screen.TextOf(e)?.Trim(), name, StringComparison.OrdinalIgnoreCase)
                         && (!(e is VisualElement ve) || Screen.IsShown(ve))) byText.Add(e);
             }
             var match = byText.FirstOrDefault(Screen.IsTappable) ?? byText.FirstOrDefault();
             if (match != null) return match;
-            // A tab, by its title.
-            var tab = pages.OfType<MultiPage<Page>>().SelectMany(m => m.Children).FirstOrDefault(p => string.Equals(p.Title?.Trim(), name, StringComparison.OrdinalIgnoreCase));
-            if (tab != null) return tab;
             Print("no " + name + " on " + (TopPage?.GetType().Name ?? "the screen"));
             return null;
         }
@@ -428,9 +430,9 @@ namespace PhoneHost
                 case Button b: b.SendPressed(); b.SendReleased(); b.SendClicked(); return;
                 case ImageButton ib: ib.SendPressed(); ib.SendReleased(); ib.SendClicked(); return;
                 case MenuItem mi: ((IMenuItemController)mi).Activate(); return;
+                case Page tab when tab.Parent is MultiPage<Page> tabs: tabs.CurrentPage = tab; return;
                 case Switch _:
                 case CheckBox _: Toggle(name); return;
-                case Page tab when tab.Parent is MultiPage<Page> tabs: tabs.CurrentPage = tab; return;
             }
             if (!TapGestures(e)) Print("nothing happens on " + name);
         }
