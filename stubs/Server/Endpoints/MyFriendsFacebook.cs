@@ -40,6 +40,19 @@ namespace Server.Endpoints
                 foreach (var a in q.Store.Accounts.Where(a => a.Id != creator.Id && a.FacebookId != null && friends.Contains(a.FacebookId)).ToList())
                     q.Store.InviteToGroup(g, a.Id);
                 return "1";
+            })
+            // tokenFB, idFacebook, idUsuario_crear, room (and the pool's fields), friends={"sendFriends":[{idFacebook,name}]},
+            // sendPublicFriendsFacebook → "1" (the friends who have an account invited, as public.php's sendFriends does),
+            // "0" unknown pool / not its creator / bad list
+            .On("sendPublicFriendsFacebook", q =>
+            {
+                var p = q.Store.PublicPoolByRoom(q.Int("room", -1));
+                var friends = FacebookIds(q["friends"]);
+                if (p == null || p.CreatorId != q.Int("idUsuario_crear", -1) || friends == null) return "0";
+                foreach (var a in q.Store.Accounts.Where(a => a.FacebookId != null && friends.Contains(a.FacebookId)).ToList())
+                    if (!p.Members.Contains(a.Id) && !q.Store.PendingPublicInvites(a.Id).Any(i => i.Room == p.Room))
+                        q.Store.PublicInvites.Add(new PublicInvite { Id = ++q.Store.LastPublicInviteId, Room = p.Room, UserId = a.Id });
+                return "1";
             });
 
         /// <summary>The idFacebook values of {"sendFriends":[{idFacebook,name}]}, or null when it isn't that.</summary>
