@@ -90,6 +90,9 @@ namespace PhoneHost
 
                 foreach (var old in PopupNavigation.Instance.PopupStack.ToList()) PopupNavigation.Instance.RemovePageAsync(old, false);
                 PopupNavigation.Changed += OnPopupChanged;
+                // One app runs on a phone: a new start keeps no message subscriptions of an earlier app.
+                typeof(MessagingCenter).GetMethod("ClearSubscribers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                    ?.Invoke(null, null);
                 MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, OnAlert);
                 MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, OnActionSheet);
                 MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, OnPrompt);
@@ -507,7 +510,7 @@ namespace PhoneHost
             var item = items[index];
             switch (e)
             {
-                case ListView lv:
+                case ListView lv when lv.SelectionMode != ListViewSelectionMode.None:
                     if (lv.IsGroupingEnabled)
                     {
                         int g = 0, left = index;
