@@ -43,8 +43,9 @@ namespace belvivex.Tests
 
             lock (app.Store.Sync)
             {
-                Assert.Equal(new[] { "ana@example.com", "beto@example.com" }, app.Store.Accounts.Skip(1).Select(a => a.Email));
-                Assert.Equal("secreta", app.Store.Accounts[1].Password);
+                Assert.Equal("secreta", app.Store.AccountByEmail("ana@example.com").Password);
+                Assert.Equal("Beto", app.Store.AccountByEmail("beto@example.com").Name);
+                Assert.Single(app.Store.Accounts, a => a.Email == "ana@example.com");
             }
         }
 

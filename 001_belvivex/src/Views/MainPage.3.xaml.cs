@@ -307,34 +307,8 @@ namespace belvivex.Views
 
         }
 
-        private async void Pools()
-        {
-
-            if (isLoggedIn)
-            {
-
-                if (click == 0)
-                {
-                    click = click + 1;
-                    this.Detail = new NavigationPage(new HomePoolsGroup()) { BarTextColor = Color.White };
-                    this.IsPresented = false;
-                    Settings.ON_BACK_PAGE = 1;
-                    click = 0;
-                }
-                else
-                {
-                    if (Device.OS == TargetPlatform.iOS) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
-                    if (Device.OS == TargetPlatform.Android) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
-                }
-
-            }
-            else
-            {
-                await this.Navigation.PushModalAsync(new Login());
-            }
 
 
-        }
 
 		private async void openSubmitFromHome()
 		{
