@@ -119,12 +119,11 @@ namespace belvivex.Tests
         public void My_score_and_the_ranking_of_two_players_come_from_their_picks()
         {
             using var app = new AppHarness();
-            app.Store.AddAccount("Ana", "ana@quiniela.test", "ana");
             LogIn(app, "demo@quiniela.test", "demo");
             FirstPicks(app, "visitante", "local", "visitante", "empate");
             app.Run("answer Si");
             app.Run("tap btnLogout");
-            LogIn(app, "ana@quiniela.test", "ana");
+            LogIn(app, "carla@quiniela.test", "carla");
             FirstPicks(app, "visitante", "visitante", "visitante", "empate");
             app.Store.Start = app.Store.Start.AddMinutes(-1700);
 
@@ -135,7 +134,7 @@ namespace belvivex.Tests
             Assert.Contains("lbRank: Label \"1\"", screen);
             app.Run("tap Rank");
             screen = app.WaitFor("lvRank: ListView, 2 items");
-            Assert.Contains("[0] 1 | Ana | 4 pts", screen);
+            Assert.Contains("[0] 1 | Carla | 4 pts", screen);
             Assert.Contains("[1] 2 | Demo | 3 pts", screen);
         }
     }
