@@ -10,11 +10,10 @@ using Xamarin.Forms.Xaml;
 
 namespace belvivex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PoolsGroupSeeScores : ContentPage
     {
         //1
-        async void loadPoolsExist()
+        async void jornada7_1()
         {
             try
             {
@@ -249,7 +248,7 @@ namespace belvivex.Views
             }
         }
         //2
-        async void loadResult()
+        async void jornada7_1_loadResult()
         {
             try
             {

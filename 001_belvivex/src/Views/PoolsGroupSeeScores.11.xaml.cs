@@ -10,7 +10,7 @@ namespace belvivex.Views
 {
 	public partial class PoolsGroupSeeScores : ContentPage
 	{
-		public async void loadPoolsExist()
+		public async void jornada8_1()
 		{
 			try
 			{
@@ -96,7 +96,7 @@ namespace belvivex.Views
 			}
 		}
 
-		public async void loadResult()
+		public async void jornada8_1_loadResult()
 		{
 			try
 			{

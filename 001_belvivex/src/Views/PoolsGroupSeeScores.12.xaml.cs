@@ -7,14 +7,12 @@ using Xamarin.Forms.Xaml;
 using belvivex.Controllers;
 using belvivex.Models;
 using Toasts.Forms.Plugin.Abstractions;
-using belvivex.Helpers;
 
 namespace belvivex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PoolsGroupSeeScores : ContentPage
 	{
-        public async void LoadActionsScores()
+        public async void jornada9_1()
         {
             try
             {
@@ -285,7 +283,7 @@ namespace belvivex.Views
                 }
             }
         }
-        public async void LoadActionsResult()
+        public async void jornada9_1_loadResult()
         {
             try
             {

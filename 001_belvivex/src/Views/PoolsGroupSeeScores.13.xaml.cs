@@ -16,10 +16,9 @@ using FFImageLoading.Forms;
 
 namespace belvivex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PoolsGroupSeeScores : ContentPage
     {
-        private async void loadPoolsMethod()
+        private async void jornada10_1()
         {
             try
             {
@@ -262,7 +261,7 @@ namespace belvivex.Views
 
 
 
-        private async void LoadResult()
+        private async void jornada10_1_loadResult()
         {
             try
             {

@@ -10,7 +10,7 @@ namespace belvivex.Views
 {
 	public partial class PoolsGroupSeeScores : ContentPage
 	{
-		private async void loadPoolsExist()
+		private async void jornada11_1()
 		{
 			try
 			{
@@ -231,7 +231,7 @@ namespace belvivex.Views
 			}
 		}
 
-		private async void loadResult()
+		private async void jornada11_1_loadResult()
 		{
 			try
 			{

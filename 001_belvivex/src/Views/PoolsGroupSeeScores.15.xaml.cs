@@ -19,10 +19,9 @@ using FFImageLoading.Transformations;
 
 namespace belvivex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PoolsGroupSeeScores : ContentPage
     {
-        private async void loadPoolsInvitado()
+        private async void jornada12_1()
         {
             try
             {
@@ -261,7 +260,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void loadResultInvitado()
+        private async void jornada12_1_loadResult()
         {
 
             try

@@ -11,7 +11,7 @@ namespace belvivex.Views
 {
     public partial class PoolsGroupSeeScores : ContentPage
     {
-        async void LoadPoolJ13()
+        async void jornada13_1()
         {
             try
             {
@@ -244,7 +244,7 @@ namespace belvivex.Views
             }
         }
 
-        async void LoadResultJ13()
+        async void jornada13_1_loadResult()
         {
             try
             {

@@ -10,7 +10,7 @@ namespace belvivex.Views
 {
     public partial class PoolsGroupSeeScores : ContentPage
     {
-        async void LoadResult()
+        async void jornada14_1_loadResult()
         {
             try
             {
@@ -192,7 +192,7 @@ namespace belvivex.Views
             }
         }
 
-        async void LoadPools()
+        async void jornada14_1()
         {
             try
             {

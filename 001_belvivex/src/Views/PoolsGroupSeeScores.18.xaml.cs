@@ -10,7 +10,7 @@ namespace belvivex.Views
 {
     public partial class PoolsGroupSeeScores : ContentPage
     {        
-        async void loadPools()
+        async void jornada15_1()
         {
             
             try 
@@ -209,7 +209,7 @@ namespace belvivex.Views
             } 
         }
 
-        async void loadResult() 
+        async void jornada15_1_loadResult() 
         {            
             try
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net.Http;
 using belvivex.Controllers;
 using belvivex.Models;
 using Newtonsoft.Json;
@@ -10,10 +11,9 @@ using Xamarin.Forms.Xaml;
 namespace belvivex.Views
 
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PoolsGroupSeeScores : ContentPage
     {
-        async void loadPoolsExist()
+        async void jornada1_1()
         {
             try
             {
@@ -106,7 +106,7 @@ namespace belvivex.Views
             }
         }
 
-        async void loadResult()
+        async void jornada1_1_loadResult()
         {
             try
             {

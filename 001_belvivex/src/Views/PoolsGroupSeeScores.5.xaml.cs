@@ -11,7 +11,7 @@ namespace belvivex.Views
 {
     public partial class PoolsGroupSeeScores : ContentPage
     {
-        async void LoadPoolsGroup()
+        async void jornada2_1()
         {
             try
             {
@@ -260,7 +260,7 @@ namespace belvivex.Views
             }
         }
 
-        async void LoadResults()
+        async void jornada2_1_loadResult()
         {
             try
             {

@@ -13,7 +13,7 @@ namespace belvivex.Views
 {
     public partial class PoolsGroupSeeScores : ContentPage
     {
-        public async void loadPoolsExistInvitados()
+        public async void jornada3_1()
         {
             try
             {
@@ -256,7 +256,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void loadResult()
+        public async void jornada3_1_loadResult()
         {
             try
             {

@@ -10,7 +10,7 @@ namespace belvivex.Views
 {
     public partial class PoolsGroupSeeScores : ContentPage
     {
-        private async void fnLoadPoolsGroupJour4()
+        private async void jornada4_1()
         {
             try
             {
@@ -248,7 +248,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void fnLoadResultsGroupJour4()
+        private async void jornada4_1_loadResult()
         {
             try
             {

@@ -11,7 +11,7 @@ namespace belvivex.Views
 {
     public partial class PoolsGroupSeeScores : ContentPage
     {
-        private async void iHavePhoneJornada5()
+        private async void jornada5_1()
 		{
 			try
 			{
@@ -199,7 +199,7 @@ namespace belvivex.Views
 				return;
 			}
 		}
-		private async void iHaveResultJornada5()
+		private async void jornada5_1_loadResult()
 		{
 			try
 			{

@@ -12,7 +12,7 @@ namespace belvivex.Views
 {
     public partial class PoolsGroupSeeScores : ContentPage
     {
-        private async void LoadGroup() 
+        private async void jornada6_1() 
         {
             try
             {
@@ -102,7 +102,7 @@ namespace belvivex.Views
 
         }
 
-        private async void LoadGroupResult()
+        private async void jornada6_1_loadResult()
         {
             try
             {  
