@@ -128,7 +128,7 @@ namespace PhoneHost
                 {
                     case "": break;
                     case "show": OnMain(ShowTop); break;
-                    case "tap": OnMain(() => Tap(rest)); break;
+                    case "tap": { var (name, n) = LastNumber(rest); OnMain(() => { if (name != rest && IsList(name)) TapRow(name, n); else Tap(rest); }); break; }
                     case "type":
                         {
                             var (name, text) = FirstWord(rest);
@@ -153,7 +153,7 @@ namespace PhoneHost
                         if (int.TryParse(rest, out var ms) && ms > 0) Thread.Sleep(ms);
                         break;
                     case "quit": Print("phone off"); End(); break;
-                    default: Print("commands: show, tap NAME, type NAME TEXT, item NAME N, pick NAME N, toggle NAME [N], answer TEXT, file PATH, facebook ID NAME EMAIL, back, wait MS, quit"); break;
+                    default: Print("commands: show, tap NAME [N], type NAME TEXT, item NAME N, pick NAME N, toggle NAME [N], answer TEXT, file PATH, facebook ID NAME EMAIL, back, wait MS, quit"); break;
                 }
             }
             catch (TimeoutException ex) { Print("phone: " + ex.Message); }
@@ -475,6 +475,19 @@ namespace PhoneHost
                 case CheckBox cb: cb.IsChecked = !cb.IsChecked; break;
                 default: Print("row " + index + " of " + name + " has no switch or check box"); break;
             }
+        }
+
+        bool IsList(string name) => TouchablePages().Any(p => Screen.NamedViews(p).Any(v => v.Name == name && Screen.ItemsOf(v.View) != null));
+
+        /// <summary>`tap LIST N`: clicks the button of row N of a list.</summary>
+        void TapRow(string name, int index)
+        {
+            var e = Find(name);
+            var items = Screen.ItemsOf(e);
+            if (index < 0 || index >= items.Count) { Print(name + " has no row " + index); return; }
+            var row = Screen.MakeRow(e, items[index]);
+            var button = row == null ? null : Screen.Tree(row).OfType<Button>().FirstOrDefault();
+            if (button == null) Print("row " + index + " of " + name + " has no button"); else button.SendClicked();
         }
 
         void Pick(string name, int index)

@@ -78,5 +78,33 @@ namespace belvivex.Tests
             Assert.Contains("localP1: Image src=Checked.png (disabled)", finished);
             Assert.Contains("Fallos: 1", finished);
         }
+
+        /// <summary>Group scores has no menu row or page that opens it: the test opens it as the main page would.</summary>
+        [Fact]
+        public void Group_scores_list_one_groups_table_and_a_members_picks_over_all_rounds()
+        {
+            using var app = new AppHarness(ShiftedData());
+            GroupWithPicks(app);
+            LogInAsCarla(app);
+            Xamarin.Forms.Device.InvokeOnMainThreadAsync(() =>
+                Xamarin.Forms.Application.Current.MainPage.Navigation.PushModalAsync(new belvivex.Views.ScoresGroup())).Wait();
+            app.WaitFor("[0] Amigos");
+
+            app.Run("tap lvListScoresGroup 0");
+            var table = app.WaitFor("lbName1Score: Label \"Beto\"");
+            Assert.Contains("lbSuccess1Score: Label \"1\"", table);
+            Assert.Contains("lbFail1Score: Label \"1\"", table);
+            Assert.Contains("lbName2Score: Label \"Carla\"", table);
+            Assert.Contains("btn3Score: ButtonNormal \">\" (hidden)", table);
+
+            app.Run("tap btn1Score");
+            var rounds = app.WaitFor("Aciertos: 1");
+            Assert.Contains("slJornada14: StackLayout\n", rounds);
+            Assert.Contains("slJornada13: StackLayout (hidden)", rounds);
+            Assert.Contains("lbL1J14: Label \"Bélgica\"", rounds);
+            Assert.Contains("localP1J14: Image src=Checked.png", rounds);
+            Assert.Contains("visitanteP1J15: Image src=Checked.png", rounds);
+            Assert.Contains("empateP2J15: Image src=Checked.png", rounds);
+        }
     }
 }

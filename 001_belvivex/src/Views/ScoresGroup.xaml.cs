@@ -15,10 +15,8 @@ using Newtonsoft.Json.Linq;
 using System.Net.Http.Headers;
 
 using belvivex.Models;
-using belvivex.ViewModels;
 using Acr.UserDialogs;
 using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Rg.Plugins.Popup.Services;
 
 
