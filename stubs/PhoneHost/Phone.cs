@@ -90,6 +90,9 @@ namespace PhoneHost
 
                 foreach (var old in PopupNavigation.Instance.PopupStack.ToList()) PopupNavigation.Instance.RemovePageAsync(old, false);
                 PopupNavigation.Changed += OnPopupChanged;
+                // One app runs on a phone: a new start keeps no message subscriptions of an earlier app.
+                typeof(MessagingCenter).GetMethod("ClearSubscribers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                    ?.Invoke(null, null);
                 MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, OnAlert);
                 MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, OnActionSheet);
                 MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, OnPrompt);
@@ -128,7 +131,7 @@ namespace PhoneHost
                 {
                     case "": break;
                     case "show": OnMain(ShowTop); break;
-                    case "tap": OnMain(() => Tap(rest)); break;
+                    case "tap": { var (name, n) = LastNumber(rest); OnMain(() => { if (name != rest && IsList(name)) TapRow(name, n); else Tap(rest); }); break; }
                     case "type":
                         {
                             var (name, text) = FirstWord(rest);
@@ -137,7 +140,7 @@ namespace PhoneHost
                         }
                     case "item": { var (name, n) = LastNumber(rest); OnMain(() => Item(name, n)); break; }
                     case "pick": { var (name, n) = LastNumber(rest); OnMain(() => Pick(name, n)); break; }
-                    case "toggle": OnMain(() => Toggle(rest)); break;
+                    case "toggle": { var (name, n) = LastNumber(rest); OnMain(() => { if (name != rest) ToggleRow(name, n); else Toggle(rest); }); break; }
                     case "answer": lock (answers) answers.Enqueue(rest); break;
                     case "file": OnMain(() => AppSide.SetNextFile(rest)); break;
                     case "facebook":
@@ -153,7 +156,7 @@ namespace PhoneHost
                         if (int.TryParse(rest, out var ms) && ms > 0) Thread.Sleep(ms);
                         break;
                     case "quit": Print("phone off"); End(); break;
-                    default: Print("commands: show, tap NAME, type NAME TEXT, item NAME N, pick NAME N, toggle NAME, answer TEXT, file PATH, facebook ID NAME EMAIL, back, wait MS, quit"); break;
+                    default: Print("commands: show, tap NAME [N], type NAME TEXT, item NAME N, pick NAME N, toggle NAME [N], answer TEXT, file PATH, facebook ID NAME EMAIL, back, wait MS, quit"); break;
                 }
             }
             catch (TimeoutException ex) { Print("phone: " + ex.Message); }
@@ -354,6 +357,8 @@ namespace PhoneHost
             tools.AddRange(page.ToolbarItems);
             if (page is IPageContainer<Page> container && !(page is FlyoutPage) && container.CurrentPage != null)
             {
+                if (page is MultiPage<Page> tabs) // tap a tab by its title
+                    sb.Append(indent).Append("tabs: ").AppendLine(string.Join(" ", tabs.Children.Select(t => "[" + t.Title + (t == tabs.CurrentPage ? "*]" : "]"))));
                 ShowPage(sb, container.CurrentPage, role, kind, indent, tools, listed);
                 return;
             }
@@ -394,10 +399,18 @@ namespace PhoneHost
             foreach (var page in pages)
             {
                 foreach (var t in page.ToolbarItems) if (string.Equals(t.Text?.Trim(), name, StringComparison.OrdinalIgnoreCase)) byText.Add(t);
+                if (page is MultiPage<Page> tabs) byText.AddRange(tabs.Children.Where(t => string.Equals(t.Title?.Trim(), name, StringComparison.OrdinalIgnoreCase)));
                 foreach (var e in Screen.Tree(page))
                     if (!(e is Page) && string.Equals(Screen.TextOf(e)?.Trim(), name, StringComparison.OrdinalIgnoreCase)
                         && (!(e is VisualElement ve) || Screen.IsShown(ve))) byText.Add(e);
             }
+            // Else a text inside a row of a list (the row made with its item bound).
+            if (byText.Count == 0)
+                foreach (var list in pages.SelectMany(Screen.Tree).OfType<ListView>().Where(Screen.IsShown).ToList())
+                    foreach (var item in Screen.ItemsOf(list))
+                        if (Screen.MakeRow(list, item) is Element row)
+                            byText.AddRange(Screen.Tree(row).Where(e => string.Equals(Screen.TextOf(e)?.Trim(), name, StringComparison.OrdinalIgnoreCase)
+                                                                         && (!(e is VisualElement ve) || Screen.IsShown(ve))));
             var match = byText.FirstOrDefault(Screen.IsTappable) ?? byText.FirstOrDefault();
             if (match != null) return match;
             Print("no " + name + " on " + (TopPage?.GetType().Name ?? "the screen"));
@@ -424,6 +437,7 @@ namespace PhoneHost
                 case Button b: b.SendPressed(); b.SendReleased(); b.SendClicked(); return;
                 case ImageButton ib: ib.SendPressed(); ib.SendReleased(); ib.SendClicked(); return;
                 case MenuItem mi: ((IMenuItemController)mi).Activate(); return;
+                case Page tab when tab.Parent is MultiPage<Page> tabs: tabs.CurrentPage = tab; return;
                 case Switch _:
                 case CheckBox _: Toggle(name); return;
             }
@@ -461,6 +475,35 @@ namespace PhoneHost
             else Print(name + " is not a switch or check box");
         }
 
+        /// <summary>`toggle LIST N`: flips the switch or check box of row N of a list (bound to the row's item).</summary>
+        void ToggleRow(string name, int index)
+        {
+            var e = Find(name);
+            if (e == null || !Usable(e, name)) return;
+            var items = Screen.ItemsOf(e);
+            if (items == null || index < 0 || index >= items.Count) { Print(name + " has no row " + index); return; }
+            var row = Screen.MakeRow(e, items[index]);
+            switch (row == null ? null : Screen.Tree(row).FirstOrDefault(x => x is Switch || x is CheckBox))
+            {
+                case Switch sw: sw.IsToggled = !sw.IsToggled; break;
+                case CheckBox cb: cb.IsChecked = !cb.IsChecked; break;
+                default: Print("row " + index + " of " + name + " has no switch or check box"); break;
+            }
+        }
+
+        bool IsList(string name) => TouchablePages().Any(p => Screen.NamedViews(p).Any(v => v.Name == name && Screen.ItemsOf(v.View) != null));
+
+        /// <summary>`tap LIST N`: clicks the button of row N of a list.</summary>
+        void TapRow(string name, int index)
+        {
+            var e = Find(name);
+            var items = Screen.ItemsOf(e);
+            if (index < 0 || index >= items.Count) { Print(name + " has no row " + index); return; }
+            var row = Screen.MakeRow(e, items[index]);
+            var button = row == null ? null : Screen.Tree(row).OfType<Button>().FirstOrDefault();
+            if (button == null) Print("row " + index + " of " + name + " has no button"); else button.SendClicked();
+        }
+
         void Pick(string name, int index)
         {
             var e = Find(name);
@@ -480,7 +523,7 @@ namespace PhoneHost
             var item = items[index];
             switch (e)
             {
-                case ListView lv when HearsRowTaps(lv):
+                case ListView lv when lv.SelectionMode != ListViewSelectionMode.None:
                     if (lv.IsGroupingEnabled)
                     {
                         int g = 0, left = index;
@@ -514,10 +557,6 @@ namespace PhoneHost
             if (position != null && position.CanWrite && position.PropertyType == typeof(int)) { position.SetValue(e, index); return; }
             Print("nothing happens on " + name + " row " + index);
         }
-
-        /// <summary>Whether a ListView listens to row taps; if not, a row tap lands on the row's own button.</summary>
-        static bool HearsRowTaps(ListView lv) => new[] { "ItemTapped", "ItemSelected" }.Any(n =>
-            typeof(ListView).GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(lv) != null);
 
         void Back()
         {

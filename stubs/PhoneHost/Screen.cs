@@ -41,13 +41,23 @@ namespace PhoneHost
                     if (f.Name.Contains('<') || !typeof(Element).IsAssignableFrom(f.FieldType)) continue;
                     if (f.GetValue(owner) is Element e && !(e is Page) && seen.Add(e)) yield return (f.Name, e);
                 }
+            // Views with a XAML of their own inside a page (Home, Advertising …): their named views too.
+            if (owner is Page)
+                foreach (var inner in InPage(owner).Where(e => e != owner && e.GetType().GetMethod("InitializeComponent", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) != null))
+                    foreach (var named in NamedViews(inner)) if (seen.Add(named.View)) yield return named;
         }
+
+        /// <summary>The elements of a page, without those of the pages it holds.</summary>
+        static IEnumerable<Element> InPage(Element root) =>
+            new[] { root }.Concat(((IElementController)root).LogicalChildren.Where(c => !(c is Page)).SelectMany(InPage));
 
         /// <summary>Prints the page's named views (with list rows), else its texts, and its toolbar items;
         /// `listed` holds what an outer page already printed.</summary>
         public static void Show(StringBuilder sb, Page page, string indent, List<ToolbarItem> tools, HashSet<Element> listed)
         {
-            var named = NamedViews(page).Where(n => !listed.Contains(n.View)).ToList();
+            // A tab written inside its TabbedPage's XAML: its named views are fields of the TabbedPage.
+            var owner = page.Parent is MultiPage<Page> tabs ? NamedViews(tabs).Where(n => Tree(page).Contains(n.View)) : Enumerable.Empty<(string Name, Element View)>();
+            var named = NamedViews(page).Concat(owner).Where(n => !listed.Contains(n.View)).ToList();
             foreach (var (name, view) in named)
             {
                 listed.Add(view);

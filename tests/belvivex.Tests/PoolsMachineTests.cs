@@ -140,7 +140,7 @@ namespace belvivex.Tests
             app.Run("tap btnJ17");
             app.WaitFor("[0] Quiniela 1 | 100Kini | Ver");
             Assert.Contains("detail: HomePoolsMachineSJ", app.Show());
-            app.Run("item lvListPoolsMachine 0");
+            app.Run("tap lvListPoolsMachine 0");
             var screen = app.WaitFor("Aciertos: 1");
             Assert.Contains("Fallos: 3", screen);
             Assert.Contains("Coins: 50", screen);

@@ -47,6 +47,22 @@ namespace belvivex.Views
 
         }
 
+        private async void Scores()
+        {
+
+            if (isLoggedIn)
+            {
+                this.Detail = new NavigationPage(new ScoresIndividual()) { BarTextColor = Color.White };
+                Settings.ON_BACK_PAGE = 1;
+                this.IsPresented = false;
+            }
+            else
+            {
+                await this.Navigation.PushModalAsync(new Login());
+            }
+
+        }
+
         private async void InfoIndividual()
         {
             await DisplayAlert("1 jugador", "Juega y demuestra que tan aficionado eres, crea quinielas individuales y descubre que tan fan eres del mundial, ve tus resultados y la posición de tus quinielas.", "Ok");
@@ -55,6 +71,35 @@ namespace belvivex.Views
         private async void InfoPlay()
         {
             await DisplayAlert("Vaxal Play", "Haz crecer tus kinis jugando con VAXAL PLAY, pronostica que equipos ganarán creando quinielas y demuestra tu pasión por el fútbol.", "Ok");
+        }
+
+        private async void Pools()
+        {
+
+            if (isLoggedIn)
+            {
+
+                if (click == 0)
+                {
+                    click = click + 1;
+                    this.Detail = new NavigationPage(new HomePoolsGroup()) { BarTextColor = Color.White };
+                    this.IsPresented = false;
+                    Settings.ON_BACK_PAGE = 1;
+                    click = 0;
+                }
+                else
+                {
+                    if (Device.OS == TargetPlatform.iOS) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+                    if (Device.OS == TargetPlatform.Android) DependencyService.Get<IMessage>().LongAlert("Espera... Por favor");
+                }
+
+            }
+            else
+            {
+                await this.Navigation.PushModalAsync(new Login());
+            }
+
+
         }
 
         private async void InfoGroup()

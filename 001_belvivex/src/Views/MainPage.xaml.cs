@@ -160,6 +160,14 @@ namespace belvivex.Views
                     alNotifications.IsVisible = true;
                     alUserCoins.IsVisible = true;
 
+                    var gestureSolicitudes = new TapGestureRecognizer();
+                    gestureSolicitudes.Tapped += (s, e) =>
+                    {
+                        BtnSolicitud_Clicked();
+                    };
+
+                    btnSolicitud.GestureRecognizers.Add(gestureSolicitudes);
+
                     id = Application.Current.Properties[Settings.ID_SHARED_PREF];
                     name = Application.Current.Properties[Settings.NOMBRE_SHARED_PREF];
                     coins = Application.Current.Properties[Settings.COINS_SHARED_PREF];
@@ -246,6 +254,30 @@ namespace belvivex.Views
 
                 slLigaMx.GestureRecognizers.Add(gLigaMx);
 
+                var gSubLigaMxCalendar = new TapGestureRecognizer();
+                gSubLigaMxCalendar.Tapped += (s, e) =>
+                {
+                    statusModeOnTap();
+                };
+
+                slSubLigaMxCalendar.GestureRecognizers.Add(gSubLigaMxCalendar);
+
+                var gSubLigaMxResults = new TapGestureRecognizer();
+                gSubLigaMxResults.Tapped += (s, e) =>
+                {
+                    proResultsOnTap();
+                };
+
+                slSubLigaMxResults.GestureRecognizers.Add(gSubLigaMxResults);
+
+                var gSubLigaMxPositions = new TapGestureRecognizer();
+                gSubLigaMxPositions.Tapped += (s, e) =>
+                {
+                    payModeOnTap();
+                };
+
+                slSubLigaMxPositions.GestureRecognizers.Add(gSubLigaMxPositions);
+
                 btnInfoLigaMx.Clicked += (s, e) =>
                 {
                     mundialProOnTap();
@@ -258,6 +290,37 @@ namespace belvivex.Views
                 };
 
                 slBelbenixFree.GestureRecognizers.Add(gBelbenixFree);
+
+                var gSubBelbenixFreeMyPools = new TapGestureRecognizer();
+                gSubBelbenixFreeMyPools.Tapped += async (s, e) =>
+                {
+                    if (isLoggedIn)
+                    {
+                        Detail = new NavigationPage(new HomePoolsIndividual()) { BarTextColor = Color.White };
+                        Settings.ON_BACK_PAGE = 1;
+                        IsPresented = false;
+                    }
+                    else
+                        await Navigation.PushModalAsync(new Login());
+                };
+
+                slSubBelbenixFreeMyPools.GestureRecognizers.Add(gSubBelbenixFreeMyPools);
+
+                var gSubBelbenixFreeMyResults = new TapGestureRecognizer();
+                gSubBelbenixFreeMyResults.Tapped += (s, e) =>
+                {
+                    openViewFromHome();
+                };
+
+                slSubBelbenixFreeMyResults.GestureRecognizers.Add(gSubBelbenixFreeMyResults);
+
+                var gSubBelbenixFreeMyScore = new TapGestureRecognizer();
+                gSubBelbenixFreeMyScore.Tapped += (s, e) =>
+                {
+                    Scores();
+                };
+
+                slSubBelbenixFreeMyScore.GestureRecognizers.Add(gSubBelbenixFreeMyScore);
 
                 btnInfoBelbenixFree.Clicked += (s, e) =>
                 {
@@ -285,10 +348,33 @@ namespace belvivex.Views
 
                 slSubBelbenixResults.GestureRecognizers.Add(gBelbenixResults);
 
+                var gBelbenixGroup = new TapGestureRecognizer();
+                gBelbenixGroup.Tapped += (s, e) =>
+                {
+                    Pools();
+                };
+
+                slBelbenixGroup.GestureRecognizers.Add(gBelbenixGroup);
+
                 btnInfoBelbenixGroup.Clicked += (s, e) =>
                 {
                     InfoGroup();
                 };
+
+                var gBelbenixPublic = new TapGestureRecognizer();
+                gBelbenixPublic.Tapped += async (s, e) =>
+                {
+                    if (!isLoggedIn)
+                    {
+                        await Navigation.PushModalAsync(new Login());
+                        return;
+                    }
+                    Detail = new NavigationPage(new TPPoolsPublic()) { BarTextColor = Color.White };
+                    Settings.ON_BACK_PAGE = 1;
+                    IsPresented = false;
+                };
+
+                slBelbenixPublic.GestureRecognizers.Add(gBelbenixPublic);
 
                 var gFaceook = new TapGestureRecognizer();
                 gFaceook.Tapped += (s, e) =>
