@@ -15,7 +15,6 @@ namespace belvivex.Tests
             app.Run("type ePassword " + password);
             app.Run("tap Continuar");
             app.WaitFor("detail: HomePages");
-            app.Run("tap slBelbenixFree");
         }
 
         static void Open(Page page) =>
@@ -26,6 +25,7 @@ namespace belvivex.Tests
         {
             using var app = new AppHarness();
             LogIn(app, "demo@quiniela.test", "demo");
+            app.Run("tap slBelbenixFree");
             app.Run("tap btnCreatePool");
             app.WaitFor("lbL4: Label \"Rusia\"");
             foreach (var pick in new[] { "visitanteP1", "localP2", "visitanteP3", "empateP4" }) app.Run("tap " + pick);
@@ -52,6 +52,33 @@ namespace belvivex.Tests
             Assert.Contains("[0] 1 | Demo | 3 pts", screen);
             app.Run("tap btnGoBack");
             app.WaitForPage("PoolsIndividualResult");
+        }
+
+        [Fact]
+        public void The_group_board_lists_the_members_opens_ones_picks_and_a_member_leaves()
+        {
+            using var app = new AppHarness();
+            var beto = app.Store.AccountByEmail("beto@quiniela.test");
+            Server.PoolGroup g;
+            lock (app.Store.Sync)
+            {
+                g = app.Store.AddGroup(app.Store.AccountByEmail("carla@quiniela.test"), "Amigos", 1, 100, new[] { 14, 15 });
+                g.Members.Add(beto.Id);
+            }
+            LogIn(app, "beto@quiniela.test", "beto");
+            Open(new belvivex.Views.TransparentGroup(g.Room));
+            var screen = app.WaitFor("btnRemovePools: ButtonNormal \"Salir de grupo\"");
+            Assert.Contains("lbNamePools: Label \"Amigos\"", screen);
+            Assert.Contains("lbStatus2Group: Label \"✓\"", screen);
+            Assert.Contains("btn3Group: ButtonNormal \">\" (hidden)", screen);
+            app.Run("tap btn2Group");
+            app.WaitForPage("PoolsGroupSeeScores");
+            app.Run("back");
+            app.WaitForPage("TransparentGroup");
+
+            app.Run("tap btnRemovePools");
+            app.WaitFor("detail: HomePoolsGroup");
+            Assert.DoesNotContain(beto.Id, g.Members);
         }
     }
 }

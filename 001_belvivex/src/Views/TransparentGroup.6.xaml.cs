@@ -53,7 +53,7 @@ namespace belvivex.Views
                                         lbRank1Group.Text = "1";
                                         lbName1Group.Text = gf.name;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus1Group.Text = "✓";
 
@@ -64,8 +64,7 @@ namespace belvivex.Views
                                                 loader.IsVisible = true;
 
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -84,7 +83,7 @@ namespace belvivex.Views
                                         lbSuccess1Group.Text = gf.success;
                                         lbFail1Group.Text = gf.fail;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus1Group.Text = "✓";
 
@@ -95,8 +94,7 @@ namespace belvivex.Views
                                                 loader.IsVisible = true;
 
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -117,7 +115,7 @@ namespace belvivex.Views
                                         lbRank2Group.Text = "2";
                                         lbName2Group.Text = gf.name;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus2Group.Text = "✓";
 
@@ -127,8 +125,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -146,7 +143,7 @@ namespace belvivex.Views
                                         lbSuccess2Group.Text = gf.success;
                                         lbFail2Group.Text = gf.fail;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus2Group.Text = "✓";
 
@@ -156,8 +153,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -177,7 +173,7 @@ namespace belvivex.Views
                                         lbRank3Group.Text = "3";
                                         lbName3Group.Text = gf.name;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus3Group.Text = "✓";
 
@@ -187,8 +183,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -206,7 +201,7 @@ namespace belvivex.Views
                                         lbSuccess3Group.Text = gf.success;
                                         lbFail3Group.Text = gf.fail;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus3Group.Text = "✓";
 
@@ -216,8 +211,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -238,7 +232,7 @@ namespace belvivex.Views
                                         lbName4Group.Text = gf.name;
                                         btn4Group.IsVisible = true;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus4Group.Text = "✓";
 
@@ -248,8 +242,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -267,7 +260,7 @@ namespace belvivex.Views
                                         lbSuccess4Group.Text = gf.success;
                                         lbFail4Group.Text = gf.fail;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus4Group.Text = "✓";
 
@@ -277,8 +270,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -298,7 +290,7 @@ namespace belvivex.Views
                                         lbRank5Group.Text = "5";
                                         lbName5Group.Text = gf.name;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus5Group.Text = "✓";
 
@@ -308,8 +300,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -327,7 +318,7 @@ namespace belvivex.Views
                                         lbSuccess5Group.Text = gf.success;
                                         lbFail5Group.Text = gf.fail;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus5Group.Text = "✓";
 
@@ -337,8 +328,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -359,7 +349,7 @@ namespace belvivex.Views
                                         lbRank6Group.Text = "6";
                                         lbName6Group.Text = gf.name;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus6Group.Text = "✓";
 
@@ -369,8 +359,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -388,7 +377,7 @@ namespace belvivex.Views
                                         lbSuccess6Group.Text = gf.success;
                                         lbFail6Group.Text = gf.fail;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus6Group.Text = "✓";
 
@@ -398,8 +387,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -419,7 +407,7 @@ namespace belvivex.Views
                                         lbRank7Group.Text = "7";
                                         lbName7Group.Text = gf.name;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus7Group.Text = "✓";
 
@@ -429,8 +417,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -448,7 +435,7 @@ namespace belvivex.Views
                                         lbSuccess7Group.Text = gf.success;
                                         lbFail7Group.Text = gf.fail;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus7Group.Text = "✓";
 
@@ -458,8 +445,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -479,7 +465,7 @@ namespace belvivex.Views
                                         lbRank8Group.Text = "8";
                                         lbName8Group.Text = gf.name;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus8Group.Text = "✓";
 
@@ -489,8 +475,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -508,7 +493,7 @@ namespace belvivex.Views
                                         lbSuccess8Group.Text = gf.success;
                                         lbFail8Group.Text = gf.fail;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus8Group.Text = "✓";
 
@@ -518,8 +503,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -539,7 +523,7 @@ namespace belvivex.Views
                                         lbRank9Group.Text = "9";
                                         lbName9Group.Text = gf.name;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus9Group.Text = "✓";
 
@@ -549,8 +533,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -568,7 +551,7 @@ namespace belvivex.Views
                                         lbSuccess9Group.Text = gf.success;
                                         lbFail9Group.Text = gf.fail;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus9Group.Text = "✓";
 
@@ -578,8 +561,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -599,7 +581,7 @@ namespace belvivex.Views
                                         lbRank10Group.Text = "10";
                                         lbName10Group.Text = gf.name;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus10Group.Text = "✓";
 
@@ -609,8 +591,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -628,7 +609,7 @@ namespace belvivex.Views
                                         lbSuccess10Group.Text = gf.success;
                                         lbFail10Group.Text = gf.fail;
 
-                                        if (gf.statusGroup.Equals("1"))
+                                        if (gf.statusGroup.Equals(1))
                                         {
                                             lbStatus10Group.Text = "✓";
 
@@ -638,8 +619,7 @@ namespace belvivex.Views
                                                 loader.IsRunning = true;
                                                 loader.IsVisible = true;
 
-                                                Settings.PLAYER_PROFILE_USER_ID = gf.idUsuario;
-                                                await Navigation.PushModalAsync(new infoIntegrante());
+                                                await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, group.idUsuario_crear, gf.idUsuario_id));
 
                                                 loader.IsRunning = false;
                                                 loader.IsVisible = false;
@@ -663,7 +643,7 @@ namespace belvivex.Views
                             else
                             {
                                 btnRemovePools.Text = "Salir de grupo";
-                                btnRemovePools.Clicked += Btn2_clicked11;
+                                btnRemovePools.Clicked += delegate { salirDelGrupo(id, room); };
                             }
                         }
                     }
