@@ -20,7 +20,8 @@ namespace PhoneHost
         {
             this.onCrash = onCrash;
             this.afterItem = afterItem;
-            thread = new Thread(Loop) { IsBackground = true, Name = "main" };
+            // The phone's language and region: Spanish (Mexico), as the app's users have it.
+            thread = new Thread(Loop) { IsBackground = true, Name = "main", CurrentCulture = new System.Globalization.CultureInfo("es-MX"), CurrentUICulture = new System.Globalization.CultureInfo("es-MX") };
             thread.Start();
         }
 
