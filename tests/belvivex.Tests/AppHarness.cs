@@ -47,6 +47,17 @@ namespace belvivex.Tests
             Phone.Start();
         }
 
+        /// <summary>From the tutorial, logs in with an e-mail account; returns the main page's `show`.</summary>
+        public string LogIn(string email, string password)
+        {
+            WaitForPage("Main");
+            Run("tap btnLogin");
+            Run("type eEmail " + email);
+            Run("type ePassword " + password);
+            Run("tap Continuar");
+            return WaitForPage("MainPage");
+        }
+
         /// <summary>Runs one phone command and returns what it printed.</summary>
         public string Run(string command) => Phone.Run(command);
 

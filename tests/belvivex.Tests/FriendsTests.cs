@@ -32,11 +32,7 @@ namespace belvivex.Tests
         public void Make_a_friend_group_add_two_friends_and_invite_the_group_to_a_new_pool()
         {
             using var app = new AppHarness();
-            app.WaitForPage("Main");
-            app.Run("tap btnLogin");
-            app.Run("type eEmail carla@quiniela.test");
-            app.Run("type ePassword carla");
-            app.Run("tap Continuar");
+            app.LogIn("carla@quiniela.test", "carla");
             NewGroupUpToFriends(app, "Amigos");
             Assert.Contains("[Mis Amigos]", app.Show());
             Assert.DoesNotContain("[Mi Facebook]", app.Show());

@@ -41,12 +41,7 @@ namespace belvivex.Tests
 
         static void LogInAsCarla(AppHarness app)
         {
-            app.WaitForPage("Main");
-            app.Run("tap btnLogin");
-            app.Run("type eEmail carla@quiniela.test");
-            app.Run("type ePassword carla");
-            app.Run("tap Continuar");
-            app.WaitForPage("MainPage");
+            app.LogIn("carla@quiniela.test", "carla");
         }
 
         [Fact]

@@ -9,12 +9,7 @@ namespace belvivex.Tests
     {
         static void LogIn(AppHarness app, string email, string password)
         {
-            app.WaitForPage("Main");
-            app.Run("tap btnLogin");
-            app.Run("type eEmail " + email);
-            app.Run("type ePassword " + password);
-            app.Run("tap Continuar");
-            app.WaitForPage("MainPage");
+            app.LogIn(email, password);
         }
 
         static void OpenGroups(AppHarness app)

@@ -11,12 +11,7 @@ namespace belvivex.Tests
     {
         static void LogIn(AppHarness app, string email, string password)
         {
-            app.WaitForPage("Main");
-            app.Run("tap btnLogin");
-            app.Run("type eEmail " + email);
-            app.Run("type ePassword " + password);
-            app.Run("tap Continuar");
-            app.WaitFor("detail: HomePages");
+            app.LogIn(email, password);
             app.Run("tap slBelbenixFree");
         }
 

@@ -11,12 +11,7 @@ namespace belvivex.Tests
         static AppHarness LoggedIn(string email = "demo@quiniela.test", string password = "demo", AppHarness app = null)
         {
             app ??= new AppHarness();
-            app.WaitForPage("Main");
-            app.Run("tap btnLogin");
-            app.Run("type eEmail " + email);
-            app.Run("type ePassword " + password);
-            app.Run("tap Continuar");
-            app.WaitForPage("MainPage");
+            app.LogIn(email, password);
             return app;
         }
 

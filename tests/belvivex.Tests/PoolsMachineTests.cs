@@ -12,12 +12,7 @@ namespace belvivex.Tests
         // The seed's "Maquina" account has 500 coins.
         static void LogIn(AppHarness app)
         {
-            app.WaitForPage("Main");
-            app.Run("tap btnLogin");
-            app.Run("type eEmail maquina@quiniela.test");
-            app.Run("type ePassword maquina");
-            app.Run("tap Continuar");
-            app.WaitFor("detail: HomePages");
+            app.LogIn("maquina@quiniela.test", "maquina");
             app.Run("tap slVaxal");
         }
 

@@ -109,25 +109,12 @@ namespace Server.Endpoints
             // back, members' stakes back) or "0"
             .On("adminRemoveRoom", q =>
             {
-                var g = q.Store.GroupByRoom(q.Int("room", -1));
-                if (g == null || g.CreatorId != q.Int("idUsuario", -1)) return "0";
-                foreach (var id in g.Members)
-                {
-                    var a = q.Store.AccountById(id);
-                    if (a != null) a.Coins += id == g.CreatorId ? g.Stake / 2 : g.Stake;
-                }
-                q.Store.RemoveGroup(g);
-                return "correctRemoveRoom";
+                return q.Store.DeleteGroup(q.Int("room", -1), q.Int("idUsuario", -1)) ? "correctRemoveRoom" : "0";
             })
             // idUsuario, room, userRemoveRoom → "1" (a member leaves with half the stake back), "0"
             .On("userRemoveRoom", q =>
             {
-                var g = q.Store.GroupByRoom(q.Int("room", -1));
-                var a = q.User("idUsuario");
-                if (g == null || a == null || a.Id == g.CreatorId || !g.Members.Remove(a.Id)) return "0";
-                a.Coins += g.Stake / 2;
-                q.Store.GroupPicks.RemoveAll(p => p.Room == g.Room && p.UserId == a.Id);
-                return "1";
+                return q.Store.LeaveGroup(q.Int("room", -1), q.User("idUsuario")) ? "1" : "0";
             })
             // idJornada, loadMatches → {partidos[{idPartido, descripcionJornada, Local, LocalImagen, Visitante, VisitanteImagen}]}
             .On("loadMatches", q => new
@@ -305,6 +292,30 @@ namespace Server
                 misses += int.Parse((string)r["noacierto"]);
             }
             return (hits, misses, hits);
+        }
+
+        /// <summary>The creator deletes the group: half the creator's stake back, the members' stakes back.</summary>
+        public bool DeleteGroup(int room, int creatorId)
+        {
+            var g = GroupByRoom(room);
+            if (g == null || g.CreatorId != creatorId) return false;
+            foreach (var id in g.Members)
+            {
+                var a = AccountById(id);
+                if (a != null) a.Coins += id == g.CreatorId ? g.Stake / 2 : g.Stake;
+            }
+            RemoveGroup(g);
+            return true;
+        }
+
+        /// <summary>A member (not the creator) leaves the group with half the stake back.</summary>
+        public bool LeaveGroup(int room, Account a)
+        {
+            var g = GroupByRoom(room);
+            if (g == null || a == null || a.Id == g.CreatorId || !g.Members.Remove(a.Id)) return false;
+            a.Coins += g.Stake / 2;
+            GroupPicks.RemoveAll(p => p.Room == g.Room && p.UserId == a.Id);
+            return true;
         }
 
         /// <summary>The app's pick words ("local", "empate", "visitante") as Match.Outcome letters.</summary>

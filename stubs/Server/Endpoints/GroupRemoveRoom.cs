@@ -8,27 +8,8 @@ namespace Server.Endpoints
         public static void Map(PhpRoute r) => r
             // idUsuario_crear, room, removeRoomCreate → "1" (the creator deletes it: half the creator's stake back,
             // members' stakes back) or "0"
-            .On("removeRoomCreate", q =>
-            {
-                var g = q.Store.GroupByRoom(q.Int("room", -1));
-                if (g == null || g.CreatorId != q.Int("idUsuario_crear", -1)) return "0";
-                foreach (var id in g.Members)
-                {
-                    var a = q.Store.AccountById(id);
-                    if (a != null) a.Coins += id == g.CreatorId ? g.Stake / 2 : g.Stake;
-                }
-                q.Store.RemoveGroup(g);
-                return "1";
-            })
+            .On("removeRoomCreate", q => q.Store.DeleteGroup(q.Int("room", -1), q.Int("idUsuario_crear", -1)) ? "1" : "0")
             // idUsuario_invitado, room, removeRoomClient → "1" (a member leaves with half the stake back), "0"
-            .On("removeRoomClient", q =>
-            {
-                var g = q.Store.GroupByRoom(q.Int("room", -1));
-                var a = q.User("idUsuario_invitado");
-                if (g == null || a == null || a.Id == g.CreatorId || !g.Members.Remove(a.Id)) return "0";
-                a.Coins += g.Stake / 2;
-                q.Store.GroupPicks.RemoveAll(p => p.Room == g.Room && p.UserId == a.Id);
-                return "1";
-            });
+            .On("removeRoomClient", q => q.Store.LeaveGroup(q.Int("room", -1), q.User("idUsuario_invitado")) ? "1" : "0");
     }
 }

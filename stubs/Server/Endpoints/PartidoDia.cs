@@ -12,16 +12,7 @@ namespace Server.Endpoints
             var matches = round == null ? new List<Match>() : q.Store.MatchesOf(round.Id).ToList();
             return new
             {
-                match = matches.Select(m => new
-                {
-                    local = m.Local,
-                    visitor = m.Visitor,
-                    local_goals = m.LocalGoals?.ToString() ?? "",
-                    visitor_goals = m.VisitorGoals?.ToString() ?? "",
-                    schedule = Store.SqlDate(m.Kickoff),
-                    local_shield = q.Store.ShieldOf(m.Local),
-                    visitor_shield = q.Store.ShieldOf(m.Visitor),
-                }).ToList(),
+                match = matches.Select(m => Calendario.Row(q.Store, m)).ToList(),
             };
         });
     }

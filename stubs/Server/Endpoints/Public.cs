@@ -215,7 +215,7 @@ namespace Server.Endpoints
             for (int n = 1; n <= 8; n++)
             {
                 string value = q["selectionP" + n];
-                if (int.TryParse(q["idPartidoP" + n], out var match) && Store.PublicOutcome(value) != null)
+                if (int.TryParse(q["idPartidoP" + n], out var match) && Store.OutcomeOf(value) != null)
                     q.Store.PublicPicks.Add(new PublicPick { Room = p.Room, UserId = a.Id, Round = round.Id, Match = match, Value = value });
             }
             return "1";
@@ -270,7 +270,7 @@ namespace Server
                 if (slot <= matches.Count && matches[slot - 1].match.HasResult)
                 {
                     var (id, m) = matches[slot - 1];
-                    bool hit = picks.Any(p => p.Match == id && PublicOutcome(p.Value) == m.Outcome);
+                    bool hit = picks.Any(p => p.Match == id && OutcomeOf(p.Value) == m.Outcome);
                     mark = hit ? "acierto" : "noacierto";
                     if (hit) hits++; else misses++;
                 }
@@ -284,15 +284,6 @@ namespace Server
 
         /// <summary>A member's points over the pool's rounds (a point a hit in a finished round).</summary>
         public int PublicPoints(PublicPool p, int userId) => p.Rounds.Sum(round => PublicRoundResult(p.Room, userId, round).hits);
-
-        /// <summary>The app's pick words ("local", "empate", "visitante") as Match.Outcome letters.</summary>
-        public static string PublicOutcome(string value) => value switch
-        {
-            "local" => "L",
-            "empate" => "E",
-            "visitante" => "V",
-            _ => null,
-        };
     }
 
     public class PublicPool
