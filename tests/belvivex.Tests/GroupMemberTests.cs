@@ -1,6 +1,7 @@
 // A group member's picks and results, group scores (issue 10). The group and the other member's picks are put
 // in the server's store (making them is the group-pools issue's job); the rest goes through the app. The data
-// file is the seed with every round moved 9400 minutes on, so round 15 is open and round 14 finished.
+// file is the seed with every round moved 9400 minutes on, so round 15 is open and round 14 finished (or moved
+// 1700 minutes back, so round 17, a knockout round, is finished).
 using System.IO;
 using System.Text.Json.Nodes;
 using Server;
@@ -10,13 +11,13 @@ namespace belvivex.Tests
 {
     public class GroupMemberTests
     {
-        static string ShiftedData()
+        static string ShiftedData(int minutes = 9400)
         {
             var data = JsonNode.Parse(File.ReadAllText(ServerOptions.DefaultDataFile));
             foreach (var round in data["rounds"].AsArray())
                 if ((int)round["id"] > 0)
-                    foreach (var key in new[] { "start", "close", "result" }) round[key] = (double)round[key] + 9400;
-            var path = Path.Combine(Path.GetTempPath(), "group-member-data.json");
+                    foreach (var key in new[] { "start", "close", "result" }) round[key] = (double)round[key] + minutes;
+            var path = Path.Combine(Path.GetTempPath(), "group-member-data" + minutes + ".json");
             File.WriteAllText(path, data.ToJsonString());
             return path;
         }
@@ -72,6 +73,38 @@ namespace belvivex.Tests
             Assert.Contains("lbL1: AutoLabel \"Bélgica\"", finished);
             Assert.Contains("localP1: Image src=Checked.png (disabled)", finished);
             Assert.Contains("Fallos: 1", finished);
+        }
+
+        [Fact]
+        public void See_another_members_picks_and_result_for_a_finished_knockout_round()
+        {
+            using var app = new AppHarness(ShiftedData(-1700));
+            lock (app.Store.Sync)
+            {
+                var carla = app.Store.AccountByEmail("carla@quiniela.test");
+                var beto = app.Store.AccountByEmail("beto@quiniela.test");
+                var g = app.Store.AddGroup(carla, "Amigos", 1, 100, new[] { 17 });
+                g.Members.Add(beto.Id);
+                // round 17: Uruguay 0-2 Francia, Brasil 1-2 Bélgica, Suecia 0-2 Inglaterra, Rusia 2-2 Croacia
+                foreach (var (match, value) in new[] { (171, "visitante"), (172, "local"), (173, "visitante"), (174, "empate") })
+                    app.Store.GroupPicks.Add(new GroupPick { Room = g.Room, UserId = beto.Id, Round = 17, Match = match, Value = value });
+            }
+            LogInAsCarla(app);
+            app.Run("tap slBelbenixGroup");
+            app.WaitFor("[0] Amigos");
+            app.Run("item lvListGroups 0");
+            app.WaitFor("Beto");
+            app.Run("item lvPeolpePoints 0");
+            app.WaitForPage("PoolsGroupLJ");
+
+            app.Run("item lvListGroupJornadas 0");
+            var finished = app.WaitFor("Aciertos: 3");
+            Assert.Contains("lbL1: AutoLabel \"Uruguay\"", finished);
+            Assert.Contains("visitanteP1: Image src=Checked.png (disabled)", finished);
+            Assert.Contains("localP2: Image src=Checked.png (disabled)", finished);
+            Assert.Contains("empateP4: Image src=Checked.png (disabled)", finished);
+            Assert.Contains("Fallos: 1", finished);
+            Assert.Contains("Puntos: 3", finished);
         }
 
         /// <summary>Group scores has no menu row or page that opens it: the test opens it as the main page would.</summary>

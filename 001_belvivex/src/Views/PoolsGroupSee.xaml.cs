@@ -1,9 +1,12 @@
 /*
  * Belongs to the ContentPage partial class that shows a group member's pool: the page's fields, its
- * constructor (which starts SendResults), and one set of methods for each knockout stage. Every
- * stage method body shown here is empty, so any call returns at once without reading or changing
- * page state. The stage methods share no fields, and no call order among them matters.
+ * constructor (which starts SendResults), and one set of methods for each knockout stage. The
+ * stage entry and _loadResult methods load the member's picks and result for rounds 16 to 20
+ * through KnockoutPicks and KnockoutResult; the _update methods and Puesto_0 are empty.
  */
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
 using Com.OneSignal;
 using Com.OneSignal.Abstractions;
 using FFImageLoading.Forms;
@@ -71,18 +74,19 @@ namespace belvivex.Views
         /// </summary>
         private async void Octavos_1()
         {
+            KnockoutPicks(16, 8);
         }
         private async void Octavos_1_update()
         {
         }
         public async void Octavos_1_loadResult()
         {
-
+            KnockoutResult(16, 8);
         }
 
         private async void Cuartos_1()
         {
-            
+            KnockoutPicks(17, 4);
         }
         private async void Cuartos_1_update()
         {
@@ -90,12 +94,13 @@ namespace belvivex.Views
         }
         public async void Cuartos_1_loadResult()
         {
+            KnockoutResult(17, 4);
         }
 
 
         private async void Semifinales_1()
         {
-            
+            KnockoutPicks(18, 2);
         }
 
         private async void Semifinales_1_update()
@@ -104,7 +109,9 @@ namespace belvivex.Views
         }
 
         public async void Semifinales_1_loadResult()
-        {  }
+        {
+            KnockoutResult(18, 2);
+        }
 
 
         private async void Puesto_0()
@@ -115,6 +122,7 @@ namespace belvivex.Views
 
         private async void Puesto_1()
         {
+            KnockoutPicks(19, 1);
         }
 
         private async void Puesto_1_update()
@@ -124,10 +132,11 @@ namespace belvivex.Views
 
         public async void Puesto_1_loadResult()
         {
-            
+            KnockoutResult(19, 1);
         }
         private async void Final_1()
         {
+            KnockoutPicks(20, 1);
         }
         private async void Final_1_update()
         {
@@ -135,10 +144,89 @@ namespace belvivex.Views
         }
         public async void Final_1_loadResult()
         {
+            KnockoutResult(20, 1);
         }
 
 
 
+
+        /// <summary>
+        /// The member's saved picks for a knockout round, as jornadaN_1 does for rounds 1 to 15: the
+        /// match id round*10+row puts Checked.png on the picked button of that row, for the round's rows.
+        /// </summary>
+        async void KnockoutPicks(int idJornada, int rows)
+        {
+            try
+            {
+                var content = new FormUrlEncodedContent(new[]
+                {
+                    new KeyValuePair<string, string>("idUsuario_invitado", idUsuario_invitado.ToString() ),
+                    new KeyValuePair<string, string>("idJornada", idJornada.ToString()),
+                    new KeyValuePair<string, string>("room", room.ToString()),
+                    new KeyValuePair<string, string>("idUsuario_crear", idUsuario_crear.ToString()),
+                    new KeyValuePair<string, string>("loadPoolsInvitado", "loadPoolsInvitado")
+                });
+
+                var resultLoadPoolsData = await clientLoadPoolsExist.PostAsync(new Uri(Settings.GROUP), content);
+                var poolsLoadList = JsonConvert.DeserializeObject<LoadPools>(resultLoadPoolsData.Content.ReadAsStringAsync().Result);
+                var picks = new Dictionary<string, Image[]>
+                {
+                    { "local", new[] { localP1, localP2, localP3, localP4, localP5, localP6, localP7, localP8 } },
+                    { "empate", new[] { empateP1, empateP2, empateP3, empateP4, empateP5, empateP6, empateP7, empateP8 } },
+                    { "visitante", new[] { visitanteP1, visitanteP2, visitanteP3, visitanteP4, visitanteP5, visitanteP6, visitanteP7, visitanteP8 } },
+                };
+
+                foreach (var item in poolsLoadList.quiniela)
+                {
+                    int row = item.idPartido - idJornada * 10;
+                    if (row >= 1 && row <= rows && item.valor != null && picks.ContainsKey(item.valor))
+                    {
+                        picks[item.valor][row - 1].Source = ImageSource.FromFile("Checked.png");
+                    }
+                }
+            }
+            catch
+            {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+            }
+        }
+
+        /// <summary>
+        /// The member's result for a knockout round, as jornadaN_1_loadResult does for rounds 1 to 15:
+        /// each of the round's rows green on a hit and red otherwise, and the totals in lbResult.
+        /// </summary>
+        async void KnockoutResult(int idJornada, int rows)
+        {
+            try
+            {
+                var content = new FormUrlEncodedContent(new[]
+                {
+                    new KeyValuePair<string, string>("idUsuario_invitado", idUsuario_invitado.ToString() ),
+                    new KeyValuePair<string, string>("idJornada", idJornada.ToString()),
+                    new KeyValuePair<string, string>("room", room.ToString()),
+                    new KeyValuePair<string, string>("idUsuario_crear", idUsuario_crear.ToString()),
+                    new KeyValuePair<string, string>("loadResultInvitado", "loadResultInvitado")
+                });
+
+                var resultLoadResultData = await clientLoadResult.PostAsync(new Uri(Settings.GROUP), content);
+                var loadResult = JsonConvert.DeserializeObject<LoadResults>(resultLoadResultData.Content.ReadAsStringAsync().Result);
+                CircleImageNormal[] ivC = { ivC1, ivC2, ivC3, ivC4, ivC5, ivC6, ivC7, ivC8 };
+
+                foreach (var item in loadResult.resultado)
+                {
+                    string[] partidos = { item.partido1, item.partido2, item.partido3, item.partido4, item.partido5, item.partido6, item.partido7, item.partido8 };
+                    for (int row = 0; row < rows; row++)
+                    {
+                        ivC[row].BackgroundColor = partidos[row].Equals("acierto") ? Color.Green : Color.Red;
+                    }
+
+                    lbResult.Text = "Resultado \n Aciertos: " + item.acierto + "\n Fallos: " + item.noacierto + "\n Puntos: " + item.puntos;
+                }
+            }
+            catch
+            {
+            }
+        }
 
         /// <summary>
         /// Xamarin.Forms calls this each time the page's size changes, for example on rotation.
