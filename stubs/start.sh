@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the app here: the server stand-in on 127.0.0.1, then the phone stand-in with http_proxy pointing at it
 # (the app's fixed URLs reach the server that way). The phone reads commands from standard input; the server
-# stops when the phone quits. Usage: stubs/start.sh [--data FILE] [--app-version TEXT]
+# stops when the phone quits. Usage: stubs/start.sh [--data FILE] [--app-version TEXT] [--round N]
 set -euo pipefail
 cd "$(dirname "$0")/.."
 port="${PORT:-5080}"

@@ -49,6 +49,9 @@ namespace PhoneHost
         /// <summary>Application.Properties as last saved by the app (SavePropertiesAsync).</summary>
         public IDictionary<string, object> SavedProperties { get; internal set; } = new Dictionary<string, object>();
 
+        /// <summary>The file that keeps Application.Properties between starts (null: kept in memory only).</summary>
+        public string PropertiesFile { get; set; }
+
         /// <summary>Longest wait for the app to settle after a command, in milliseconds.</summary>
         public int SettleLimitMs { get; set; } = 5000;
 
@@ -155,7 +158,7 @@ namespace PhoneHost
                     case "wait":
                         if (int.TryParse(rest, out var ms) && ms > 0) Thread.Sleep(ms);
                         break;
-                    case "quit": Print("phone off"); End(); break;
+                    case "quit": OnMain(() => App.SendSleep()); Print("phone off"); End(); break;
                     default: Print("commands: show, tap NAME [N], type NAME TEXT, item NAME N, pick NAME N, toggle NAME [N], answer TEXT, file PATH, facebook ID NAME EMAIL, back, wait MS, quit"); break;
                 }
             }
@@ -566,7 +569,6 @@ namespace PhoneHost
             if (layer is PopupPage popup) { PopupNavigation.Instance.RemovePageAsync(popup); return; }
             if (navigation.Modals.Contains(layer)) { App.MainPage.Navigation.PopModalAsync(); return; }
             Print("app left with back");
-            App.SendSleep();
             CloseApp();
         }
 
@@ -591,10 +593,11 @@ namespace PhoneHost
             timer.Change(interval, Timeout.InfiniteTimeSpan);
         }
 
-        /// <summary>The app closed itself (or the user left it): prints it and turns the phone off.</summary>
+        /// <summary>The app closed itself (or the user left it): it goes to sleep, and the phone prints it and turns off.</summary>
         public void CloseApp()
         {
             if (!IsOn) return;
+            App.SendSleep();
             Print("app closed");
             End();
         }

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
@@ -156,16 +157,29 @@ namespace PhoneHost
         }
     }
 
-    /// <summary>Application.Properties: kept in memory by the phone (each phone starts empty).</summary>
+    /// <summary>Application.Properties: kept by the phone, and in its PropertiesFile between starts when it has one.</summary>
     sealed class PhoneProperties : IDeserializer
     {
-        public Task<IDictionary<string, object>> DeserializePropertiesAsync() =>
-            Task.FromResult<IDictionary<string, object>>(new Dictionary<string, object>(Phone.Current?.SavedProperties ?? new Dictionary<string, object>()));
+        static readonly DataContractSerializer Serializer = new DataContractSerializer(typeof(Dictionary<string, object>));
+
+        public Task<IDictionary<string, object>> DeserializePropertiesAsync()
+        {
+            var phone = Phone.Current;
+            if (phone?.PropertiesFile != null && File.Exists(phone.PropertiesFile))
+                using (var file = File.OpenRead(phone.PropertiesFile)) phone.SavedProperties = (Dictionary<string, object>)Serializer.ReadObject(file);
+            return Task.FromResult<IDictionary<string, object>>(new Dictionary<string, object>(phone?.SavedProperties ?? new Dictionary<string, object>()));
+        }
 
         public Task SerializePropertiesAsync(IDictionary<string, object> properties)
         {
             var phone = Phone.Current;
-            if (phone != null) phone.SavedProperties = new Dictionary<string, object>(properties);
+            if (phone == null) return Task.CompletedTask;
+            phone.SavedProperties = new Dictionary<string, object>(properties);
+            if (phone.PropertiesFile != null)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(phone.PropertiesFile)));
+                using (var file = File.Create(phone.PropertiesFile)) Serializer.WriteObject(file, phone.SavedProperties);
+            }
             return Task.CompletedTask;
         }
     }

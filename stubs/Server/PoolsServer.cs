@@ -30,6 +30,12 @@ namespace Server
         {
             options.DataFile ??= ServerOptions.DefaultDataFile;
             var store = Store.Load(options.DataFile);
+            if (options.Round is int n)
+            {
+                var round = store.RoundById(n) ?? throw new ArgumentException($"--round {n}: the data file has no such round");
+                store.Start = store.Start.AddMinutes(10 - round.CloseOffset);
+                round.ResultOffset = round.CloseOffset + 5;
+            }
 
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions
             {

@@ -1,5 +1,5 @@
 // Stand-in for the pools web service: `dotnet run --project stubs/Server -- --urls http://127.0.0.1:5080
-// [--data FILE] [--app-version TEXT] [--verbose]`.
+// [--data FILE] [--app-version TEXT] [--round N] [--verbose]`.
 using Microsoft.Extensions.DependencyInjection;
 using Server;
 

@@ -1,4 +1,4 @@
-// Settings of the pools web-service stand-in (command line: --urls, --data, --app-version).
+// Settings of the pools web-service stand-in (command line: --urls, --data, --app-version, --round).
 namespace Server
 {
     public sealed class ServerOptions
@@ -12,6 +12,11 @@ namespace Server
         /// <summary>What appVersion.php answers; the app offers the store when it differs from its own.</summary>
         public string AppVersion { get; set; } = "1.0";
 
+        /// <summary>The round the server starts inside (null: the data file's offsets count from the start): it
+        /// closes 10 minutes after the start and has its results 5 minutes later, the other rounds keeping
+        /// their times relative to its close.</summary>
+        public int? Round { get; set; }
+
         /// <summary>Print one console line per request that no endpoint serves (on by default).</summary>
         public bool LogMisses { get; set; } = true;
 
@@ -20,7 +25,7 @@ namespace Server
 
         public static string DefaultDataFile => Path.Combine(AppContext.BaseDirectory, "server-data.json");
 
-        /// <summary>Reads --urls URL, --data FILE, --app-version TEXT, --verbose (also --key=value).</summary>
+        /// <summary>Reads --urls URL, --data FILE, --app-version TEXT, --round N, --verbose (also --key=value).</summary>
         public static ServerOptions Parse(string[] args)
         {
             var o = new ServerOptions();
@@ -35,8 +40,9 @@ namespace Server
                     case "--urls": o.Url = Next(); break;
                     case "--data": o.DataFile = Next(); break;
                     case "--app-version": o.AppVersion = Next(); break;
+                    case "--round": o.Round = int.Parse(Next()); break;
                     case "--verbose": o.LogHits = true; break;
-                    default: throw new ArgumentException($"unknown argument {args[i]} (use --urls URL, --data FILE, --app-version TEXT, --verbose)");
+                    default: throw new ArgumentException($"unknown argument {args[i]} (use --urls URL, --data FILE, --app-version TEXT, --round N, --verbose)");
                 }
             }
             return o;

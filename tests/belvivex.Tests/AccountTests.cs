@@ -1,4 +1,6 @@
-// The start's jobs (issue 2): tutorial, register, log in, forgot password, Facebook sign-in, guest and log out.
+// The start's jobs (issue 2): tutorial, register, log in, forgot password, Facebook sign-in, guest and log out,
+// and a returning user's start (issue 15).
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -110,9 +112,10 @@ namespace belvivex.Tests
         }
 
         [Fact]
-        public void A_guest_plays_from_the_tutorial_and_a_logged_in_user_logs_out()
+        public void A_guest_plays_from_the_tutorial_and_a_logged_in_user_starts_again_logged_in_until_logging_out()
         {
             using var app = AtTutorial();
+            app.Phone.PropertiesFile = Path.Combine(Path.GetTempPath(), "phone-properties-" + System.Guid.NewGuid() + ".xml");
             app.Run("tap btnPlay");
             var guest = app.WaitForPage("MainPage");
             Assert.Contains("lbUserName: Label \"Invitado\"", guest);
@@ -122,6 +125,8 @@ namespace belvivex.Tests
             app.Run("type ePassword demo");
             app.Run("tap Continuar");
             app.WaitForPage("MainPage");
+            app.Restart();
+            Assert.Contains("lbUserName: Label \"Demo\"", app.WaitForPage("MainPage"));
             app.Run("answer No");
             app.Run("tap btnLogout");
             Assert.Equal("MainPage", AppHarness.TopPageName(app.Show()));
@@ -129,6 +134,8 @@ namespace belvivex.Tests
             app.Run("tap btnLogout");
             app.WaitForPage("Main");
             Assert.False((bool)app.Phone.App.Properties["IsLoggedIn"]);
+            app.Restart();
+            app.WaitForPage("Main");
         }
     }
 }

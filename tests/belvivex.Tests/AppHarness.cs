@@ -24,7 +24,7 @@ namespace belvivex.Tests
         /// <summary>The server stand-in (its Store: <see cref="Store"/>).</summary>
         public WebApplication Server { get; }
         public string ServerUrl { get; }
-        public Phone Phone { get; }
+        public Phone Phone { get; private set; }
 
         public Store Store => Server.Services.GetRequiredService<Store>();
 
@@ -44,6 +44,15 @@ namespace belvivex.Tests
             previousProxy = HttpClient.DefaultProxy;
             HttpClient.DefaultProxy = new WebProxy(ServerUrl);
             Phone = new Phone(TextWriter.Null);
+            Phone.Start();
+        }
+
+        /// <summary>The user quits the app (it goes to sleep) and starts it again on a phone with the same properties file.</summary>
+        public void Restart()
+        {
+            Run("quit");
+            Phone.Dispose();
+            Phone = new Phone(TextWriter.Null) { PropertiesFile = Phone.PropertiesFile };
             Phone.Start();
         }
 
