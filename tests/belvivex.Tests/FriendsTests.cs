@@ -7,7 +7,7 @@ namespace belvivex.Tests
 {
     public class FriendsTests
     {
-        /// <summary>From the start to the friend picker of a new group pool playing round 17.</summary>
+        /// <summary>From the start to the friend picker of a new group pool playing rounds 17 and 18.</summary>
         static void NewGroupUpToFriends(AppHarness app, string poolName)
         {
             app.WaitForPage("MainPage");
@@ -21,6 +21,7 @@ namespace belvivex.Tests
             app.Run("tap btnNext");
             app.WaitForPage("CreatePoolsGroupSJ");
             app.Run("tap btnJ17");
+            app.Run("tap btnJ18");
             app.Run("tap btnNext");
             app.WaitForPage("CreatePoolsGroupFriends");
         }
@@ -85,6 +86,18 @@ namespace belvivex.Tests
             app.WaitFor("[0] Facebook");
             lock (app.Store.Sync)
                 Assert.Equal(new[] { "mario@quiniela.test" }, Invited(app, Assert.Single(app.Store.Groups)));
+
+            app.Run("answer Si");
+            app.Run("tap btnLogout");
+            app.LogIn("mario@quiniela.test", "mario");
+            app.Run("tap slBelbenixGroup");
+            app.Run("tap imgBtnSolicitud");
+            app.WaitFor("[0] Facebook");
+            app.Run("item lvRequest 0");
+            var invitation = app.WaitForPage("TransparentRIGroup");
+            Assert.Contains("lbJornada18: Label \"Jornada 18\"", invitation);
+            Assert.DoesNotContain("\"Jornada 17\" (hidden)", invitation);
+            Assert.DoesNotContain("\"Jornada 18\" (hidden)", invitation);
         }
     }
 }

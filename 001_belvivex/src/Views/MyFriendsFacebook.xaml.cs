@@ -204,6 +204,9 @@ namespace belvivex.Views
                         new KeyValuePair<string, string>("jornada15", CreatePPr.jornada15PPr.ToString()),
                         new KeyValuePair<string, string>("jornada16", CreatePPr.jornada16PPr.ToString()),
                         new KeyValuePair<string, string>("jornada17", CreatePPr.jornada17PPr.ToString()),
+                        new KeyValuePair<string, string>("jornada18", CreatePPr.jornada18PPr.ToString()),
+                        new KeyValuePair<string, string>("jornada19", CreatePPr.jornada19PPr.ToString()),
+                        new KeyValuePair<string, string>("jornada20", CreatePPr.jornada20PPr.ToString()),
                         new KeyValuePair<string, string>("friends", ObjectFriends)
                     });
 					var result = await client.PostAsync(uri, formContent);
