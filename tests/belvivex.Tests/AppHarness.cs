@@ -5,12 +5,14 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Reflection;
 using System.Threading;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using PhoneHost;
 using Server;
+using Xamarin.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -63,6 +65,11 @@ namespace belvivex.Tests
 
         /// <summary>The page on top with its named views.</summary>
         public string Show() => Phone.Show();
+
+        /// <summary>The colour of the hit/miss circle ivC{row} on the page on top.</summary>
+        public Color Circle(int row) =>
+            ((VisualElement)Phone.TopPage.GetType().GetField("ivC" + row, BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(Phone.TopPage)).BackgroundColor;
 
         /// <summary>Repeats `show` until its output contains text; returns that `show`.
         /// Fails with the transcript after ms milliseconds.</summary>

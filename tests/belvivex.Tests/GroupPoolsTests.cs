@@ -1,6 +1,7 @@
 // Group pools (issue 8): create a group and invite friends, answer an invitation, picks per round, leave/delete.
 using System.Linq;
 using Server;
+using Xamarin.Forms;
 using Xunit;
 
 namespace belvivex.Tests
@@ -189,6 +190,12 @@ namespace belvivex.Tests
             Assert.Contains("Fallos: 2", result);
             Assert.Contains("Puntos: 2", result);
             Assert.Contains("btnSave: Button \"Guardar\" (hidden)", result);
+            Assert.Contains("slPools: StackLayout (hidden)", result);
+            app.Run("tap btnDetail");
+            Assert.DoesNotContain("slPools: StackLayout (hidden)", app.Show());
+            Assert.Equal(new[] { Color.Green, Color.Red, Color.Green, Color.Red }, Enumerable.Range(1, 4).Select(app.Circle));
+            app.Run("tap btnDetail");
+            Assert.Contains("slPools: StackLayout (hidden)", app.Show());
 
             lock (app.Store.Sync)
             {

@@ -1,6 +1,5 @@
 // Individual pools (issue 5): first picks, a pool of the round, a finished round's result, score and ranking.
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using Xamarin.Forms;
 using Xunit;
@@ -36,10 +35,6 @@ namespace belvivex.Tests
             Thread.Sleep(500);
             app.Run("wait 300");
         }
-
-        static Color Circle(AppHarness app, int row) =>
-            ((VisualElement)app.Phone.TopPage.GetType().GetField("ivC" + row, BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(app.Phone.TopPage)).BackgroundColor;
 
         [Fact]
         public void First_picks_say_which_match_is_missing_then_save_and_the_pool_shows_up()
@@ -107,7 +102,7 @@ namespace belvivex.Tests
             Assert.Contains("lbNoAciertosResult: Label \"1\"", screen);
             app.Run("tap btnDetail");
             Assert.Contains("lbL2: AutoLabel \"Brasil\"", app.Show());
-            Assert.Equal(new[] { Color.Green, Color.Red, Color.Green, Color.Green }, Enumerable.Range(1, 4).Select(k => Circle(app, k)));
+            Assert.Equal(new[] { Color.Green, Color.Red, Color.Green, Color.Green }, Enumerable.Range(1, 4).Select(app.Circle));
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading;
+using Xamarin.Forms;
 using Xunit;
 
 namespace belvivex.Tests
@@ -139,6 +140,12 @@ namespace belvivex.Tests
             var screen = app.WaitFor("Aciertos: 1");
             Assert.Contains("Fallos: 3", screen);
             Assert.Contains("Coins: 50", screen);
+            Assert.Contains("slPools: StackLayout (hidden)", screen);
+            app.Run("tap btnDetail");
+            Assert.DoesNotContain("slPools: StackLayout (hidden)", app.Show());
+            Assert.Equal(new[] { Color.Red, Color.Red, Color.Green, Color.Red }, Enumerable.Range(1, 4).Select(app.Circle));
+            app.Run("tap btnDetail");
+            Assert.Contains("slPools: StackLayout (hidden)", app.Show());
         }
     }
 }

@@ -56,6 +56,7 @@ namespace belvivex.Views
             clientLoadPoolsExist = new HttpClient();
             btnGoBack.Clicked += (s, e) => Navigation.PopModalAsync();
             btnSave.Clicked += (s, e) => savePools();
+            btnDetail.Clicked += (s, e) => slPools.IsVisible = !slPools.IsVisible;
             loadGroupMatches();
         }
 

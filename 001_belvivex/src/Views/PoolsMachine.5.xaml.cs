@@ -48,6 +48,7 @@ namespace belvivex.Views
             this.id = Application.Current.Properties[Settings.ID_SHARED_PREF].ToString();
             uri = new Uri(Settings.PLAYVSMACHINE);
             LoadNamePools();
+            btnDetail.Clicked += (s, e) => slPools.IsVisible = !slPools.IsVisible;
 
             //Verificación de nombre 
             switch (jornada)
