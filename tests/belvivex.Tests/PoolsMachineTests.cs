@@ -51,6 +51,7 @@ namespace belvivex.Tests
             Buy(app, 0, "Quiniela 1");
             app.Run("back");
             app.WaitFor("[0] Quiniela 1 | 100Kini | Ver");
+            Assert.Contains("[0] Quiniela 1 | 100Kini | Ver", app.Show());
             app.Run("tap +");
             Buy(app, 5, "Quiniela 2");
             Assert.Equal(new[] { (0, 100), (1, 150) }, Pools(app).Select(p => (p.Numero, p.Stake)));

@@ -1,7 +1,7 @@
 /*
  * Shapes for the coin machine pools: which rounds already hold machine pools, the user's machine
  * entries, their per-match results with a coins field, and a name record. All are plain JSON
- * targets except getCoins, which alters its text when read.
+ * targets except getCoins, which reads back its text with "Kini" after it.
  */
 using System.Collections.Generic;
 
@@ -52,15 +52,14 @@ namespace belvivex.Models
 
         private string gc = "getCoins";
         /// <summary>
-        /// Each read appends "Kini" to the stored text, keeps the result and returns it. The setter
+        /// Each read returns the stored text with "Kini" after it; the stored text stays as set. The setter
         /// replaces the stored text, so a value set from JSON reads back with that suffix.
         /// </summary>
         public string getCoins
         {
             get
             {
-                gc += "Kini";
-                return gc;
+                return gc + "Kini";
             }
             set
             {
