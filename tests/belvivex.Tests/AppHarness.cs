@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Microsoft.AspNetCore.Builder;
@@ -79,6 +80,18 @@ namespace belvivex.Tests
         public Color Circle(int row) =>
             ((VisualElement)Phone.TopPage.GetType().GetField("ivC" + row, BindingFlags.Instance | BindingFlags.NonPublic)
                 .GetValue(Phone.TopPage)).BackgroundColor;
+
+        /// <summary>On a finished round's page: slPools is hidden, "Detalles" shows it with the rows' hit/miss
+        /// colours, and a second tap hides it again.</summary>
+        public void AssertDetailsToggle(params Color[] colours)
+        {
+            Assert.Contains("slPools: StackLayout (hidden)", Show());
+            Run("tap btnDetail");
+            Assert.DoesNotContain("slPools: StackLayout (hidden)", Show());
+            Assert.Equal(colours, Enumerable.Range(1, colours.Length).Select(Circle));
+            Run("tap btnDetail");
+            Assert.Contains("slPools: StackLayout (hidden)", Show());
+        }
 
         /// <summary>Repeats `show` until its output contains text; returns that `show`.
         /// Fails with the transcript after ms milliseconds.</summary>

@@ -45,11 +45,9 @@ namespace belvivex.Tests
             app.LogIn("carla@quiniela.test", "carla");
         }
 
-        [Fact]
-        public void See_another_members_picks_for_the_open_round_and_a_finished_rounds_result()
+        /// <summary>Carla logs in and opens the group's detail, then Beto's row: his rounds.</summary>
+        static void OpenBetosRoundsAsCarla(AppHarness app)
         {
-            using var app = new AppHarness(ShiftedData());
-            GroupWithPicks(app);
             LogInAsCarla(app);
             app.Run("tap slBelbenixGroup");
             app.WaitFor("detail: HomePoolsGroup");
@@ -58,6 +56,14 @@ namespace belvivex.Tests
             app.WaitFor("Beto");
             app.Run("item lvPeolpePoints 0");
             app.WaitForPage("PoolsGroupLJ");
+        }
+
+        [Fact]
+        public void See_another_members_picks_for_the_open_round_and_a_finished_rounds_result()
+        {
+            using var app = new AppHarness(ShiftedData());
+            GroupWithPicks(app);
+            OpenBetosRoundsAsCarla(app);
 
             app.Run("item lvListGroupJornadas 1");
             var open = app.WaitFor("lbL1: AutoLabel \"Alemania\"");
@@ -89,13 +95,7 @@ namespace belvivex.Tests
                 foreach (var (match, value) in new[] { (171, "visitante"), (172, "local"), (173, "visitante"), (174, "empate") })
                     app.Store.GroupPicks.Add(new GroupPick { Room = g.Room, UserId = beto.Id, Round = 17, Match = match, Value = value });
             }
-            LogInAsCarla(app);
-            app.Run("tap slBelbenixGroup");
-            app.WaitFor("[0] Amigos");
-            app.Run("item lvListGroups 0");
-            app.WaitFor("Beto");
-            app.Run("item lvPeolpePoints 0");
-            app.WaitForPage("PoolsGroupLJ");
+            OpenBetosRoundsAsCarla(app);
 
             app.Run("item lvListGroupJornadas 0");
             var finished = app.WaitFor("Aciertos: 3");

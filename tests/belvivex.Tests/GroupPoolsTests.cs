@@ -190,12 +190,7 @@ namespace belvivex.Tests
             Assert.Contains("Fallos: 2", result);
             Assert.Contains("Puntos: 2", result);
             Assert.Contains("btnSave: Button \"Guardar\" (hidden)", result);
-            Assert.Contains("slPools: StackLayout (hidden)", result);
-            app.Run("tap btnDetail");
-            Assert.DoesNotContain("slPools: StackLayout (hidden)", app.Show());
-            Assert.Equal(new[] { Color.Green, Color.Red, Color.Green, Color.Red }, Enumerable.Range(1, 4).Select(app.Circle));
-            app.Run("tap btnDetail");
-            Assert.Contains("slPools: StackLayout (hidden)", app.Show());
+            app.AssertDetailsToggle(Color.Green, Color.Red, Color.Green, Color.Red);
 
             lock (app.Store.Sync)
             {

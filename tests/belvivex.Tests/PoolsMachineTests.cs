@@ -141,12 +141,7 @@ namespace belvivex.Tests
             var screen = app.WaitFor("Aciertos: 1");
             Assert.Contains("Fallos: 3", screen);
             Assert.Contains("Coins: 50", screen);
-            Assert.Contains("slPools: StackLayout (hidden)", screen);
-            app.Run("tap btnDetail");
-            Assert.DoesNotContain("slPools: StackLayout (hidden)", app.Show());
-            Assert.Equal(new[] { Color.Red, Color.Red, Color.Green, Color.Red }, Enumerable.Range(1, 4).Select(app.Circle));
-            app.Run("tap btnDetail");
-            Assert.Contains("slPools: StackLayout (hidden)", app.Show());
+            app.AssertDetailsToggle(Color.Red, Color.Red, Color.Green, Color.Red);
         }
     }
 }

@@ -150,6 +150,20 @@ namespace belvivex.Views
 
 
 
+        /// <summary>The group.php request for this member's round: the invited member, the round, the room, its
+        /// creator and the action key.</summary>
+        FormUrlEncodedContent KnockoutForm(int idJornada, string action)
+        {
+            return new FormUrlEncodedContent(new[]
+            {
+                new KeyValuePair<string, string>("idUsuario_invitado", idUsuario_invitado.ToString()),
+                new KeyValuePair<string, string>("idJornada", idJornada.ToString()),
+                new KeyValuePair<string, string>("room", room.ToString()),
+                new KeyValuePair<string, string>("idUsuario_crear", idUsuario_crear.ToString()),
+                new KeyValuePair<string, string>(action, action)
+            });
+        }
+
         /// <summary>
         /// The member's saved picks for a knockout round, as jornadaN_1 does for rounds 1 to 15: the
         /// match id round*10+row puts Checked.png on the picked button of that row, for the round's rows.
@@ -158,16 +172,7 @@ namespace belvivex.Views
         {
             try
             {
-                var content = new FormUrlEncodedContent(new[]
-                {
-                    new KeyValuePair<string, string>("idUsuario_invitado", idUsuario_invitado.ToString() ),
-                    new KeyValuePair<string, string>("idJornada", idJornada.ToString()),
-                    new KeyValuePair<string, string>("room", room.ToString()),
-                    new KeyValuePair<string, string>("idUsuario_crear", idUsuario_crear.ToString()),
-                    new KeyValuePair<string, string>("loadPoolsInvitado", "loadPoolsInvitado")
-                });
-
-                var resultLoadPoolsData = await clientLoadPoolsExist.PostAsync(new Uri(Settings.GROUP), content);
+                var resultLoadPoolsData = await clientLoadPoolsExist.PostAsync(new Uri(Settings.GROUP), KnockoutForm(idJornada, "loadPoolsInvitado"));
                 var poolsLoadList = JsonConvert.DeserializeObject<LoadPools>(resultLoadPoolsData.Content.ReadAsStringAsync().Result);
                 var picks = new Dictionary<string, Image[]>
                 {
@@ -199,16 +204,7 @@ namespace belvivex.Views
         {
             try
             {
-                var content = new FormUrlEncodedContent(new[]
-                {
-                    new KeyValuePair<string, string>("idUsuario_invitado", idUsuario_invitado.ToString() ),
-                    new KeyValuePair<string, string>("idJornada", idJornada.ToString()),
-                    new KeyValuePair<string, string>("room", room.ToString()),
-                    new KeyValuePair<string, string>("idUsuario_crear", idUsuario_crear.ToString()),
-                    new KeyValuePair<string, string>("loadResultInvitado", "loadResultInvitado")
-                });
-
-                var resultLoadResultData = await clientLoadResult.PostAsync(new Uri(Settings.GROUP), content);
+                var resultLoadResultData = await clientLoadResult.PostAsync(new Uri(Settings.GROUP), KnockoutForm(idJornada, "loadResultInvitado"));
                 var loadResult = JsonConvert.DeserializeObject<LoadResults>(resultLoadResultData.Content.ReadAsStringAsync().Result);
                 CircleImageNormal[] ivC = { ivC1, ivC2, ivC3, ivC4, ivC5, ivC6, ivC7, ivC8 };
 
