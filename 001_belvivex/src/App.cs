@@ -35,14 +35,19 @@ namespace belvivex
                         device = "2";
                     }
 
-                    var client = new HttpClient();
+                    string verifyProcess;
+                    using (var client = new HttpClient())
+                    {
                     var content2 = new FormUrlEncodedContent(new[]
                     {
                     new KeyValuePair<string, string>("platforms", device)
                 });
 
-                    HttpResponseMessage result = await client.PostAsync(new Uri(Settings.APP_VERSION), content2);
-                    string verifyProcess = result.Content.ReadAsStringAsync().Result;
+                    using (HttpResponseMessage result = await client.PostAsync(new Uri(Settings.APP_VERSION), content2))
+                    {
+                    verifyProcess = result.Content.ReadAsStringAsync().Result;
+                    }
+                    }
 
                     if (!verifyProcess.Equals(appVersion))
                     {
