@@ -15,7 +15,7 @@ namespace belvivex.Controllers
             get { return (double)GetValue(CurvedCornerRadiusProperty); }
         }
 
-        public static readonly BindableProperty CurvedBackgroundColorProperty = BindableProperty.Create("CurvedCornerRadius", typeof(Xamarin.Forms.Color), typeof(StackLayoutRadius), Color.Default);
+        public static readonly BindableProperty CurvedBackgroundColorProperty = BindableProperty.Create("CurvedBackgroundColor", typeof(Xamarin.Forms.Color), typeof(StackLayoutRadius), Color.Default);
         public Color CurvedBackgroundColor
         {
             set { SetValue(CurvedBackgroundColorProperty, value); }
