@@ -342,83 +342,83 @@ namespace belvivex.Models
 
             Settings.rFechaJ1 = dateJ1Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaJ1 = dateJ1Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaJ1 = dateJ1.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaJ1 = dateJ1Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaJ2 = dateJ2Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaJ2 = dateJ2Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaJ2 = dateJ2.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaJ2 = dateJ2Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaJ3 = dateJ3Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaJ3 = dateJ3Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaJ3 = dateJ3.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaJ3 = dateJ3Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaJ4 = dateJ4Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaJ4 = dateJ4Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaJ4 = dateJ4.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaJ4 = dateJ4Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaJ5 = dateJ5Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaJ5 = dateJ5Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaJ5 = dateJ5.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaJ5 = dateJ5Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaJ6 = dateJ6Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaJ6 = dateJ6Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaJ6 = dateJ6.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaJ6 = dateJ6Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaJ7 = dateJ7Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaJ7 = dateJ7Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaJ7 = dateJ7.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaJ7 = dateJ7Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaJ8 = dateJ8Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaJ8 = dateJ8Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaJ8 = dateJ8.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaJ8 = dateJ8Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaJ9 = dateJ9Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaJ9 = dateJ9Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaJ9 = dateJ9.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaJ9 = dateJ9Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaJ10 = dateJ10Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaJ10 = dateJ10Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaJ10 = dateJ10.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaJ10 = dateJ10Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaJ11 = dateJ11Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaJ11 = dateJ11Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaJ11 = dateJ11.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaJ11 = dateJ11Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaJ12 = dateJ12Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaJ12 = dateJ12Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaJ12 = dateJ12.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaJ12 = dateJ12Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaJ13 = dateJ13Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaJ13 = dateJ13Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaJ13 = dateJ13.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaJ13 = dateJ13Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaJ14 = dateJ14Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaJ14 = dateJ14Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaJ14 = dateJ14.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaJ14 = dateJ14Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaJ15 = dateJ15Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaJ15 = dateJ15Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaJ15 = dateJ15.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaJ15 = dateJ15Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaOctavos = dateJ16Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaOctavos = dateJ16Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaOctavos = dateJ16.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaOctavos = dateJ16Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaCuartos = dateJ17Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaCuartos = dateJ17Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaCuartos = dateJ17.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaCuartos = dateJ17Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaSemifinales = dateJ18Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaSemifinales = dateJ18Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaSemifinales = dateJ18.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaSemifinales = dateJ18Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaPuesto = dateJ19Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaPuesto = dateJ19Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaPuesto = dateJ19.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaPuesto = dateJ19Pago.ToString("dd 'de' MMMM ", culture);
 
             Settings.rFechaFinal = dateJ20Results.ToString("'Resultados' dddd dd 'de' MMMM ", culture);
             Settings.r2FechaFinal = dateJ20Results.ToString("dddd dd 'de' MMMM ", culture);
-            Settings.pFechaFinal = dateJ20.ToString("dd 'de' MMMM ", culture);
+            Settings.pFechaFinal = dateJ20Pago.ToString("dd 'de' MMMM ", culture);
 
             if (Application.Current.Properties.ContainsKey("IsLoggedIn") && ((bool)Application.Current.Properties["IsLoggedIn"]))
             {
