@@ -52,7 +52,8 @@ namespace belvivex.Models
                clientFriends.MaxResponseContentBufferSize = 256000;
                var uri = new Uri(Settings.LISTFRIENDS);
                var response = await clientFriends.GetAsync(uri);
-               result = response.Content.ReadAsStringAsync().Result;
+               using (response)
+                   result = response.Content.ReadAsStringAsync().Result;
                try
                 {
                     loadFriends = JsonConvert.DeserializeObject<LoadFriends>(result);
@@ -73,6 +74,10 @@ namespace belvivex.Models
             catch (Exception)
             {
                 msj = 0;
+            }
+            finally
+            {
+                clientFriends?.Dispose();
             }
         }
 
