@@ -82,7 +82,7 @@ namespace belvivex.Models
             {
                 // Example with 45 friends after the first load, when index is 20: this branch
                 // copies friends 20 to 39 and leaves index at 40.
-                if (loadFriendsFacebook.friendsFacebook.Count >20)
+                if (loadFriendsFacebook.friendsFacebook.Count - index > 20)
                 {
                     for (int i = 0; i < 20; i++)
                     {
@@ -92,7 +92,7 @@ namespace belvivex.Models
                 }
                 else
                 {
-                    for (int i = 0; i < loadFriendsFacebook.friendsFacebook.Count; i++)
+                    for (int i = 0; index < loadFriendsFacebook.friendsFacebook.Count; i++)
                     {
                         Items.Add(loadFriendsFacebook.friendsFacebook[index]);
                         index++;
