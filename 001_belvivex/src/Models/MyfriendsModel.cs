@@ -72,8 +72,8 @@ namespace belvivex.Models
                 };
 
                 var content = new FormUrlEncodedContent(values);
-                var response = await clientFriends.PostAsync(uri, content);
-                result = response.Content.ReadAsStringAsync().Result;
+                using (var response = await clientFriends.PostAsync(uri, content))
+                    result = response.Content.ReadAsStringAsync().Result;
 
                 try
                 {
@@ -100,6 +100,10 @@ namespace belvivex.Models
             {
                 //No Hay Conexión
                 msj = 0;
+            }
+            finally
+            {
+                clientFriends?.Dispose();
             }
         }
 
