@@ -36,9 +36,11 @@ namespace belvivex.Services
 
     public class FacebookService
     {
+        private static readonly System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient();
+
         public async Task GetEmailAsync(string accessToken)
         {
-            var content = await new System.Net.Http.HttpClient().GetStringAsync(string.Format("https://graph.facebook.com/me?fields=id,first_name,email,picture.width(1000).height(1000)&access_token={0}", accessToken));
+            var content = await httpClient.GetStringAsync(string.Format("https://graph.facebook.com/me?fields=id,first_name,email,picture.width(1000).height(1000)&access_token={0}", accessToken));
 
             var loadFacebookData = JsonConvert.DeserializeObject<LoadFacebookData>(content);
 
