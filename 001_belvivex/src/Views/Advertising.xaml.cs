@@ -51,9 +51,11 @@ namespace belvivex.Views
             var response = await clientAdvertisement.PostAsync(uri, formContent);
 
             string resu = response.Content.ReadAsStringAsync().Result;
+            this.clientAdvertisement.Dispose();
              Advertisements hv = JsonConvert.DeserializeObject<Advertisements>(resu);
             lvImages.ItemsSource = hv.advertisements.ToList();//Cargamos los datos de la lista
             }catch(Exception e){
+            this.clientAdvertisement?.Dispose();
 
             }
         }
