@@ -362,8 +362,8 @@ namespace belvivex.Views
 
         }
         /// <summary>
-        /// Requests round 2 for lvJ2. Every exception is swallowed, so a failed round 2 leaves its
-        /// list empty and the spinner untouched.
+        /// Requests round 2 for lvJ2. Any exception stops the spinner and shows a connection alert,
+        /// and the list stays empty.
         /// </summary>
         public async void loadCalendarJ2()
         {
@@ -383,12 +383,13 @@ namespace belvivex.Views
             }
             catch (Exception)
             {
-
+                loader.IsRunning = false;
+                await DisplayAlert("Error", "No hay conexión, intente más tarde", "Aceptar");
             }
         }
         /// <summary>
-        /// Requests round 3 for lvJ3. Network errors and bad bodies are both swallowed without
-        /// changing the spinner.
+        /// Requests round 3 for lvJ3. Network errors and bad bodies both stop the spinner and show
+        /// an alert.
         /// </summary>
         public async void loadCalendarJ3()
         {
@@ -403,7 +404,7 @@ namespace belvivex.Views
                 String jsonResult = response.Content.ReadAsStringAsync().Result;
 
                 // The inner try separates deserialization and binding errors from request errors;
-                // in this method both catches are empty.
+                // each kind gets its own alert.
                 try
                 {
                     var match = JsonConvert.DeserializeObject<Matches>(jsonResult);
@@ -414,17 +415,19 @@ namespace belvivex.Views
                 }
                 catch
                 {
-
+                    loader.IsRunning = false;
+                    await DisplayAlert("Error", "Error en el servidor, intente más tarde", "Aceptar");
                 }
             }
             catch (Exception)
             {
-
+                loader.IsRunning = false;
+                await DisplayAlert("Error", "No hay conexión, intente más tarde", "Aceptar");
             }
         }
         /// <summary>
         /// Requests round 4 for lvJ4. A body that cannot be read as Matches shows a server-error
-        /// alert, while a request failure is swallowed.
+        /// alert, while a request failure stops the spinner and shows a connection alert.
         /// </summary>
         public async void loadCalendarJ4()
         {
@@ -455,12 +458,14 @@ namespace belvivex.Views
             }
             catch (Exception)
             {
-
+                loader.IsRunning = false;
+                await DisplayAlert("Error", "No hay conexión, intente más tarde", "Aceptar");
             }
         }
         /// <summary>
         /// Requests round 5 for lvJ5. It handles errors the same way as round 4: a server-error
-        /// alert for bad bodies, silence for request failures, and the spinner is left running.
+        /// alert for bad bodies that leaves the spinner running, and a connection alert that stops
+        /// it for request failures.
         /// </summary>
         public async void loadCalendarJ5()
         {
@@ -489,7 +494,8 @@ namespace belvivex.Views
             }
             catch (Exception)
             {
-
+                loader.IsRunning = false;
+                await DisplayAlert("Error", "No hay conexión, intente más tarde", "Aceptar");
             }
         }
         /// <summary>
@@ -522,12 +528,13 @@ namespace belvivex.Views
             }
             catch (Exception)
             {
-
+                loader.IsRunning = false;
+                await DisplayAlert("Error", "No hay conexión, intente más tarde", "Aceptar");
             }
         }
         /// <summary>
         /// Requests round 7 for lvJ7. There is no inner try, so request and deserialization
-        /// failures both end in the silent outer catch.
+        /// failures both end in the outer catch, which stops the spinner and shows an alert.
         /// </summary>
         public async void loadCalendarJ7()
         {
@@ -540,7 +547,7 @@ namespace belvivex.Views
             });
                 HttpResponseMessage response = await clientResults.PostAsync(webService, formContent);
                 String jsonResult = response.Content.ReadAsStringAsync().Result;
-                // A null result or a missing match member throws on the next line and is swallowed
+                // A null result or a missing match member throws on the next line and is handled
                 // by the outer catch.
                 var match = JsonConvert.DeserializeObject<Matches>(jsonResult);
 
@@ -550,7 +557,8 @@ namespace belvivex.Views
             }
             catch (Exception)
             {
-
+                loader.IsRunning = false;
+                await DisplayAlert("Error", "No hay conexión, intente más tarde", "Aceptar");
             }
         }
         /// <summary>
