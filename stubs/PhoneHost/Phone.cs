@@ -465,7 +465,15 @@ namespace PhoneHost
         {
             var e = Find(name);
             if (e == null || !Usable(e, name)) return;
-            if (e is InputView input) { input.Focus(); input.Text = text; return; }
+            if (e is InputView input)
+            {
+                // The user focuses the field, types and leaves it: Focused, then Unfocused.
+                var platform = (IElementController)input;
+                platform.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+                input.Text = text;
+                platform.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+                return;
+            }
             Print(name + " is not a text field");
         }
 

@@ -31,6 +31,9 @@ namespace belvivex.Tests
             app.Run("tap btnNew");
             app.WaitForPage("CreatePoolsGroup");
             app.Run("type ePools Amigos");
+            app.Run("type lbCoins 1000");
+            Assert.Contains("btnPlus is disabled", app.Run("tap btnPlus"));
+            app.Run("type lbCoins 100");
             app.Run("tap imgW2");
             Assert.Contains("alert: Disculpa | No tienes coins", app.Run("tap btnNext"));
 

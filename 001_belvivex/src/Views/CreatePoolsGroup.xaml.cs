@@ -58,7 +58,7 @@ namespace belvivex.Views
         public CreatePoolsGroup()
         {
             InitializeComponent();
-            id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+            id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
             LoadPrize();
             // Starts from the stake saved earlier, so returning to this page keeps the previous
             // amount.
@@ -90,7 +90,7 @@ namespace belvivex.Views
             // is being reopened and its name and stake are restored.
             if (CreatePPr.namePPr != "") {
                 ePools.Text = CreatePPr.namePPr;
-                lbCoins.Text = CreatePPr.coinsPPr.ToString() + "k";
+                lbCoins.Text = CreatePPr.coinsPPr.ToString();
             }
             coinsUser = Convert.ToInt32(Application.Current.Properties[Settings.COINS_SHARED_PREF]);
             lbCoins.Unfocused += LbCoins_Unfocused;
@@ -360,6 +360,7 @@ namespace belvivex.Views
                             btnMinus.IsEnabled = false;
                         }
                         howManyCoins = 100;
+                        btnPlus.IsEnabled = true;
                         lbCoins.Text = howManyCoins.ToString();
                     }
                     else
@@ -373,6 +374,7 @@ namespace belvivex.Views
                         Int32 result = a - residue;
                         howManyCoins = result;
                         lbCoins.Text = result.ToString();
+                        btnPlus.IsEnabled = result < 1000;
                     }
                     
                 }
@@ -380,6 +382,7 @@ namespace belvivex.Views
                 {
                     await this.DisplayAlert("Atención", "No se pueda mas de 1000Kini", "Ok");
                     btnPlus.IsEnabled = false;
+                    btnMinus.IsEnabled = true;
                     howManyCoins = 1000;
                     lbCoins.Text = howManyCoins.ToString();
                 }
