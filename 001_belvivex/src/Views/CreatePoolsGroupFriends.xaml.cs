@@ -31,7 +31,7 @@ namespace belvivex.Views
             InitializeComponent();
             try
             {
-                id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+                id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
                 user = Application.Current.Properties[Settings.CUENTA_SHARED_PREF];
                 name = Application.Current.Properties[Settings.NOMBRE_SHARED_PREF];
                 email = Application.Current.Properties[Settings.EMAIL_SHARED_PREF];
@@ -120,7 +120,7 @@ namespace belvivex.Views
                 var playIdS = new string[select.Count()];
                 foreach (Friends friends in select)
                 {
-                    if (Convert.ToInt16(friends.idUsuario) == id)
+                    if (Convert.ToInt32(friends.idUsuario) == id)
                     {
                         await DisplayAlert("Atención", "No puedes seleccionar tu cuenta", "Ok");
                         await Navigation.PopPopupAsync();
@@ -145,13 +145,13 @@ namespace belvivex.Views
                     {
 
                         list += "{";
-                        list += string.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", idS[i], nameS[i], emailS[i]);
+                        list += string.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", JsonText.Escape(idS[i]), JsonText.Escape(nameS[i]), JsonText.Escape(emailS[i]));
                         list += "},";
                     }
                     else
                     {
                         list += "{";
-                        list += string.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", idS[i], nameS[i], emailS[i]);
+                        list += string.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", JsonText.Escape(idS[i]), JsonText.Escape(nameS[i]), JsonText.Escape(emailS[i]));
                         list += "}";
                     }
                     if (playIdS[i] != null)
@@ -161,8 +161,11 @@ namespace belvivex.Views
                     }
                 }
                 string sendFriends = "{\"sendFriends\":[" + list + "]}";
-                clientSendFriends = new HttpClient();
-                clientSendFriends.MaxResponseContentBufferSize = 256000;
+                if (clientSendFriends == null)
+                {
+                    clientSendFriends = new HttpClient();
+                    clientSendFriends.MaxResponseContentBufferSize = 256000;
+                }
                 var uri = new Uri(Settings.GROUP);
 
                 HttpContent content = new FormUrlEncodedContent(new[]
@@ -197,6 +200,8 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("jornada20", CreatePPr.jornada20PPr.ToString()),
                     new KeyValuePair<string, string>("friends", sendFriends),
                 });
+                try
+                {
                 var result = await clientSendFriends.PostAsync(uri, content);
                 if (result.IsSuccessStatusCode)
                 {
@@ -229,6 +234,12 @@ namespace belvivex.Views
                     }
                 }
                 else
+                {
+                    await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+                    await Navigation.PopPopupAsync();
+                }
+                }
+                catch (Exception)
                 {
                     await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
                     await Navigation.PopPopupAsync();
