@@ -385,7 +385,7 @@ namespace belvivex.Views
 				// Formatting and parsing the current time again drops everything below one second.
 				// For example, 14:05:09.734 becomes 14:05:09.000, which keeps it in step with the
 				// stored dates, since they carry no fractions.
-				DateTime dateToday = DateTime.ParseExact(ayer.ToString(dateTimeFormat), dateTimeFormat, culture);
+				DateTime dateToday = DateTime.ParseExact(ayer.ToString(dateTimeFormat, culture), dateTimeFormat, culture);
 				// ParseExact needs each Settings string to match the pattern exactly. A mismatch
 				// throws FormatException and jumps to the catch, and no button is disabled because
 				// the checks come after all of the parsing. Only the FQ values of rounds 1–15 are
