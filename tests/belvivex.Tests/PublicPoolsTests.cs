@@ -70,6 +70,8 @@ namespace belvivex.Tests
             app.Run("tap addPoolsPublic");
             app.WaitForPage("CreatePoolsPublic");
             app.Run("type eName Copa Eva");
+            app.Run("type lbCoins 105");
+            Assert.Contains("btnMinus is disabled", app.Run("tap btnMinus"));
             app.Run("tap imgW2");
             app.Run("tap btnNext");
             app.WaitForPage("CreatePoolsPublicSJ");

@@ -174,6 +174,7 @@ namespace belvivex.Views
                                     try
                                     {
                                         await Navigation.PushPopupAsync(new TransparentLoading());
+                                        clientCoins?.Dispose();
                                         clientCoins = new HttpClient();
                                         clientCoins.MaxResponseContentBufferSize = 50000;
 
@@ -188,6 +189,7 @@ namespace belvivex.Views
 
                                         var responseCoins = await clientCoins.PostAsync(uriCoins, formContentSectionC);
                                         result = responseCoins.Content.ReadAsStringAsync().Result;
+                                        responseCoins.Dispose();
                                         coins = Convert.ToInt16(result.ToString());
 
                                         totalCoins = howManyCoins + CreatePPu.buyPPu;
@@ -281,6 +283,7 @@ namespace belvivex.Views
 
                     howManyCoins = result;
                     lbCoins.Text = result.ToString();
+                    btnMinus.IsEnabled = howManyCoins > 100;
                 }
             }
             catch
