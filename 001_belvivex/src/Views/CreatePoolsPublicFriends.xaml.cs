@@ -24,7 +24,7 @@ namespace belvivex.Views
 			InitializeComponent ();
 			try
 			{
-                id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+                id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
                 name = Application.Current.Properties[Settings.NOMBRE_SHARED_PREF];                
                 listFriends = new ListFriends();
                 loadListFriends();
@@ -118,7 +118,7 @@ namespace belvivex.Views
             int count2 = 0;
             foreach (var item in listFriends.loadFriends.friends.Where(i => i.IsChecked == true))
             {
-                if(Convert.ToInt16(item.idUsuario) == id)
+                if(item.idUsuario == id.ToString())
                 {
                     await DisplayAlert("Atención", "No puedes seleccionar tu cuenta", "Ok");
                     await Navigation.PopPopupAsync();
@@ -143,13 +143,13 @@ namespace belvivex.Views
 				if (i != countPos)
 				{
 					cadena += "{";
-					cadena += String.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", idsUserCheck[i], nameCheck[i], emailCheck[i]);
+					cadena += String.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", JsonText.Escape(idsUserCheck[i]), JsonText.Escape(nameCheck[i]), JsonText.Escape(emailCheck[i]));
 					cadena += "},";
 				}
 				else
 				{
 					cadena += "{";
-					cadena += String.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", idsUserCheck[i], nameCheck[i], emailCheck[i]);
+					cadena += String.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", JsonText.Escape(idsUserCheck[i]), JsonText.Escape(nameCheck[i]), JsonText.Escape(emailCheck[i]));
 					cadena += "}";
 				}
 
@@ -162,8 +162,11 @@ namespace belvivex.Views
 
             string json = "{\"sendFriends\":[" + cadena + "]}";
 
-            clientSendFriends = new HttpClient();
-            clientSendFriends.MaxResponseContentBufferSize = 256000;
+            if (clientSendFriends == null)
+            {
+                clientSendFriends = new HttpClient();
+                clientSendFriends.MaxResponseContentBufferSize = 256000;
+            }
 
             var uri = new Uri(Settings.PUBLIC);
             string post = string.Empty;
@@ -198,7 +201,17 @@ namespace belvivex.Views
 					new KeyValuePair<string, string>("friends", json)
 					});
 
-			var responseSendFriends = await clientSendFriends.PostAsync(uri, parameters);
+			HttpResponseMessage responseSendFriends;
+			try
+			{
+				responseSendFriends = await clientSendFriends.PostAsync(uri, parameters);
+			}
+			catch (Exception)
+			{
+				await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+				await Navigation.PopPopupAsync();
+				return;
+			}
 
 			if (responseSendFriends.IsSuccessStatusCode) {
 
@@ -222,7 +235,7 @@ namespace belvivex.Views
                         datos["contents"] = new Dictionary<string, string> {
                             {"en", name + " te invitó a jugar Vaxal en publica"},
                         };
-                        datos["include_player_ids"] = new List<string>(onesingIdCheck);
+                        datos["include_player_ids"] = new List<string>(onesingIdCheck.Where(x => x != null));
 
                         OneSignal.Current.PostNotification(datos);
                     }					
@@ -241,6 +254,7 @@ namespace belvivex.Views
 				await Navigation.PopPopupAsync();
 			}
 			
+			responseSendFriends.Dispose();
 			idsUserCheck = null;
 			nameCheck = null;
 			emailCheck = null;
