@@ -494,6 +494,7 @@ namespace belvivex.Views
                     // This popup is what each later PopPopupAsync removes, so it must be pushed
                     // before any of those calls can run.
                     await Navigation.PushPopupAsync(new TransparentLoading(), true);
+                    clientCreatePublic?.Dispose();
                     clientCreatePublic = new HttpClient();
                     // The response is capped at 256000 bytes. HttpClient fails the request when
                     // the buffered body would go past this limit, and that failure lands in the
