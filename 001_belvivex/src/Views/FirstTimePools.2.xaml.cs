@@ -1479,6 +1479,10 @@ namespace belvivex.Views
                         stackLayout.IsVisible = true;
                     }
                 }
+
+                loader.IsRunning = false;
+                loader.IsVisible = false;
+                stackLayout.IsVisible = true;
             }
             catch (Exception)
             {
