@@ -17,16 +17,15 @@ namespace belvivex.Views
 		string confirmNewPassword;
         HttpClient clientSendEFP;
         HttpClient clientVerifyEmail;
+        static readonly HttpClient sharedClient = new HttpClient { MaxResponseContentBufferSize = 256000 };
 
         public ForgotPasswordSendEmail ()
 		{
 			InitializeComponent ();
 
-            clientSendEFP = new HttpClient();
-            clientSendEFP.MaxResponseContentBufferSize = 256000;
+            clientSendEFP = sharedClient;
 
-            clientVerifyEmail = new HttpClient();
-            clientVerifyEmail.MaxResponseContentBufferSize = 256000;
+            clientVerifyEmail = sharedClient;
 
 			btnGoBack.Clicked += (s, e) => { 
 				Navigation.PopModalAsync();
