@@ -16,12 +16,12 @@ namespace PhoneHost
         bool running;
         bool stopped;
 
-        public MainThread(Action<Exception> onCrash, Action afterItem)
+        public MainThread(Action<Exception> onCrash, Action afterItem, string culture)
         {
             this.onCrash = onCrash;
             this.afterItem = afterItem;
-            // The phone's language and region: Spanish (Mexico), as the app's users have it.
-            thread = new Thread(Loop) { IsBackground = true, Name = "main", CurrentCulture = new System.Globalization.CultureInfo("es-MX"), CurrentUICulture = new System.Globalization.CultureInfo("es-MX") };
+            // The phone's language and region (Phone.Culture).
+            thread = new Thread(Loop) { IsBackground = true, Name = "main", CurrentCulture = new System.Globalization.CultureInfo(culture), CurrentUICulture = new System.Globalization.CultureInfo(culture) };
             thread.Start();
         }
 

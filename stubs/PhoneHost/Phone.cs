@@ -52,6 +52,9 @@ namespace PhoneHost
         /// <summary>The file that keeps Application.Properties between starts (null: kept in memory only).</summary>
         public string PropertiesFile { get; set; }
 
+        /// <summary>The phone's language and region: Spanish (Mexico), as the app's users have it, unless set.</summary>
+        public string Culture { get; set; } = "es-MX";
+
         /// <summary>Longest wait for the app to settle after a command, in milliseconds.</summary>
         public int SettleLimitMs { get; set; } = 5000;
 
@@ -80,7 +83,7 @@ namespace PhoneHost
             }
             previousOut = Console.Out;
             Console.SetOut(writer);
-            Main = new MainThread(Crash, TrackPages);
+            Main = new MainThread(Crash, TrackPages, Culture);
             Main.Invoke(() =>
             {
                 Device.PlatformServices = new PhonePlatformServices(this);

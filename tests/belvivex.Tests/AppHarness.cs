@@ -34,8 +34,9 @@ namespace belvivex.Tests
         /// <summary>Everything the phone printed so far (commands echoed as "> cmd").</summary>
         public string Transcript => Phone.Transcript;
 
-        /// <summary>Starts the server (seeded from dataFile, default its server-data.json) and the app on a phone.</summary>
-        public AppHarness(string dataFile = null, string appVersion = "1.0")
+        /// <summary>Starts the server (seeded from dataFile, default its server-data.json) and the app on a phone
+        /// set to a language and region (culture).</summary>
+        public AppHarness(string dataFile = null, string appVersion = "1.0", string culture = "es-MX")
         {
             // Pages of earlier tests' apps stay subscribed to the global MessagingCenter until collected.
             GC.Collect();
@@ -46,7 +47,7 @@ namespace belvivex.Tests
             ServerUrl = Server.BoundUrl();
             previousProxy = HttpClient.DefaultProxy;
             HttpClient.DefaultProxy = new WebProxy(ServerUrl);
-            Phone = new Phone(TextWriter.Null);
+            Phone = new Phone(TextWriter.Null) { Culture = culture };
             Phone.Start();
         }
 
@@ -55,7 +56,7 @@ namespace belvivex.Tests
         {
             Run("quit");
             Phone.Dispose();
-            Phone = new Phone(TextWriter.Null) { PropertiesFile = Phone.PropertiesFile };
+            Phone = new Phone(TextWriter.Null) { PropertiesFile = Phone.PropertiesFile, Culture = Phone.Culture };
             Phone.Start();
         }
 

@@ -35,6 +35,14 @@ namespace belvivex.Tests
         }
 
         [Fact]
+        public void On_a_phone_whose_dates_use_dots_the_home_still_shows_the_matches_of_the_day()
+        {
+            using var app = LoggedIn(app: new AppHarness(culture: "de-DE"));
+            app.Run("tap btnHome");
+            Assert.Contains("[0] Uruguay | vs | Francia | ", app.WaitFor("matchesDayListView: ListView, 4 items"));
+        }
+
+        [Fact]
         public void Notifications_badge_list_detail_remove_and_accept_a_group_invitation()
         {
             using var app = new AppHarness();

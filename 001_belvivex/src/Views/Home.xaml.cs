@@ -42,7 +42,7 @@ namespace belvivex.Views
                 CultureInfo provider = new CultureInfo("es-MX");
 
                 DateTime datetime2 = DateTime.Now;
-                DateTime today = DateTime.ParseExact(datetime2.ToString(format), format, provider);
+                DateTime today = DateTime.ParseExact(datetime2.ToString(format, provider), format, provider);
                 DateTime fechaInicio = DateTime.ParseExact(Settings.fechaJornadaInicio, format, provider);
                 DateTime fechaJornada1 = DateTime.ParseExact(Settings.fechaJornada1, format, provider);
                 DateTime fechaJornada1FQ = DateTime.ParseExact(Settings.fechaJornada1FQ, format, provider);
@@ -139,7 +139,8 @@ namespace belvivex.Views
                 }
             }
             catch (Exception) {
-                
+                loader.IsRunning = false;
+                loader.IsVisible = false;
             }
         }
 
@@ -162,6 +163,7 @@ namespace belvivex.Views
             catch(Exception)
             {
                 loader.IsRunning = false;
+                loader.IsVisible = false;
             }
         }
         private void Handle_ItemSelected(object sender, SelectedItemChangedEventArgs e)
