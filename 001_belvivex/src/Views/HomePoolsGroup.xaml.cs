@@ -37,7 +37,7 @@ namespace belvivex.Views
                 InitializeComponent();
                 name = Xamarin.Forms.Application.Current.Properties[Settings.NOMBRE_SHARED_PREF];
                 email = Xamarin.Forms.Application.Current.Properties[Settings.EMAIL_SHARED_PREF];
-                id = Convert.ToInt16(Xamarin.Forms.Application.Current.Properties[Settings.ID_SHARED_PREF]);
+                id = Convert.ToInt32(Xamarin.Forms.Application.Current.Properties[Settings.ID_SHARED_PREF]);
                 btnNew.Clicked += btnNew_Clicked;
                 btnSolicitud.Clicked += BtnSolicitud_Clicked;
 
@@ -60,8 +60,11 @@ namespace belvivex.Views
         {
             try
             {
-                clientGroup = new HttpClient();
-                clientGroup.MaxResponseContentBufferSize = 256000;
+                if (clientGroup == null)
+                {
+                    clientGroup = new HttpClient();
+                    clientGroup.MaxResponseContentBufferSize = 256000;
+                }
                 Uri uri = new Uri(Settings.GROUP);
                 string response = string.Empty;
                 var values = new List<KeyValuePair<string, string>>
@@ -79,6 +82,7 @@ namespace belvivex.Views
                     JObject o = JObject.Parse(enviar);
                     var listPools = JsonConvert.DeserializeObject<Models.ListGroups>(enviar);
                     lvListGroups.ItemsSource = listPools.listGroup.ToList();
+                    items = listPools.listGroup.Count();
 
                     loader.IsRunning = false;
                     loader.IsVisible = false;
@@ -88,6 +92,7 @@ namespace belvivex.Views
             {
                 loader.IsRunning = false;
                 loader.IsVisible = false;
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
             }
             loader.IsRunning = false;
             loader.IsVisible = false;
