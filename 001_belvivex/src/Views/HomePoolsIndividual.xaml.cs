@@ -56,7 +56,7 @@ namespace belvivex.Views
 				// Formatting and reparsing the clock through the same pattern drops the fractional
 				// seconds, so it is compared at the same one-second precision as the schedule
 				// dates.
-				DateTime timeNow2 = DateTime.ParseExact(timeNow.ToString(format), format, ci);
+				DateTime timeNow2 = DateTime.ParseExact(timeNow.ToString(format, ci), format, ci);
                 DateTime fj1 = DateTime.ParseExact(Settings.fechaJornada1, format, ci);
                 DateTime fe1 = DateTime.ParseExact(Settings.fechaJornada1FQ, format, ci);
                 DateTime re1 = DateTime.ParseExact(Settings.fechaJornada1R, format, ci);
