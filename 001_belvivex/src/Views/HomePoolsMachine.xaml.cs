@@ -37,7 +37,7 @@ namespace belvivex.Views
 
                 var fechaActual = DateTime.Now;
 
-                DateTime dtActual = DateTime.ParseExact(fechaActual.ToString(format), format, provider);
+                DateTime dtActual = DateTime.ParseExact(fechaActual.ToString(format, provider), format, provider);
 
                 DateTime dtJornada1 = DateTime.ParseExact(Settings.fechaJornada1, format, provider);
                 DateTime dtJornada1FQ = DateTime.ParseExact(Settings.fechaJornada1FQ, format, provider);
@@ -285,7 +285,12 @@ namespace belvivex.Views
                 loadMyPoolsMachine();
                 lvListPoolsMachine.ItemSelected += LvListPoolsMachine_ItemSelected;
             }
-            catch { }
+            catch
+            {
+                loader.IsRunning = false;
+                loader.IsVisible = false;
+                DisplayAlert("Error", "No se pudo cargar la información", "Ok");
+            }
             
         }
 
@@ -330,6 +335,7 @@ namespace belvivex.Views
             {
                 loader.IsRunning = false;
                 loader.IsVisible = false;
+                await DisplayAlert("Error", "No se pudo cargar la información", "Ok");
             }
         }
 
