@@ -24,7 +24,7 @@ namespace belvivex.Views
             try
             {
                 jornada = j;
-                id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+                id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
                 loadMyPoolsMachine();
             }
             catch
