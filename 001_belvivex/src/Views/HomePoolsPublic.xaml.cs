@@ -23,7 +23,7 @@ namespace belvivex.Views
             try 
 			{
                 //Obtenemos información de usuario
-                id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+                id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
 
                 //Abrir la información del item seleccionado de la lista
                 lvListPoolsPublic.ItemSelected += LvListPoolsPublic_ItemSelected;
@@ -54,7 +54,7 @@ namespace belvivex.Views
                             //Obtenemos la respuesta
                             result = responseCoins.Content.ReadAsStringAsync().Result;
 
-                            coins = Convert.ToInt16(result.ToString());
+                            coins = Convert.ToInt32(result.ToString());
 
                             if (coins >= buyPP)
                             {
@@ -157,6 +157,9 @@ namespace belvivex.Views
         {
             try
             {
+                if (e.SelectedItem == null)
+                    return;
+
                 var items = e.SelectedItem as LoadMyPoolsPublic;
 
                 await Navigation.PushAsync(new HomePoolsPublicInfo(items.idUsuario_crear, items.namePools,items.prize,items.prizeS,items.room,items.coinsForPools,items.totalCoins,
