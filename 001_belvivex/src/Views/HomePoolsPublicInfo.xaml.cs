@@ -152,6 +152,7 @@ namespace belvivex.Views {
         }
 
         async void BtnRemoveRoom_Clicked(object sender, EventArgs e) {
+            try {
             if (idUsuario_crear == id) {
                 var adminAnswer = await DisplayAlert ("¿Estas seguro?", "Si eliminas la quiniela actual perderás el 50% de los Kinicoins apostado y 100% de regresan los Kinicoins a usuarios", "Si", "No");
                 if (adminAnswer) {
@@ -200,6 +201,11 @@ namespace belvivex.Views {
                     var encodedItems = new FormUrlEncodedContent (values);
                     var response = await clientRemoveRoom.PostAsync (uri, encodedItems);
                     var content = await response.Content.ReadAsStringAsync ();
+                    if (!response.IsSuccessStatusCode) {
+                        await DisplayAlert ("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+                        await Navigation.PopPopupAsync ();
+                        return;
+                    }
                     if (Device.OS == TargetPlatform.iOS) {
                         DependencyService.Get<IMessage> ().LongAlert ("Se ha eliminado correctamente");
                     }
@@ -210,13 +216,17 @@ namespace belvivex.Views {
                     await Navigation.PopAsync ();
                 }
             }
+            } catch {
+                try { await Navigation.PopPopupAsync (); } catch { }
+                await DisplayAlert ("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+            }
         }
 
         void TimeJornadas() {
             string format = "HH:mm:ss MM/dd/yyyy";
             var culture = new System.Globalization.CultureInfo ("es-MX");
             var currentDateTime = DateTime.Now;
-            DateTime cDT = DateTime.ParseExact (currentDateTime.ToString (format), format, culture);
+            DateTime cDT = DateTime.ParseExact (currentDateTime.ToString (format, culture), format, culture);
             DateTime dt1 = DateTime.ParseExact (Settings.fechaJornada1FQ, format, culture);
             DateTime dt2 = DateTime.ParseExact (Settings.fechaJornada2FQ, format, culture);
             DateTime dt3 = DateTime.ParseExact (Settings.fechaJornada3FQ, format, culture);
