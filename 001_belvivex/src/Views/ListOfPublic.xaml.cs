@@ -89,15 +89,14 @@ namespace belvivex.Views
         void lvListOfPublic_Refreshing(Object sender, EventArgs e)
         {
             RefreshListOfPublic();
-
-            lvListOfPublic.IsRefreshing = false;
         }
 
         async void RefreshListOfPublic()
         {
+            HttpClient client = null;
             try
             {
-                clientMyPoolsPublic = new HttpClient();
+                client = clientMyPoolsPublic = new HttpClient();
                 clientMyPoolsPublic.MaxResponseContentBufferSize = 50000;
                 var url = new Uri(Settings.PUBLIC);
                 var postData = string.Empty;
@@ -126,6 +125,11 @@ namespace belvivex.Views
                 await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Ok");
 
                 return;
+            }
+            finally
+            {
+                client?.Dispose();
+                lvListOfPublic.IsRefreshing = false;
             }
         }
         protected async override void OnAppearing()
