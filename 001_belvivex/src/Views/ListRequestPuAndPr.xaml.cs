@@ -24,7 +24,7 @@ namespace belvivex.Views
         {
             InitializeComponent();
 
-            id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+            id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
 
             clientRequest = new HttpClient();
             clientRequest.MaxResponseContentBufferSize = 256000;
