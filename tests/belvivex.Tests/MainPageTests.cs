@@ -110,6 +110,7 @@ namespace belvivex.Tests
             File.WriteAllText(Path.Combine(dir, "notas.txt"), "no soy una imagen");
             File.WriteAllBytes(Path.Combine(dir, "yo.png"), new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 1, 2, 3 });
             using var app = LoggedIn();
+            Assert.DoesNotContain("alert:", app.Run("tap imgUser"));
             app.Run("file " + Path.Combine(dir, "notas.txt"));
             Assert.Contains("alert: Tipo de imagen | Disculpa, No es tipo de imagen", app.Run("tap imgUser"));
             app.Run("file " + Path.Combine(dir, "yo.png"));

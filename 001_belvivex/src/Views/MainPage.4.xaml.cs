@@ -23,6 +23,11 @@ namespace belvivex.Views
 					await Navigation.PushPopupAsync(new TransparentLoading());
 					var fileData = new FileData();
 					fileData = await CrossFilePicker.Current.PickFile();
+					if (fileData == null)
+					{
+						await Navigation.PopPopupAsync();
+						return;
+					}
 
 					byte[] dataArray = fileData.DataArray;
 					string fileName = fileData.FileName;
