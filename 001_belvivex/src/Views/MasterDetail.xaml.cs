@@ -28,7 +28,7 @@ namespace belvivex.Views
 
                 DateTime localDate = DateTime.Now;
 
-                var sd = localDate.ToString(inputPattern);
+                var sd = localDate.ToString(inputPattern, provider);
 
                 var currentDateTime = DateTime.ParseExact(sd, inputPattern,
                                                    provider);
