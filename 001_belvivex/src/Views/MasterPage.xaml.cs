@@ -37,7 +37,7 @@ namespace belvivex.Views
 
                 DateTime localDate = DateTime.Now;
 
-                var sd = localDate.ToString(inputPattern);
+                var sd = localDate.ToString(inputPattern, provider);
 
                 var currentDateTime = DateTime.ParseExact(sd, inputPattern,
                                                    provider);
@@ -308,9 +308,9 @@ namespace belvivex.Views
         }
 
         void btnMiQuiniela_Clicked(object sender, EventArgs e) {
-            MainPage mainPage = new MainPage();
+            MainPage mainPage = Parent as MainPage;
 
-            mainPage.IsPresented = false;
+            if (mainPage != null) mainPage.IsPresented = false;
 
         }
 
