@@ -69,7 +69,7 @@ namespace belvivex.Views
                                         Notifications hv = JsonConvert.DeserializeObject<Notifications>(resu);
                                lvNotificationsAll.ItemsSource = hv.notifications;
              }catch(Exception e){
-
+                await DisplayAlert("Error", "No hay conexión, intente más tarde", "Aceptar");
              }
 
         }
@@ -104,6 +104,18 @@ namespace belvivex.Views
 
           base.OnAppearing();
 
+          Xamarin.Forms.MessagingCenter.Unsubscribe<string>("notificationsAll", "successRemoveNotification");
+          Xamarin.Forms.MessagingCenter.Subscribe<string>("notificationsAll", "successRemoveNotification", (sender) => {
+              loadNotificationsAll();
+          });
+
+        }
+
+        protected override void OnDisappearing()
+        {
+          base.OnDisappearing();
+
+          Xamarin.Forms.MessagingCenter.Unsubscribe<string>("notificationsAll", "successRemoveNotification");
         }
 
     }
