@@ -86,7 +86,11 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("saveUpdateGroupPools", "saveUpdateGroupPools"),
                 });
 
-                var response = await client.PostAsync(uri, parameters);
+                HttpResponseMessage response;
+                using (client)
+                {
+                    response = await client.PostAsync(uri, parameters);
+                }
                 if (response.Content.ReadAsStringAsync().Result.Equals("1"))
                 {
                 }
@@ -203,6 +207,14 @@ namespace belvivex.Views
             }
             catch
             {
+                if (Device.OS == TargetPlatform.Android)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
+                if (Device.OS == TargetPlatform.iOS)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
 
             }
             
@@ -278,7 +290,11 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("saveGroupPools", "saveGroupPools"),
                 });
 
-                var response = await client.PostAsync(uri, parameters);
+                HttpResponseMessage response;
+                using (client)
+                {
+                    response = await client.PostAsync(uri, parameters);
+                }
                 if (response.Content.ReadAsStringAsync().Result.Equals("1"))
                 {
                 }
