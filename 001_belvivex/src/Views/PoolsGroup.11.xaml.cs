@@ -28,7 +28,8 @@ namespace belvivex.Views
                     if (p.idPartido == 67) { idPartidoP7 = p.idPartido.ToString(); }
                     if (p.idPartido == 68) { idPartidoP8 = p.idPartido.ToString(); }
                 }
-                HttpClient clientUpdate = new HttpClient();
+                using (HttpClient clientUpdate = new HttpClient())
+                {
                 Uri requestUrlUpdate = new Uri(Settings.GROUP);
 
                 FormUrlEncodedContent PostValuesUpdate = new FormUrlEncodedContent(new[] {
@@ -69,6 +70,7 @@ namespace belvivex.Views
                     {
                         DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
                     }
+                }
                 }
             }
             catch
@@ -282,7 +284,8 @@ namespace belvivex.Views
                     if (p.idPartido == 77) { idPartidoP7 = p.idPartido.ToString(); }
                     if (p.idPartido == 78) { idPartidoP8 = p.idPartido.ToString(); }
                 }
-                HttpClient client = new HttpClient();
+                using (HttpClient client = new HttpClient())
+                {
                 Uri requestUrl = new Uri(Settings.GROUP);
 
                 FormUrlEncodedContent PostValues = new FormUrlEncodedContent(new[] {
@@ -323,6 +326,7 @@ namespace belvivex.Views
                     {
                         DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
                     }
+                }
                 }
             }
             catch
@@ -438,6 +442,14 @@ namespace belvivex.Views
             }
             catch
             {
+                if (Device.OS == TargetPlatform.Android)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
+                if (Device.OS == TargetPlatform.iOS)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
             }
         }
     }
