@@ -33,7 +33,7 @@ namespace belvivex.Views
 					if (p.idPartido == 77) idPartidoP7 = p.idPartido.ToString();
 					if (p.idPartido == 78) idPartidoP8 = p.idPartido.ToString();
 				}
-				HttpClient httpClient = new HttpClient();
+				using HttpClient httpClient = new HttpClient();
 				var uri = new Uri(Settings.GROUP);
 				var formContent = new FormUrlEncodedContent(new[]
 				{
@@ -151,7 +151,7 @@ namespace belvivex.Views
 					if (p.idPartido == 87) idPartidoP7 = p.idPartido.ToString();
 					if (p.idPartido == 88) idPartidoP8 = p.idPartido.ToString();
 				}
-				HttpClient httpClient = new HttpClient();
+				using HttpClient httpClient = new HttpClient();
 				var uri = new Uri(Settings.GROUP);
 				var formContent = new FormUrlEncodedContent(new[]
 				{
