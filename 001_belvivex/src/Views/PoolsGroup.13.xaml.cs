@@ -50,7 +50,8 @@ namespace belvivex.Views
                         idPartidoP8 = partido.idPartido.ToString();
                 }
 
-                HttpClient client = new HttpClient();
+                using (HttpClient client = new HttpClient())
+                {
                 Uri uri = new Uri(Settings.GROUP);
                 FormUrlEncodedContent content = new FormUrlEncodedContent(new[]
                 {
@@ -81,6 +82,7 @@ namespace belvivex.Views
                 if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
                 {
                     AlertServerProblem();
+                }
                 }
             }
             catch
@@ -126,6 +128,7 @@ namespace belvivex.Views
             }
             catch
             {
+                AlertServerProblem();
             }
         }
 
@@ -153,7 +156,8 @@ namespace belvivex.Views
                         idPartidoP8 = partido.idPartido.ToString();
                 }
 
-                HttpClient client = new HttpClient();
+                using (HttpClient client = new HttpClient())
+                {
                 Uri uri = new Uri(Settings.GROUP);
                 FormUrlEncodedContent content = new FormUrlEncodedContent(new[]
                 {
@@ -184,6 +188,7 @@ namespace belvivex.Views
                 if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
                 {
                     AlertServerProblem();
+                }
                 }
             }
             catch
