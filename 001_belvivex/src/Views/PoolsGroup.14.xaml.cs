@@ -66,14 +66,18 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("saveUpdateGroupPools", "saveUpdateGroupPools")
                 });
 
-                var response = await client.PostAsync(uri, content);
-                var result = response.Content.ReadAsStringAsync().Result;
-                if (!result.Equals("1"))
+                using (client)
+                using (content)
+                using (var response = await client.PostAsync(uri, content))
                 {
-                    if (Device.OS == TargetPlatform.Android)
-                        DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
-                    if (Device.OS == TargetPlatform.iOS)
-                        DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                    var result = response.Content.ReadAsStringAsync().Result;
+                    if (!result.Equals("1"))
+                    {
+                        if (Device.OS == TargetPlatform.Android)
+                            DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                        if (Device.OS == TargetPlatform.iOS)
+                            DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                    }
                 }
             }
             catch
@@ -124,6 +128,10 @@ namespace belvivex.Views
             }
             catch
             {
+                if (Device.OS == TargetPlatform.Android)
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                if (Device.OS == TargetPlatform.iOS)
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
             }
         }
 
