@@ -59,9 +59,12 @@ namespace belvivex.Views
         new KeyValuePair<string, string>("idJornada", "11"),
         new KeyValuePair<string, string>("saveUpdateGroupPools", "saveUpdateGroupPools"),
                     });
-                var httpResult = await httpClient.PostAsync(uri, formContent);
+                string responseText;
+                using (httpClient)
+                using (var httpResult = await httpClient.PostAsync(uri, formContent))
+                    responseText = await httpResult.Content.ReadAsStringAsync();
 
-                if (!httpResult.Content.ReadAsStringAsync().Result.Equals("1"))
+                if (!responseText.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
                     {
@@ -135,9 +138,12 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("idJornada", "12"),
                     new KeyValuePair<string, string>("saveGroupPools", "saveGroupPools"),
                     });
-                var httpResult = await httpClient.PostAsync(uri, formContent);
+                string responseText;
+                using (httpClient)
+                using (var httpResult = await httpClient.PostAsync(uri, formContent))
+                    responseText = await httpResult.Content.ReadAsStringAsync();
 
-                if (!httpResult.Content.ReadAsStringAsync().Result.Equals("1"))
+                if (!responseText.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
                     {
@@ -475,7 +481,14 @@ namespace belvivex.Views
             }
             catch
             {
-
+                if (Device.OS == TargetPlatform.Android)
+                {
+                    DependencyService.Get<Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
+                if (Device.OS == TargetPlatform.iOS)
+                {
+                    DependencyService.Get<Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
             }
         }
     }
