@@ -101,7 +101,8 @@ namespace belvivex.Views
 
                 });
 
-                HttpResponseMessage httpResponseMessage = await httpClient.PostAsync(requestUri, formContent);
+                using (httpClient)
+                using (HttpResponseMessage httpResponseMessage = await httpClient.PostAsync(requestUri, formContent))
 
                 if (!httpResponseMessage.Content.ReadAsStringAsync().Result.Equals("1"))
                 {
@@ -315,7 +316,8 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("saveGroupPools", "saveGroupPools")
                 });
 
-                HttpResponseMessage httpResponseMessage = await httpClient.PostAsync(requestUri, formContent);
+                using (httpClient)
+                using (HttpResponseMessage httpResponseMessage = await httpClient.PostAsync(requestUri, formContent))
 
                 if (!httpResponseMessage.Content.ReadAsStringAsync().Result.Equals("1"))
                 {
