@@ -98,6 +98,8 @@ namespace belvivex.Views
                 // success below.
                 HttpResponseMessage httpResponseSavePooolsTwo = await clientSavePools.PostAsync(uriSavePools, content);
                 string responseSavePoolsTwo = httpResponseSavePooolsTwo.Content.ReadAsStringAsync().Result;
+                httpResponseSavePooolsTwo.Dispose();
+                clientSavePools.Dispose();
                 // Only the exact body "1" counts as saved. Any other text, including an empty body
                 // or "1" followed by whitespace, shows the toast.
                 if(!responseSavePoolsTwo.Equals("1")){
@@ -198,6 +200,8 @@ namespace belvivex.Views
                 // text decides whether the toast appears.
                 HttpResponseMessage httpResponseSavePoools = await clientSavePools.PostAsync(uriSavePools, content);
                 string responseSavePools = httpResponseSavePoools.Content.ReadAsStringAsync().Result;
+                httpResponseSavePoools.Dispose();
+                clientSavePools.Dispose();
                 // Success means exactly "1"; anything else shows the toast.
                 if (!responseSavePools.Equals("1"))
                 {
