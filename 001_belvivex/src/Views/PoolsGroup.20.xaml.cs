@@ -75,7 +75,11 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("idJornada", "15"),
                     new KeyValuePair<string, string>("saveUpdateGroupPools", "saveUpdateGroupPools")
                     });
-                HttpResponseMessage response = await httpClient.PostAsync(uri, queryString);
+                HttpResponseMessage response;
+                using (httpClient)
+                {
+                    response = await httpClient.PostAsync(uri, queryString);
+                }
                 var mensaje = response.Content.ReadAsStringAsync().Result;
                 if (mensaje.Equals("1"))
                 {
@@ -376,7 +380,11 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("idJornada", "16"),
                     new KeyValuePair<string, string>("saveGroupPools", "saveGroupPools")
                     });
-                HttpResponseMessage response = await httpClient.PostAsync(uri, queryString);
+                HttpResponseMessage response;
+                using (httpClient)
+                {
+                    response = await httpClient.PostAsync(uri, queryString);
+                }
                 var mensaje = response.Content.ReadAsStringAsync().Result;
                 if (mensaje.Equals("1"))
                 {
@@ -494,6 +502,14 @@ namespace belvivex.Views
                     }
             catch
             {
+                if (Device.OS == TargetPlatform.Android)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
+                if (Device.OS == TargetPlatform.iOS)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
             }
         }
     }
