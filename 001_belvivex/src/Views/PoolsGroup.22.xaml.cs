@@ -65,7 +65,9 @@ namespace belvivex.Views
                 new KeyValuePair<string, string>("saveGroupPools", "saveGroupPools")
                 });
 
-                var resultado = await cliente.PostAsync(url, parametros);
+                HttpResponseMessage resultado;
+                using (cliente)
+                    resultado = await cliente.PostAsync(url, parametros);
 
                 if (resultado.Content.ReadAsStringAsync().Result.Equals("1"))
                 {
@@ -195,7 +197,9 @@ namespace belvivex.Views
                 new KeyValuePair<string, string>("saveUpdateGroupPools", "saveUpdateGroupPools")
                 });
 
-                var resultado = await cliente.PostAsync(url, parametros);
+                HttpResponseMessage resultado;
+                using (cliente)
+                    resultado = await cliente.PostAsync(url, parametros);
 
                 if (resultado.Content.ReadAsStringAsync().Result.Equals("1"))
                 {
@@ -260,6 +264,10 @@ namespace belvivex.Views
             }
             catch
             {
+                if (Xamarin.Forms.Device.OS == TargetPlatform.Android)
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                if (Xamarin.Forms.Device.OS == TargetPlatform.iOS)
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
 
             }
         }
