@@ -177,6 +177,8 @@ namespace belvivex.Views
 
                     Debug.WriteLine("Link SavePicksUserGroup ->" + myJsonString);
 
+                    try
+                    {
                     var uri = new Uri(myJsonString);
 
                     HttpClient client = new HttpClient();
@@ -189,7 +191,7 @@ namespace belvivex.Views
 
                     string info = await response.Content.ReadAsStringAsync();
 
-                    responseGroup = JsonConvert.DeserializeObject(info);
+                    dynamic result = JsonConvert.DeserializeObject(info);
 
                     if (response.IsSuccessStatusCode)
                     {
@@ -199,7 +201,13 @@ namespace belvivex.Views
                     else
                     {
                         Debug.WriteLine("Error " + info);
-                        await PopupNavigation.Instance.PushAsync(new popUpWarning(Languaje.Connectionerror + responseGroup["Mensaje"].ToString(), 1));
+                        await PopupNavigation.Instance.PushAsync(new popUpWarning(Languaje.Connectionerror + result["Mensaje"].ToString(), 1));
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        Debug.WriteLine("Error " + ex.Message);
+                        await PopupNavigation.Instance.PushAsync(new popUpWarning(Languaje.Connectionerror, 1));
                     }
 
             }
@@ -215,11 +223,14 @@ namespace belvivex.Views
         {
             int count = 8;
             int cont = 0;
+            List<List<string>> userPicks = new List<List<string>>() { pick1, pick2, pick3, pick4, pick5, pick6, pick7, pick8 };
             foreach (dynamic pick in responseGroup["Picks"])
             {
                 bool complete = true;
 
                 if (pick["Retorno"] == "null" || pick["Retorno"] == null || (pick["Retorno"] != "L" && pick["Retorno"] != "E" && pick["Retorno"] != "V")) { complete = false; }
+
+                if (cont < userPicks.Count && userPicks[cont].Any(p => p != "Unchecked.png")) { complete = true; }
 
                 if (!complete) break;
 
