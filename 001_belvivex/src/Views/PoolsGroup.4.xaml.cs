@@ -429,7 +429,7 @@ namespace belvivex.Views
             DateTime oDate_Main = DateTime.Now;
             // Writing now out in the same layout keeps whole seconds only; milliseconds have no
             // place in it.
-            string rDate_Main = (oDate_Main).ToString(formattab);
+            string rDate_Main = (oDate_Main).ToString(formattab, provider);
             // Parsing that text back gives a "now" cut to whole seconds, on the same footing as
             // the stored dates. With a cutoff of 18:00:00, a clock reading 18:00:00.900 becomes
             // 18:00:00, compares as equal and leaves picks open; at 18:00:01 they lock.
@@ -2796,11 +2796,14 @@ namespace belvivex.Views
             {
                 // Any failure inside the try lands here. On Android the topmost popup page is
                 // closed before returning; other platforms return with nothing closed.
+                loader.IsRunning = false;
+                loader.IsVisible = false;
                 if (Device.OS == TargetPlatform.Android)
                 {
                     // Awaited so the popup is gone before the method finishes.
                     await Navigation.PopPopupAsync();
                 }
+                await DisplayAlert("Error", "No se pudieron cargar los partidos.", "OK");
                 // Returning here keeps the closing step below from running a second time on the
                 // failure path.
                 return;
