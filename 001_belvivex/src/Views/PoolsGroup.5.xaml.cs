@@ -321,7 +321,8 @@ namespace belvivex.Views
                 }
 
                 Uri myUri = new Uri(Settings.GROUP);
-                HttpClient clientRegister = new HttpClient();
+                using (HttpClient clientRegister = new HttpClient())
+                {
                 var searchContent = new FormUrlEncodedContent(new[]
                 {
                     new KeyValuePair<string, string>("email", email.ToString()),
@@ -360,6 +361,7 @@ namespace belvivex.Views
                     {
                         DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
                     }
+                }
                 }
             }
             catch
