@@ -95,6 +95,7 @@ namespace belvivex.Views
 
                 var response = await client.PostAsync(uri, userInfo);
                 var responcr = response.Content.ReadAsStringAsync().Result;
+                client.Dispose();
 
                 if (!responcr.Equals("1"))
                 {
@@ -230,6 +231,9 @@ namespace belvivex.Views
             }
             catch
             {
+                btnDetail.IsVisible = false;
+                slPools.IsVisible = true;
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
             }
 
         }
