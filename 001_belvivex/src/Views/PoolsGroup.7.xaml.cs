@@ -407,7 +407,11 @@ namespace belvivex.Views
                 postData.Add(new KeyValuePair<string, string>("idJornada", "2"));
                 postData.Add(new KeyValuePair<string, string>("saveUpdateGroupPools", "saveUpdateGroupPools"));
                 HttpContent content = new FormUrlEncodedContent(postData);
-                var res = await httpClient.PostAsync(uri, content);
+                HttpResponseMessage res;
+                using (httpClient)
+                {
+                    res = await httpClient.PostAsync(uri, content);
+                }
 
                 if (res.Content.ReadAsStringAsync().Result.Equals("1"))
                 {
@@ -508,7 +512,11 @@ namespace belvivex.Views
                 postData.Add(new KeyValuePair<string, string>("idJornada", "3"));
                 postData.Add(new KeyValuePair<string, string>("saveGroupPools", "saveGroupPools"));
                 HttpContent content = new FormUrlEncodedContent(postData);
-                var res = await httpClient.PostAsync(uri, content);
+                HttpResponseMessage res;
+                using (httpClient)
+                {
+                    res = await httpClient.PostAsync(uri, content);
+                }
 
                 if (res.Content.ReadAsStringAsync().Result.Equals("1")) { 
                     
