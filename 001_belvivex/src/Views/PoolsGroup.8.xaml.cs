@@ -32,7 +32,7 @@ namespace belvivex.Views {
                         this.idPartidoP8 = item.idPartido.ToString();
                     }
                 }
-                var client = new System.Net.Http.HttpClient();
+                using (var client = new System.Net.Http.HttpClient()) {
                 var uri = new System.Uri(Settings.GROUP);
                 var values = new global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>>();
                 values.Add(new System.Collections.Generic.KeyValuePair<string, string>("email", this.email.ToString()));
@@ -65,6 +65,7 @@ namespace belvivex.Views {
                     if ((global::Xamarin.Forms.Device.OS == global::Xamarin.Forms.TargetPlatform.iOS)) {
                         global::Xamarin.Forms.DependencyService.Get<global::belvivex.Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
                     }
+                }
                 }
             }
             catch (global::System.Exception) {
@@ -146,6 +147,12 @@ namespace belvivex.Views {
                 }
             }
             catch (global::System.Exception) {
+                if ((global::Xamarin.Forms.Device.OS == global::Xamarin.Forms.TargetPlatform.iOS)) {
+                    global::Xamarin.Forms.DependencyService.Get<global::belvivex.Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
+                if ((global::Xamarin.Forms.Device.OS == global::Xamarin.Forms.TargetPlatform.Android)) {
+                    global::Xamarin.Forms.DependencyService.Get<global::belvivex.Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
             }
         }
 
@@ -177,7 +184,7 @@ namespace belvivex.Views {
                         this.idPartidoP8 = item.idPartido.ToString();
                     }
                 }
-                var client = new System.Net.Http.HttpClient();
+                using (var client = new System.Net.Http.HttpClient()) {
                 var uri = new System.Uri(Settings.GROUP);
                 var values = new global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>>();
                 values.Add(new System.Collections.Generic.KeyValuePair<string, string>("email", this.email.ToString()));
@@ -210,6 +217,7 @@ namespace belvivex.Views {
                     if ((global::Xamarin.Forms.Device.OS == global::Xamarin.Forms.TargetPlatform.iOS)) {
                         global::Xamarin.Forms.DependencyService.Get<global::belvivex.Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
                     }
+                }
                 }
             }
             catch (global::System.Exception) {
