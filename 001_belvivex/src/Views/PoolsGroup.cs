@@ -66,9 +66,12 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("saveUpdateGroupPools","saveUpdateGroupPools")
                 });
 
-                var response = await client.PostAsync(uri, content);
-
-                var s = response.Content.ReadAsStringAsync().Result;
+                string s;
+                using (client)
+                using (var response = await client.PostAsync(uri, content))
+                {
+                    s = response.Content.ReadAsStringAsync().Result;
+                }
 
                 if (!s.Equals("1"))
                 {
@@ -305,9 +308,12 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("saveGroupPools","saveGroupPools")
                 });
 
-                var response = await client.PostAsync(uri, content);
-
-                var s = response.Content.ReadAsStringAsync().Result;
+                string s;
+                using (client)
+                using (var response = await client.PostAsync(uri, content))
+                {
+                    s = response.Content.ReadAsStringAsync().Result;
+                }
 
                 if (!s.Equals("1"))
                 {
@@ -382,9 +388,12 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("saveUpdateGroupPools","saveUpdateGroupPools")
                 });
 
-                var response = await client.PostAsync(uri, content);
-
-                var s = response.Content.ReadAsStringAsync().Result;
+                string s;
+                using (client)
+                using (var response = await client.PostAsync(uri, content))
+                {
+                    s = response.Content.ReadAsStringAsync().Result;
+                }
 
                 if (!s.Equals("1"))
                 {
