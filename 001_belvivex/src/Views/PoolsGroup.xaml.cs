@@ -24,6 +24,9 @@ namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
+        // One client serves every request made by this page.
+        private static readonly HttpClient jornadaHttpClient = new HttpClient();
+
         #region Eventos
         /// <summary>
         /// Only pops this page off the navigation stack; nothing in this handler sends selectionP8
@@ -42,7 +45,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 // host is concatenated directly in front of the relative path; no separator is
                 // added here, so host and the path must join into a valid URL on their own.
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/chequeaJornadaJuegoN");
@@ -107,7 +110,7 @@ namespace belvivex.Views
                 string fechaE = "";
                 string endTime = "";
 
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoN");
                 if (response.IsSuccessStatusCode)
                 {
@@ -176,7 +179,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoAcG");
                 if (response.IsSuccessStatusCode)
                 {
@@ -221,12 +224,12 @@ namespace belvivex.Views
                 }
                 else
                 {
-                    // A failed status here retries through jornada1_1, not this method, so the
-                    // next attempt asks the header endpoint rather than the match endpoint.
+                    // A failed status retries this method, so the next attempt asks the match
+                    // endpoint again.
                     loadMovie.IsVisible = false;
                     await StaticFunctions.Unsuccessfullyalert(this, "", "No hay conexión");
                     loadMovie.IsVisible = true;
-                    jornada1_1();
+                    jornada1_1_update();
                 }
             }
             catch
@@ -236,7 +239,7 @@ namespace belvivex.Views
                 // earlier jornada1_1 wrote there, or the label's initial text.
                 await StaticFunctions.Unsuccessfullyalert(this, "Updating " + title.Text, "Error al actualizar la jornada " + title.Text);
                 loadMovie.IsVisible = true;
-                jornada1_1();
+                jornada1_1_update();
             }
         }
 
@@ -246,49 +249,56 @@ namespace belvivex.Views
             // Fills slot 1 from StaticFunctions.URL_JORNADA1_0 instead of the fixed paths above. A
             // non-success status leaves every control unchanged and shows no alert, and loadMovie
             // is never touched.
-            HttpClient httpClient = new HttpClient();
-
-            HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.URL_JORNADA1_0);
-            if (response.IsSuccessStatusCode)
+            try
             {
-                JObject content = JObject.Parse(await response.Content.ReadAsStringAsync());
-                JToken items = content["Respuesta"];
-                var json = "";
+                HttpClient httpClient = jornadaHttpClient;
 
-                // Only the json field of the last item is kept. If Respuesta has no items, json
-                // keeps its initial value when it is passed to generarDatosDinamicos.
-                foreach (var item in items)
+                HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.URL_JORNADA1_0);
+                if (response.IsSuccessStatusCode)
                 {
-                    json = item["json"].ToString();
+                    JObject content = JObject.Parse(await response.Content.ReadAsStringAsync());
+                    JToken items = content["Respuesta"];
+                    var json = "";
+
+                    // Only the json field of the last item is kept. If Respuesta has no items, json
+                    // keeps its initial value when it is passed to generarDatosDinamicos.
+                    foreach (var item in items)
+                    {
+                        json = item["json"].ToString();
+                    }
+
+                    // The result is looked up by name below, so every key read here has to be present
+                    // in what generarDatosDinamicos returns.
+                    var datos = StaticFunctions.generarDatosDinamicos(json);
+
+
+                    local.Text = datos["Local"];
+                    visitante.Text = datos["Visitante"];
+                    liga.Text = datos["liga"];
+                    // This path writes the event into jornada, while jornada1_1_update writes it into
+                    // jor.
+                    jornada.Text = datos["evento"];
+                    // Remove(0, 7) drops the first seven characters of each image value before host is
+                    // added; for example "abcdefgimg/l.png" becomes "img/l.png". A value shorter than
+                    // seven characters makes Remove throw ArgumentOutOfRangeException.
+                    string l1 = datos["LocalImg"].Remove(0, 7);
+                    string l2 = datos["VisitanteImg"].Remove(0, 7);
+                    local_i.Source = StaticFunctions.host + l1;
+                    visitante_i.Source = StaticFunctions.host + l2;
+
+                    // This path reads fechaIni and fechaFin and formats them with GetDate rather than
+                    // getDateNotation. The title becomes GetTime of fechaEntera plus status: "18:00"
+                    // and "open" give "18:00 - open".
+                    fromresult.Text = PickerDate.GetDate(datos["fechaIni"]);
+                    toresult.Text = PickerDate.GetDate(datos["fechaFin"]);
+                    string fecha = PickerDate.GetTime(datos["fechaEntera"]);
+                    title.Text = fecha + " - " + datos["status"];
+
                 }
-
-                // The result is looked up by name below, so every key read here has to be present
-                // in what generarDatosDinamicos returns.
-                var datos = StaticFunctions.generarDatosDinamicos(json);
-
-
-                local.Text = datos["Local"];
-                visitante.Text = datos["Visitante"];
-                liga.Text = datos["liga"];
-                // This path writes the event into jornada, while jornada1_1_update writes it into
-                // jor.
-                jornada.Text = datos["evento"];
-                // Remove(0, 7) drops the first seven characters of each image value before host is
-                // added; for example "abcdefgimg/l.png" becomes "img/l.png". A value shorter than
-                // seven characters makes Remove throw ArgumentOutOfRangeException.
-                string l1 = datos["LocalImg"].Remove(0, 7);
-                string l2 = datos["VisitanteImg"].Remove(0, 7);
-                local_i.Source = StaticFunctions.host + l1;
-                visitante_i.Source = StaticFunctions.host + l2;
-
-                // This path reads fechaIni and fechaFin and formats them with GetDate rather than
-                // getDateNotation. The title becomes GetTime of fechaEntera plus status: "18:00"
-                // and "open" give "18:00 - open".
-                fromresult.Text = PickerDate.GetDate(datos["fechaIni"]);
-                toresult.Text = PickerDate.GetDate(datos["fechaFin"]);
-                string fecha = PickerDate.GetTime(datos["fechaEntera"]);
-                title.Text = fecha + " - " + datos["status"];
-
+            }
+            catch
+            {
+                await StaticFunctions.Unsuccessfullyalert(this, "Error", "Ocurrió un error al obtener la partida");
             }
         }
         #endregion
@@ -300,7 +310,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/chequeaJornadaJuegoN2");
                 if (response.IsSuccessStatusCode)
                 {
@@ -354,7 +364,7 @@ namespace belvivex.Views
                 string fechaE = "";
                 string endTime = "";
 
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoN2");
                 if (response.IsSuccessStatusCode)
                 {
@@ -411,7 +421,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoAcG2");
                 if (response.IsSuccessStatusCode)
                 {
@@ -455,9 +465,8 @@ namespace belvivex.Views
                     loadMovie2.IsVisible = false;
                     await StaticFunctions.Unsuccessfullyalert(this, "", "No hay conexión");
                     loadMovie2.IsVisible = true;
-                    // A failed status falls back to jornada2_1, which reads the header endpoint;
-                    // the details are not requested again from here.
-                    jornada2_1();
+                    // A failed status requests the details again through this method.
+                    jornada2_1_update();
                 }
             }
             catch
@@ -467,7 +476,7 @@ namespace belvivex.Views
                 // their wording depends on what an earlier header call wrote.
                 await StaticFunctions.Unsuccessfullyalert(this, "Updating " + title2.Text, "Error al actualizar la jornada " + title2.Text);
                 loadMovie2.IsVisible = true;
-                jornada2_1();
+                jornada2_1_update();
             }
         }
 
@@ -476,7 +485,7 @@ namespace belvivex.Views
         {
             // Fills slot 2 from StaticFunctions.URL_JORNADA2_0. A non-success status skips
             // everything, with no alert and no retry.
-            HttpClient httpClient = new HttpClient();
+            HttpClient httpClient = jornadaHttpClient;
 
             HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.URL_JORNADA2_0);
             if (response.IsSuccessStatusCode)
@@ -523,7 +532,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/chequeaJornadaJuegoN3");
                 if (response.IsSuccessStatusCode)
                 {
@@ -573,7 +582,7 @@ namespace belvivex.Views
                 string fechaE = "";
                 string endTime = "";
 
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoN3");
                 if (response.IsSuccessStatusCode)
                 {
@@ -631,7 +640,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoAcG3");
                 if (response.IsSuccessStatusCode)
                 {
@@ -673,9 +682,8 @@ namespace belvivex.Views
                     loadMovie3.IsVisible = false;
                     await StaticFunctions.Unsuccessfullyalert(this, "", "No hay conexión");
                     loadMovie3.IsVisible = true;
-                    // A failed status goes to jornada3_1, the header request, rather than
-                    // repeating the details request.
-                    jornada3_1();
+                    // A failed status repeats the details request.
+                    jornada3_1_update();
                 }
             }
             catch
@@ -685,7 +693,7 @@ namespace belvivex.Views
                 // earlier header call wrote.
                 await StaticFunctions.Unsuccessfullyalert(this, "Updating " + title3.Text, "Error al actualizar la jornada " + title3.Text);
                 loadMovie3.IsVisible = true;
-                jornada3_1();
+                jornada3_1_update();
             }
         }
 
@@ -694,7 +702,7 @@ namespace belvivex.Views
         {
             // Fills slot 3 from StaticFunctions.URL_JORNADA3_0. A non-success status leaves the
             // slot as it was, with no alert.
-            HttpClient httpClient = new HttpClient();
+            HttpClient httpClient = jornadaHttpClient;
 
             HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.URL_JORNADA3_0);
             if (response.IsSuccessStatusCode)
@@ -739,7 +747,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/chequeaJornadaJuegoN4");
                 if (response.IsSuccessStatusCode)
                 {
@@ -788,7 +796,7 @@ namespace belvivex.Views
                 string fechaE = "";
                 string endTime = "";
 
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoN4");
                 if (response.IsSuccessStatusCode)
                 {
@@ -844,7 +852,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoAcG4");
                 if (response.IsSuccessStatusCode)
                 {
@@ -882,9 +890,9 @@ namespace belvivex.Views
                     loadMovie4.IsVisible = false;
                     await StaticFunctions.Unsuccessfullyalert(this, "", "No hay conexión");
                     loadMovie4.IsVisible = true;
-                    // A failed status falls back to jornada4_1, so the next attempt asks the
-                    // header endpoint.
-                    jornada4_1();
+                    // A failed status repeats this method, so the next attempt asks the details
+                    // endpoint.
+                    jornada4_1_update();
                 }
             }
             catch
@@ -894,7 +902,7 @@ namespace belvivex.Views
                 // quote title4.Text.
                 await StaticFunctions.Unsuccessfullyalert(this, "", "Ocurrió un error al obtener la partida");
                 loadMovie4.IsVisible = true;
-                jornada4_1();
+                jornada4_1_update();
             }
         }
 
@@ -903,7 +911,7 @@ namespace belvivex.Views
         {
             // Fills slot 4 from StaticFunctions.URL_JORNADA4_0. A non-success status leaves the
             // slot untouched and shows no alert.
-            HttpClient httpClient = new HttpClient();
+            HttpClient httpClient = jornadaHttpClient;
 
             HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.URL_JORNADA4_0);
             if (response.IsSuccessStatusCode)
@@ -948,7 +956,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/chequeaJornadaJuegoN5");
                 if (response.IsSuccessStatusCode)
                 {
@@ -1000,7 +1008,7 @@ namespace belvivex.Views
                 string fechaE = "";
                 string endTime = "";
 
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoN5");
                 if (response.IsSuccessStatusCode)
                 {
@@ -1056,7 +1064,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoAcG5");
                 if (response.IsSuccessStatusCode)
                 {
@@ -1095,9 +1103,8 @@ namespace belvivex.Views
                     loadMovie5.IsVisible = false;
                     await StaticFunctions.Unsuccessfullyalert(this, "", "No hay conexión");
                     loadMovie5.IsVisible = true;
-                    // A failed status continues with jornada5_1, the header request, not the
-                    // details request.
-                    jornada5_1();
+                    // A failed status repeats the details request.
+                    jornada5_1_update();
                 }
             }
             catch
@@ -1107,7 +1114,7 @@ namespace belvivex.Views
                 // of "10:00   12:00" is appended directly after the last word.
                 await StaticFunctions.Unsuccessfullyalert(this, "Updating " + title5.Text, "Error al actualizar la jornada" + title5.Text);
                 loadMovie5.IsVisible = true;
-                jornada5_1();
+                jornada5_1_update();
             }
         }
 
@@ -1116,7 +1123,7 @@ namespace belvivex.Views
         {
             // Fills slot 5 from StaticFunctions.URL_JORNADA5_0. A non-success status means nothing
             // changes and no alert appears.
-            HttpClient httpClient = new HttpClient();
+            HttpClient httpClient = jornadaHttpClient;
 
             HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.URL_JORNADA5_0);
             if (response.IsSuccessStatusCode)
@@ -1160,7 +1167,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/chequeaJornadaJuegoN6");
                 if (response.IsSuccessStatusCode)
                 {
@@ -1207,7 +1214,7 @@ namespace belvivex.Views
                 string fechaE = "";
                 string endTime = "";
 
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoN6");
                 if (response.IsSuccessStatusCode)
                 {
@@ -1262,7 +1269,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoAcG6");
                 if (response.IsSuccessStatusCode)
                 {
@@ -1300,8 +1307,8 @@ namespace belvivex.Views
                     loadMovie6.IsVisible = false;
                     await StaticFunctions.Unsuccessfullyalert(this, "", "No hay conexión");
                     loadMovie6.IsVisible = true;
-                    // A failed status falls back to jornada6_1 rather than repeating this request.
-                    jornada6_1();
+                    // A failed status repeats this request.
+                    jornada6_1_update();
                 }
             }
             catch
@@ -1311,7 +1318,7 @@ namespace belvivex.Views
                 // directly to the title text.
                 await StaticFunctions.Unsuccessfullyalert(this, "Updating" + title6.Text, "Error al actualizar la jornada" + title6.Text);
                 loadMovie6.IsVisible = true;
-                jornada6_1();
+                jornada6_1_update();
             }
         }
 
@@ -1320,7 +1327,7 @@ namespace belvivex.Views
         {
             // Fills slot 6 from StaticFunctions.URL_JORNADA6_0. A non-success status leaves the
             // slot as it was, with no alert.
-            HttpClient httpClient = new HttpClient();
+            HttpClient httpClient = jornadaHttpClient;
 
             HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.URL_JORNADA6_0);
             if (response.IsSuccessStatusCode)
@@ -1366,7 +1373,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/chequeaJornadaJuegoN7");
                 if (response.IsSuccessStatusCode)
                 {
@@ -1412,7 +1419,7 @@ namespace belvivex.Views
                 string fechaE = "";
                 string endTime = "";
 
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoN7");
                 if (response.IsSuccessStatusCode)
                 {
@@ -1469,7 +1476,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoAcG7");
                 if (response.IsSuccessStatusCode)
                 {
@@ -1505,8 +1512,8 @@ namespace belvivex.Views
                     loadMovie7.IsVisible = false;
                     await StaticFunctions.Unsuccessfullyalert(this, "", "No hay conexión");
                     loadMovie7.IsVisible = true;
-                    // A failed status continues with jornada7_1, the header request.
-                    jornada7_1();
+                    // A failed status repeats the details request.
+                    jornada7_1_update();
                 }
             }
             catch
@@ -1515,7 +1522,7 @@ namespace belvivex.Views
                 // Both parts of the alert quote title7.Text as it stands now.
                 await StaticFunctions.Unsuccessfullyalert(this, "Updating " + title7.Text, "Error al actualizar la jornada " + title7.Text);
                 loadMovie7.IsVisible = true;
-                jornada7_1();
+                jornada7_1_update();
             }
         }
 
@@ -1524,7 +1531,7 @@ namespace belvivex.Views
         {
             // Fills slot 7 from StaticFunctions.URL_JORNADA7_0. A non-success status leaves
             // everything unchanged and shows no alert.
-            HttpClient httpClient = new HttpClient();
+            HttpClient httpClient = jornadaHttpClient;
 
             HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.URL_JORNADA7_0);
             if (response.IsSuccessStatusCode)
@@ -1570,7 +1577,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/chequeaJornadaJuegoN8");
                 if (response.IsSuccessStatusCode)
                 {
@@ -1618,7 +1625,7 @@ namespace belvivex.Views
                 string fechaE = "";
                 string endTime = "";
 
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoN8");
                 if (response.IsSuccessStatusCode)
                 {
@@ -1675,7 +1682,7 @@ namespace belvivex.Views
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
+                HttpClient httpClient = jornadaHttpClient;
                 HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.host + "index.php/api/web_service_cliente/tablaPosJuegoAcG8");
                 if (response.IsSuccessStatusCode)
                 {
@@ -1711,9 +1718,9 @@ namespace belvivex.Views
                     loadMovie8.IsVisible = false;
                     await StaticFunctions.Unsuccessfullyalert(this, "", "No hay conexión");
                     loadMovie8.IsVisible = true;
-                    // A failed status falls back to jornada8_1, so the next attempt asks the
-                    // header endpoint.
-                    jornada8_1();
+                    // A failed status repeats this method, so the next attempt asks the details
+                    // endpoint.
+                    jornada8_1_update();
                 }
             }
             catch
@@ -1722,7 +1729,7 @@ namespace belvivex.Views
                 // This alert uses fixed text and does not quote title8.Text.
                 await StaticFunctions.Unsuccessfullyalert(this, "Updating", "Error al actualizar la jornada");
                 loadMovie8.IsVisible = true;
-                jornada8_1();
+                jornada8_1_update();
             }
         }
 
@@ -1731,7 +1738,7 @@ namespace belvivex.Views
         {
             // Fills slot 8 from StaticFunctions.URL_JORNADA8_0. A non-success status leaves the
             // slot untouched and shows no alert.
-            HttpClient httpClient = new HttpClient();
+            HttpClient httpClient = jornadaHttpClient;
 
             HttpResponseMessage response = await httpClient.GetAsync(StaticFunctions.URL_JORNADA8_0);
             if (response.IsSuccessStatusCode)
