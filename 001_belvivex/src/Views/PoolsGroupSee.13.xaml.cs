@@ -252,7 +252,7 @@ namespace belvivex.Views
 
 
 
-				var client = new HttpClient();
+				var client = clientLoadPoolsExist;
 				var requestUri = new Uri(Settings.GROUP);
 				var values = new[]
 				{
@@ -411,7 +411,7 @@ namespace belvivex.Views
                     idPartidoP2 = partidos.idPartido.ToString();
                 }              
             }
-                var client = new HttpClient();
+                var client = clientLoadPoolsExist;
 				var requestUri = new Uri(Settings.GROUP);
 				
                 var values = new[]
