@@ -150,16 +150,19 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("idJornada", "19"),
                     new KeyValuePair<string, string>("saveGroupPools", "saveGroupPools"),
                 });
-                HttpResponseMessage result = await client.PostAsync(uri, content);
-                if (!result.Content.ReadAsStringAsync().Result.Equals("1"))
+                using (client)
+                using (HttpResponseMessage result = await client.PostAsync(uri, content))
                 {
-                    if (Device.OS == TargetPlatform.Android)
+                    if (!result.Content.ReadAsStringAsync().Result.Equals("1"))
                     {
-                        DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
-                    }
-                    if (Device.OS == TargetPlatform.iOS)
-                    {
-                        DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                        if (Device.OS == TargetPlatform.Android)
+                        {
+                            DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                        }
+                        if (Device.OS == TargetPlatform.iOS)
+                        {
+                            DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                        }
                     }
                 }
             }
@@ -214,16 +217,19 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("idJornada", "19"),
                     new KeyValuePair<string, string>("saveUpdateGroupPools", "saveUpdateGroupPools")
                 });
-                HttpResponseMessage result = await client.PostAsync(uri, content);
-                if (!result.Content.ReadAsStringAsync().Result.Equals("1"))
+                using (client)
+                using (HttpResponseMessage result = await client.PostAsync(uri, content))
                 {
-                    if (Device.OS == TargetPlatform.Android)
+                    if (!result.Content.ReadAsStringAsync().Result.Equals("1"))
                     {
-                        DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
-                    }
-                    if (Device.OS == TargetPlatform.iOS)
-                    {
-                        DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                        if (Device.OS == TargetPlatform.Android)
+                        {
+                            DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                        }
+                        if (Device.OS == TargetPlatform.iOS)
+                        {
+                            DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                        }
                     }
                 }
             }
