@@ -21,7 +21,7 @@ namespace belvivex.Views
 			}
 
 			try {
-				HttpClient clienteApi = new HttpClient ();
+				using (HttpClient clienteApi = new HttpClient ()) {
 				var uri = new Uri(Settings.GROUP);
 
 				FormUrlEncodedContent cont = new FormUrlEncodedContent (new[] 
@@ -63,6 +63,7 @@ namespace belvivex.Views
 					{
 						DependencyService.Get<IMessage> ().LongAlert ("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
 					}
+				}
 				}
 			}
 			catch 
@@ -116,7 +117,7 @@ namespace belvivex.Views
 
 			} catch 
 			{
-
+				DependencyService.Get<IMessage> ().LongAlert ("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
 			} 
         }
     }
