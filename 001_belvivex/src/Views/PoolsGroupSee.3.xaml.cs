@@ -54,7 +54,7 @@ namespace belvivex.Views
 				// drops everything below whole seconds. As a result, n is compared with the stored
 				// times at one-second resolution. Example: a clock reading of 18:00:05.700 becomes
 				// 18:00:05.
-				string m = DateTime.Now.ToString(datetime); var n = DateTime.ParseExact(m, datetime, enUS);
+				string m = DateTime.Now.ToString(datetime, enUS); var n = DateTime.ParseExact(m, datetime, enUS);
 				// Both server requests go to this one endpoint. The posted form field loadMatches
 				// or existPoolsInvitado tells the server which action to run.
 				Uri uriG = new Uri(Settings.GROUP);
@@ -1532,6 +1532,9 @@ namespace belvivex.Views
 					// awaited with animation enabled.
 					await Navigation.PopPopupAsync(true);
 				}
+				loader.IsRunning = false;
+				loader.IsVisible = false;
+				await DisplayAlert("Error", "No se pudo cargar la quiniela.", "OK");
 				// Returning here skips the success-path dismissal below, so the popup is dismissed
 				// only once.
 				return;
