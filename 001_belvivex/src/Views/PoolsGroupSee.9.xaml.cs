@@ -280,8 +280,8 @@ namespace belvivex.Views
         public async void jornada10_1_loadResult()
         {
             
-                // The catch here is empty. Any failure leaves the boxes and the label as they were
-                // and shows no alert, unlike the pick loaders.
+                // Any failure leaves the boxes and the label as they were and shows the same alert
+                // as the pick loaders.
                 try
                 {
                     string uri = Settings.GROUP;
@@ -302,7 +302,7 @@ namespace belvivex.Views
                     var response = await clientLoadResult.PostAsync(new Uri(uri), parameters);
 
                     // The body is parsed into LoadResults. If the text does not parse, or
-                    // resultado is null, the method goes to the empty catch.
+                    // resultado is null, the method goes to the catch.
                     var result = JsonConvert.DeserializeObject<LoadResults>(response.Content.ReadAsStringAsync().Result);
 
                     // Every entry rewrites all eight boxes and the label. With several entries
@@ -394,6 +394,14 @@ namespace belvivex.Views
                 }
                 catch
                 {
+                    if (Device.OS == TargetPlatform.Android)
+                    {
+                        DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+                    }
+                    if (Device.OS == TargetPlatform.iOS)
+                    {
+                        DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+                    }
                 }
             
         }
@@ -646,8 +654,8 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("loadResultInvitado", "loadResultInvitado")
                 });
 
-                // If the post fails, the empty catch below leaves the round "10" colors, or the
-                // page's first state, in place.
+                // If the post fails, the catch below shows an alert and leaves the round "10"
+                // colors, or the page's first state, in place.
                 var response = await clientLoadResult.PostAsync(new Uri(uri), parameters);
 
                 // The body is parsed into LoadResults whatever the status code. A parse failure or
@@ -735,7 +743,17 @@ namespace belvivex.Views
                     lbResult.Text = "Resultado " + "\n Aciertos: " + qLocal.acierto + "\n Fallos: " + qLocal.noacierto + "\n Puntos: " + qLocal.puntos;
                 }
             }
-            catch { }
+            catch
+            {
+                if (Device.OS == TargetPlatform.Android)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+                }
+                if (Device.OS == TargetPlatform.iOS)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+                }
+            }
         }
     }
 }
