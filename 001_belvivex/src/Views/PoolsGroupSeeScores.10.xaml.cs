@@ -421,6 +421,10 @@ namespace belvivex.Views
             }
             catch
             {
+                if (Device.OS == TargetPlatform.Android || Device.OS == TargetPlatform.iOS)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+                }
             }
         }
 
