@@ -267,7 +267,17 @@ namespace belvivex.Views
 						"\n Puntos: " + result.puntos;
 				}
 			}
-			catch { }
+			catch
+			{
+				if (Device.OS == TargetPlatform.Android)
+				{
+					DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+				}
+				if (Device.OS == TargetPlatform.iOS)
+				{
+					DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+				}
+			}
 		}
 	}
 }
