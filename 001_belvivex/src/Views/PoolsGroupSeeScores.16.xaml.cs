@@ -340,7 +340,16 @@ namespace belvivex.Views
                 }
             }
             catch
-            { }
+            {
+                if (Device.OS == TargetPlatform.Android)
+                {
+                    DependencyService.Get<Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+                }
+                if (Device.OS == TargetPlatform.iOS)
+                {
+                    DependencyService.Get<Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+                }
+            }
         }
     }
 }
