@@ -527,6 +527,7 @@ namespace belvivex.Views
             {
             
                
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
 		}
 
