@@ -61,9 +61,9 @@ namespace belvivex.Views
                 var date = DateTime.Now;
                 // The pattern has no fractional-second field, so formatting drops milliseconds.
                 // After the reparse on the next lines the snapshot has whole-second precision, the
-                // same as the stored timestamps. Formatting here uses the device's current
-                // culture.
-                string fechaActual = date.ToString(formato);
+                // same as the stored timestamps. Formatting here uses the same culture as the
+                // parse.
+                string fechaActual = date.ToString(formato, culture);
 
                 // fechaJornada1 holds the current time, not a matchday timestamp, and is the
                 // right-hand side of every result-time comparison in the loop. It is captured
