@@ -69,7 +69,7 @@ namespace belvivex.Views
                     }
                 }
                 /////////////Envio de datos/////
-                var cliente = new HttpClient();
+                var cliente = clientPools;
                 var uri = new Uri(Settings.INDIVIDUAL_QUINIELA);
 
                 var formContenido = new FormUrlEncodedContent(new[]
@@ -108,6 +108,7 @@ namespace belvivex.Views
 
                 var responseMessage = await cliente.PostAsync(uri, formContenido);
                 poolsSave = responseMessage.Content.ReadAsStringAsync().Result;
+                responseMessage.Dispose();
 
                 if (!poolsSave.Equals("1"))
                 {
@@ -124,7 +125,7 @@ namespace belvivex.Views
             }
             catch
             {
-                
+                DependencyService.Get<IMessage>(DependencyFetchTarget.GlobalInstance).LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
 
@@ -379,7 +380,7 @@ namespace belvivex.Views
                     }
                 }
                 /////////////Envio de datos/////
-                var cliente = new HttpClient();
+                var cliente = clientPools;
                 var uri = new Uri(Settings.INDIVIDUAL_QUINIELA);
 
                 var formContenido = new FormUrlEncodedContent(new[]
@@ -417,6 +418,7 @@ namespace belvivex.Views
 
                 var responseMessage = await cliente.PostAsync(uri, formContenido);
                 poolsSave = responseMessage.Content.ReadAsStringAsync().Result;
+                responseMessage.Dispose();
 
                 if (!poolsSave.Equals("1"))
                 {
@@ -433,7 +435,7 @@ namespace belvivex.Views
             }
             catch
             {
-                
+                DependencyService.Get<IMessage>(DependencyFetchTarget.GlobalInstance).LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
     }
