@@ -164,7 +164,7 @@ namespace belvivex.Views
                 // all numeric, no month or day names are read through this culture.
                 ci = new CultureInfo("es-MX");
                 fechaActual = DateTime.Now;
-                var fAc = DateTime.ParseExact(fechaActual.ToString(fecha), fecha, ci);
+                var fAc = DateTime.ParseExact(fechaActual.ToString(fecha, ci), fecha, ci);
 
                 // Every stage's dates are parsed on each call, whatever jornada is selected. A
                 // single malformed or null string in any of the sixty settings throws a
