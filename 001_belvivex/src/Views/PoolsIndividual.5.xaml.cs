@@ -406,7 +406,7 @@ namespace belvivex.Views
                     if (partido.idPartido == 38) { idPartidoP8 = partido.idPartido.ToString(); }
                 }
 
-                var clientPool = new HttpClient();
+                var clientPool = clientPools;
                 var uri = new Uri(Settings.INDIVIDUAL_QUINIELA);
                 var upvdata = new FormUrlEncodedContent(new[] {
                         new KeyValuePair<string, string>("idUsuario", id.ToString()),
@@ -452,6 +452,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
 
@@ -560,7 +561,7 @@ namespace belvivex.Views
                     if (partido.idPartido == 38) { idPartidoP8 = partido.idPartido.ToString(); }
                 }
 
-                var clientPool = new HttpClient();
+                var clientPool = clientPools;
                 var uri = new Uri(Settings.INDIVIDUAL_QUINIELA);
                 var updata = new FormUrlEncodedContent(new[] {
                         new KeyValuePair<string, string>("idUsuario", id.ToString()),
@@ -605,6 +606,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
     }
