@@ -62,7 +62,7 @@ namespace belvivex.Views
                         idPartidoP8 = item.idPartido.ToString();
                 }
 
-                HttpClient clientPoolsSave = new HttpClient();
+                HttpClient clientPoolsSave = clientPools;
                 Uri Web_ApiLoginPoolSave = new Uri(Settings.INDIVIDUAL_QUINIELA);
                 var valuePoolsSave = new FormUrlEncodedContent(new[]
                 {
@@ -106,6 +106,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>(DependencyFetchTarget.GlobalInstance)?.LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
 
@@ -310,6 +311,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>(DependencyFetchTarget.GlobalInstance)?.LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
 
@@ -358,7 +360,7 @@ namespace belvivex.Views
                         idPartidoP8 = item.idPartido.ToString();
                 }
 
-                HttpClient clientPoolsLoadSave = new HttpClient();
+                HttpClient clientPoolsLoadSave = clientPools;
                 Uri Web_ApiLoginPoolLoadSave = new Uri(Settings.INDIVIDUAL_QUINIELA);
                 var blablaPoolLoadSave = new FormUrlEncodedContent(new[]
                 {
@@ -401,6 +403,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>(DependencyFetchTarget.GlobalInstance)?.LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
 
