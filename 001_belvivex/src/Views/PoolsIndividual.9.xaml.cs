@@ -63,7 +63,8 @@ namespace belvivex.Views
 					}
 				}
 
-				var httpClient = new HttpClient();
+				using (var httpClient = new HttpClient())
+				{
 				var req = await httpClient.PostAsync(new Uri(Settings.INDIVIDUAL_QUINIELA), new FormUrlEncodedContent(new[]{
 					new KeyValuePair<string, string>("idUsuario", id.ToString()),
 
@@ -98,6 +99,7 @@ namespace belvivex.Views
 				}));
 
 				poolsSave = req.Content.ReadAsStringAsync().Result;
+				}
 
 				if(!poolsSave.Equals("1"))
 				{
@@ -112,6 +114,10 @@ namespace belvivex.Views
 				}
 
 			}catch {
+				if (Device.OS == TargetPlatform.Android || Device.OS == TargetPlatform.iOS)
+				{
+					DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+				}
 			}
 		}
 
@@ -359,7 +365,8 @@ namespace belvivex.Views
 					}
 				}
 
-				var httpClient = new HttpClient();
+				using (var httpClient = new HttpClient())
+				{
 				var req = await httpClient.PostAsync(new Uri(Settings.INDIVIDUAL_QUINIELA), new FormUrlEncodedContent(new[]{
 					new KeyValuePair<string, string>("idUsuario", id.ToString()),
 
@@ -393,6 +400,7 @@ namespace belvivex.Views
 				}));
 
 				poolsSave = req.Content.ReadAsStringAsync().Result;
+				}
 
 				if (!poolsSave.Equals("1"))
 				{
@@ -408,6 +416,10 @@ namespace belvivex.Views
 			}
 			catch
 			{
+				if (Device.OS == TargetPlatform.Android || Device.OS == TargetPlatform.iOS)
+				{
+					DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+				}
 			}
 		}
     }
