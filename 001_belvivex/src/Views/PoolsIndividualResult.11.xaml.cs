@@ -69,6 +69,9 @@ namespace belvivex.Views
             }
             catch
             {
+                this.loader.IsRunning = false;
+                this.loader.IsVisible = false;
+                await this.DisplayAlert("Error", "No se pudo cargar el resultado.", "OK");
             }
         }
     }
