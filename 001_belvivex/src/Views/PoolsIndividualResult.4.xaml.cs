@@ -134,10 +134,9 @@ namespace belvivex.Views
 
                 // Formatting and then reparsing drops everything below one second, so hoy has the
                 // same precision as the Settings dates. A clock reading of 14:05:09.734 becomes
-                // 14:05:09.000 on the same day. The formatting uses the current culture and the
-                // parsing uses es-MX, so the round trip succeeds only when the two agree on the
-                // separator and digits.
-                DateTime hoy = DateTime.ParseExact(actuallyDateTime.ToString(format), format, culture);
+                // 14:05:09.000 on the same day. The formatting and the parsing both use es-MX, so
+                // the round trip does not depend on the device's separator and digits.
+                DateTime hoy = DateTime.ParseExact(actuallyDateTime.ToString(format, culture), format, culture);
 
                 // All sixty parses run on every call, whatever the current round. A single
                 // malformed string for any round therefore throws FormatException and aborts the
