@@ -32,9 +32,10 @@ namespace belvivex.Views
 		/// </summary>
 		public async void jornada10_1()
 		{
-			// Every failure below lands in the empty catch at the end, whether it comes from the
-			// network call, a body that is not JSON or a null quiniela list. Marks set before the
-			// failure stay in place, so a load can stop partway through the eight rows.
+			// Every failure below lands in the catch at the end, which shows the server-error
+			// alert, whether it comes from the network call, a body that is not JSON or a null
+			// quiniela list. Marks set before the failure stay in place, so a load can stop partway
+			// through the eight rows.
 			try
 			{
 				var uri = new Uri(Settings.INDIVIDUAL_CARGAR_PARTIDOS);
@@ -57,7 +58,7 @@ namespace belvivex.Views
 				 // waits for the body read without awaiting it.
 				 pools = response.Content.ReadAsStringAsync().Result;
 				// If the server returns an empty body or the literal null, data is null and the
-				// loop throws; the catch swallows that exception.
+				// loop throws; the catch shows the server-error alert.
 				var data = JsonConvert.DeserializeObject<LoadPools>(pools);
 
 				// Entries are applied in reply order, and entries for other match ids are ignored.
@@ -255,7 +256,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
-
+				await DisplayAlert("Error", "Error en el servidor de Belbenix, intente mas tarde", "De acuerdo");
 			}
 
 		}
@@ -465,7 +466,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
-
+				await DisplayAlert("Error", "Error en el servidor de Belbenix, intente mas tarde", "De acuerdo");
 			}
 
 		}
@@ -674,7 +675,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
-
+				await DisplayAlert("Error", "Error en el servidor de Belbenix, intente mas tarde", "De acuerdo");
 			}
 
 		}
