@@ -61,7 +61,8 @@ namespace belvivex.Views
                     }
                 }
 
-                var client = new HttpClient();
+                using (var client = new HttpClient())
+                {
                 var content = new FormUrlEncodedContent(new[] {
                     new KeyValuePair<string, string>("idUsuario", id.ToString()),
                     new KeyValuePair<string, string>("idPartidoP1", idPartidoP1),
@@ -86,6 +87,7 @@ namespace belvivex.Views
                 var result = await client.PostAsync(uri, content);
 
                 poolsSave = result.Content.ReadAsStringAsync().Result;
+                }
                 if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
@@ -353,7 +355,8 @@ namespace belvivex.Views
                         }
                     }
 
-                    var client = new HttpClient();
+                    using (var client = new HttpClient())
+                    {
                     var content = new FormUrlEncodedContent(new[] {
                         new KeyValuePair<string, string>("idUsuario", id.ToString()),
                         new KeyValuePair<string, string>("idPartidoP1", idPartidoP1),
@@ -377,6 +380,7 @@ namespace belvivex.Views
                         new KeyValuePair<string, string>("updatePoolsMachine", "updatePoolsMachine") });
                     var result = await client.PostAsync(uri, content);
                     poolsSave = result.Content.ReadAsStringAsync().Result;
+                    }
                     if (!poolsSave.Equals("1"))
                     {
                         if (Device.OS == TargetPlatform.Android)
@@ -511,7 +515,17 @@ namespace belvivex.Views
 
 
             }
-            catch { }
+            catch
+            {
+                if (Device.OS == TargetPlatform.Android)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
+                if (Device.OS == TargetPlatform.iOS)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
+            }
 
            
         }
