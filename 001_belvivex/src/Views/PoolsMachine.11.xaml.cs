@@ -52,6 +52,8 @@ namespace belvivex.Views
                 });
                 HttpResponseMessage postPoolsMachineSave = await clientPoolsSave.PostAsync(uri, content);
                 poolsSave = postPoolsMachineSave.Content.ReadAsStringAsync().Result;
+                postPoolsMachineSave.Dispose();
+                clientPoolsSave.Dispose();
                 if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
@@ -312,6 +314,8 @@ namespace belvivex.Views
 
                 HttpResponseMessage postPoolsMachineUpdate = await clientPoolsUpdate.PostAsync(uri, new FormUrlEncodedContent(fields));
                 poolsSave = postPoolsMachineUpdate.Content.ReadAsStringAsync().Result;
+                postPoolsMachineUpdate.Dispose();
+                clientPoolsUpdate.Dispose();
                 if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
@@ -402,7 +406,14 @@ namespace belvivex.Views
             }
             catch
             {
-                
+                if (Device.OS == TargetPlatform.Android)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
+                else if (Device.OS == TargetPlatform.iOS)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
             }
             
         }
