@@ -83,9 +83,11 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("idJornada", "6"),
                     new KeyValuePair<string, string>("savePools", "savePools"),
                 });
-                var result = await client.PostAsync(uri, content);
-
-                poolsSave = result.Content.ReadAsStringAsync().Result;
+                using (client)
+                using (var result = await client.PostAsync(uri, content))
+                {
+                    poolsSave = result.Content.ReadAsStringAsync().Result;
+                }
 
                 if (!poolsSave.Equals("1"))
                 {
@@ -178,9 +180,11 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("idJornada", "6"),
                     new KeyValuePair<string, string>("updatePoolsMachine", "updatePoolsMachine"),
                 });
-                var result = await client.PostAsync(uri, content);
-
-                poolsSave = result.Content.ReadAsStringAsync().Result;
+                using (client)
+                using (var result = await client.PostAsync(uri, content))
+                {
+                    poolsSave = result.Content.ReadAsStringAsync().Result;
+                }
 
                 if (!poolsSave.Equals("1"))
                 {
@@ -509,6 +513,14 @@ namespace belvivex.Views
             }
             catch
             {
+                if (Device.OS == TargetPlatform.Android)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
+                if (Device.OS == TargetPlatform.iOS)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
             }
         }
     }
