@@ -74,8 +74,11 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("idJornada", "8"),
                     new KeyValuePair<string, string>("savePools", "savePools")
                 });
-                HttpResponseMessage response = await client.PostAsync(uri, content);
-                poolsSave = response.Content.ReadAsStringAsync().Result;
+                using (client)
+                using (HttpResponseMessage response = await client.PostAsync(uri, content))
+                {
+                    poolsSave = response.Content.ReadAsStringAsync().Result;
+                }
                 if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
@@ -476,6 +479,14 @@ namespace belvivex.Views
             }
             catch
             {
+                if (Device.OS == TargetPlatform.Android)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
+                if (Device.OS == TargetPlatform.iOS)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
             }
         }
     }
