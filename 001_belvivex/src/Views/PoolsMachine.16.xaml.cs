@@ -18,10 +18,12 @@ namespace belvivex.Views
             try
             {
                 AssignMatchIds();
-                HttpClient client = new HttpClient();
-                FormUrlEncodedContent content = new FormUrlEncodedContent(BuildSelectionValues("savePools"));
-                HttpResponseMessage response = await client.PostAsync(uri, content);
-                poolsSave = response.Content.ReadAsStringAsync().Result;
+                using (HttpClient client = new HttpClient())
+                {
+                    FormUrlEncodedContent content = new FormUrlEncodedContent(BuildSelectionValues("savePools"));
+                    HttpResponseMessage response = await client.PostAsync(uri, content);
+                    poolsSave = response.Content.ReadAsStringAsync().Result;
+                }
                 if (!poolsSave.Equals("1"))
                 {
                     ShowProblem();
@@ -105,10 +107,12 @@ namespace belvivex.Views
             try
             {
                 AssignMatchIds();
-                HttpClient client = new HttpClient();
-                FormUrlEncodedContent content = new FormUrlEncodedContent(BuildSelectionValues("updatePoolsMachine"));
-                HttpResponseMessage response = await client.PostAsync(uri, content);
-                poolsSave = response.Content.ReadAsStringAsync().Result;
+                using (HttpClient client = new HttpClient())
+                {
+                    FormUrlEncodedContent content = new FormUrlEncodedContent(BuildSelectionValues("updatePoolsMachine"));
+                    HttpResponseMessage response = await client.PostAsync(uri, content);
+                    poolsSave = response.Content.ReadAsStringAsync().Result;
+                }
                 if (!poolsSave.Equals("1"))
                 {
                     ShowProblem();
@@ -151,6 +155,7 @@ namespace belvivex.Views
             }
             catch
             {
+                ShowProblem();
             }
         }
 
