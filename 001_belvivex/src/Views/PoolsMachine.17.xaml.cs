@@ -78,6 +78,7 @@ namespace belvivex.Views
                 var content = new FormUrlEncodedContent(values);
                 var response = await client.PostAsync(uri, content);
                 poolsSave = response.Content.ReadAsStringAsync().Result;
+                client.Dispose();
                 if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)
@@ -379,6 +380,7 @@ namespace belvivex.Views
                 var content = new FormUrlEncodedContent(values);
                 var response = await client.PostAsync(uri, content);
                 poolsSave = response.Content.ReadAsStringAsync().Result;
+                client.Dispose();
                 if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)
@@ -495,7 +497,14 @@ namespace belvivex.Views
             }
             catch
             {
-
+                if (Device.OS == TargetPlatform.iOS)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
+                if (Device.OS == TargetPlatform.Android)
+                {
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+                }
             }
         }
     }
