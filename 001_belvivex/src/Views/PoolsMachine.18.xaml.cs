@@ -47,8 +47,11 @@ namespace belvivex.Views
 					new KeyValuePair<string, string>("savePools","savePools")
 				});
 
-				var result = await httpDelete.PostAsync(uri, valuesSavePools);
-				poolsSave = result.Content.ReadAsStringAsync().Result;
+				using (httpDelete)
+				{
+					var result = await httpDelete.PostAsync(uri, valuesSavePools);
+					poolsSave = result.Content.ReadAsStringAsync().Result;
+				}
 				if (!poolsSave.Equals("1"))
 				{
 					if (Device.OS == TargetPlatform.iOS) { DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde"); }
@@ -293,8 +296,11 @@ namespace belvivex.Views
 					new KeyValuePair<string, string>("updatePoolsMachine","updatePoolsMachine")
 				});
 
-				var result = await httpDelete.PostAsync(uri, valuesSavePools);
-				poolsSave = result.Content.ReadAsStringAsync().Result;
+				using (httpDelete)
+				{
+					var result = await httpDelete.PostAsync(uri, valuesSavePools);
+					poolsSave = result.Content.ReadAsStringAsync().Result;
+				}
 				if (!poolsSave.Equals("1"))
 				{
 					if (Device.OS == TargetPlatform.iOS) { DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde"); }
@@ -346,6 +352,8 @@ namespace belvivex.Views
 			}
 			catch
 			{
+				if (Device.OS == TargetPlatform.iOS) { DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde"); }
+				if (Device.OS == TargetPlatform.Android) { DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde"); }
 			}
 		}
 	}
