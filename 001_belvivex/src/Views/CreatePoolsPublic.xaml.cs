@@ -35,7 +35,7 @@ namespace belvivex.Views
                 CreatePPu.namePPu = "";
                 CreatePPu.prizePPu = "";
 
-                id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+                id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
 
                 btnGoBack.Clicked += delegate
                 {

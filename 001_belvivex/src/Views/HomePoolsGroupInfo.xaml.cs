@@ -24,7 +24,7 @@ namespace belvivex.Views
 
             try
             {
-                id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+                id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
                 room = Convert.ToInt32(r);
 
                 loadListScoresGroup();
@@ -127,8 +127,8 @@ namespace belvivex.Views
                     if (Device.OS == TargetPlatform.Android)
                     {
                         await Navigation.PushModalAsync(new PoolsGroupLJ(Convert.ToInt16(room), 
-                                                                         Convert.ToInt16(idUsuario_crear),
-                                                                         Convert.ToInt16(friends.idUsuario_id), 
+                                                                         Convert.ToInt32(idUsuario_crear),
+                                                                         Convert.ToInt32(friends.idUsuario_id), 
                                                                          Convert.ToInt16(jornada1),
                                                                          Convert.ToInt16(jornada2),
                                                                          Convert.ToInt16(jornada3),
@@ -153,8 +153,8 @@ namespace belvivex.Views
                     if (Device.OS == TargetPlatform.iOS)
                     {
                         await Navigation.PushAsync(new PoolsGroupLJ(Convert.ToInt16(room),
-                                                                    Convert.ToInt16(idUsuario_crear),
-                                                                    Convert.ToInt16(friends.idUsuario_id),
+                                                                    Convert.ToInt32(idUsuario_crear),
+                                                                    Convert.ToInt32(friends.idUsuario_id),
                                                                     Convert.ToInt16(jornada1),
                                                                     Convert.ToInt16(jornada2),
                                                                     Convert.ToInt16(jornada3),

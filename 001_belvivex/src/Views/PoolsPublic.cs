@@ -34,7 +34,7 @@ namespace belvivex.Views
 		{
 			InitializeComponent();
 
-			id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+			id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
 			this.idUsuario_crear = idUsuario_crear;
 			this.room = room;
 			this.jornada = jornada;

@@ -14,7 +14,7 @@ namespace belvivex.Views
 		{			
 
 			InitializeComponent ();
-			id = Convert.ToInt16(Application.Current.Properties [Settings.ID_SHARED_PREF]);
+			id = Convert.ToInt32(Application.Current.Properties [Settings.ID_SHARED_PREF]);
 			room = rm;
 			idUsuario_crear = idU_c;
 

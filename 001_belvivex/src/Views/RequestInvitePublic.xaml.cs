@@ -20,7 +20,7 @@ namespace belvivex.Views
 		public RequestInvitePublic ()
 		{
 			InitializeComponent ();
-			id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+			id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
 			loadRequestInvite();
 
 			btnGoBack.Clicked += (s, e) => {

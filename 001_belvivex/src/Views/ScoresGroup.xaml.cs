@@ -54,7 +54,7 @@ namespace belvivex.Views
             // All three keys must already be in the app properties, or the indexer throws. The id
             // goes through a 16-bit conversion, so a stored value above 32767 throws an
             // OverflowException.
-            id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+            id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
 
             // Because of the 256000-byte cap, a scores reply larger than that makes PostAsync
             // throw, which lands in the load method's catch.

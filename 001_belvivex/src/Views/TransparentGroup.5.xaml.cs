@@ -26,8 +26,8 @@ namespace belvivex.Views
         {
             return new PoolsGroupLJ(
                 Convert.ToInt16(room),
-                Convert.ToInt16(creatorId),
-                Convert.ToInt16(userId),
+                Convert.ToInt32(creatorId),
+                Convert.ToInt32(userId),
                 Convert.ToInt16(matchdays[0]),
                 Convert.ToInt16(matchdays[1]),
                 Convert.ToInt16(matchdays[2]),

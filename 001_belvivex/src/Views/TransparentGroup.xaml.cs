@@ -13,7 +13,7 @@ namespace belvivex.Views
         {
             InitializeComponent();
 
-            id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+            id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
             room = r;
             clientGroup = new HttpClient();
             clientRemoveRoom = new HttpClient();

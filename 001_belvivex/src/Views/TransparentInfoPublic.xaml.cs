@@ -20,7 +20,7 @@ namespace belvivex.Views
             InitializeComponent();
             try
             {
-                id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+                id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
                 myName = Application.Current.Properties[Settings.NOMBRE_SHARED_PREF];
                 myEmail = Application.Current.Properties[Settings.EMAIL_SHARED_PREF];
 

@@ -21,7 +21,7 @@ namespace belvivex.Views
         {
             InitializeComponent();
 
-            id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+            id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
             room = Convert.ToInt32(rm);
 
             clientGroup = new HttpClient();
@@ -74,7 +74,7 @@ namespace belvivex.Views
                                     btn1Score.Clicked += async (s, e) =>
                                     {
                                         await Navigation.PushPopupAsync(new TransparentLoading());
-                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt16(sg.idUsuario_crear), Convert.ToInt16(sf.idUsuario_id)));
+                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt32(sg.idUsuario_crear), Convert.ToInt32(sf.idUsuario_id)));
                                     };
                                 }
                                 if (statusCode == 2)
@@ -87,7 +87,7 @@ namespace belvivex.Views
                                     btn2Score.Clicked += async (s, e) =>
                                     {
                                         await Navigation.PushPopupAsync(new TransparentLoading());
-                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt16(sg.idUsuario_crear), Convert.ToInt16(sf.idUsuario_id)));
+                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt32(sg.idUsuario_crear), Convert.ToInt32(sf.idUsuario_id)));
                                     };
                                 }
                                 if (statusCode == 3)
@@ -100,7 +100,7 @@ namespace belvivex.Views
                                     btn3Score.Clicked += async (s, e) =>
                                     {
                                         await Navigation.PushPopupAsync(new TransparentLoading());
-                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt16(sg.idUsuario_crear), Convert.ToInt16(sf.idUsuario_id)));
+                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt32(sg.idUsuario_crear), Convert.ToInt32(sf.idUsuario_id)));
                                     };
                                 }
                                 if (statusCode == 4)
@@ -113,7 +113,7 @@ namespace belvivex.Views
                                     btn4Score.Clicked += async (s, e) =>
                                     {
                                         await Navigation.PushPopupAsync(new TransparentLoading());
-                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt16(sg.idUsuario_crear), Convert.ToInt16(sf.idUsuario_id)));
+                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt32(sg.idUsuario_crear), Convert.ToInt32(sf.idUsuario_id)));
                                     };
                                 }
                                 if (statusCode == 5)
@@ -126,7 +126,7 @@ namespace belvivex.Views
                                     btn5Score.Clicked += async (s, e) =>
                                     {
                                         await Navigation.PushPopupAsync(new TransparentLoading());
-                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt16(sg.idUsuario_crear), Convert.ToInt16(sf.idUsuario_id)));
+                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt32(sg.idUsuario_crear), Convert.ToInt32(sf.idUsuario_id)));
                                     };
                                 }
                                 if (statusCode == 6)
@@ -139,7 +139,7 @@ namespace belvivex.Views
                                     btn6Score.Clicked += async (s, e) =>
                                     {
                                         await Navigation.PushPopupAsync(new TransparentLoading());
-                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt16(sg.idUsuario_crear), Convert.ToInt16(sf.idUsuario_id)));
+                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt32(sg.idUsuario_crear), Convert.ToInt32(sf.idUsuario_id)));
                                     };
                                 }
                                 if (statusCode == 7)
@@ -152,7 +152,7 @@ namespace belvivex.Views
                                     btn7Score.Clicked += async (s, e) =>
                                     {
                                         await Navigation.PushPopupAsync(new TransparentLoading());
-                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt16(sg.idUsuario_crear), Convert.ToInt16(sf.idUsuario_id)));
+                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt32(sg.idUsuario_crear), Convert.ToInt32(sf.idUsuario_id)));
                                     };
                                 }
                                 if (statusCode == 8)
@@ -165,7 +165,7 @@ namespace belvivex.Views
                                     btn8Score.Clicked += async (s, e) =>
                                     {
                                         await Navigation.PushPopupAsync(new TransparentLoading());
-                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt16(sg.idUsuario_crear), Convert.ToInt16(sf.idUsuario_id)));
+                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt32(sg.idUsuario_crear), Convert.ToInt32(sf.idUsuario_id)));
                                     };
                                 }
                                 if (statusCode == 9)
@@ -178,7 +178,7 @@ namespace belvivex.Views
                                     btn9Score.Clicked += async (s, e) =>
                                     {
                                         await Navigation.PushPopupAsync(new TransparentLoading());
-                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt16(sg.idUsuario_crear), Convert.ToInt16(sf.idUsuario_id)));
+                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt32(sg.idUsuario_crear), Convert.ToInt32(sf.idUsuario_id)));
                                     };
                                 }
                                 if (statusCode == 10)
@@ -191,7 +191,7 @@ namespace belvivex.Views
                                     btn10Score.Clicked += async (s, e) =>
                                     {
                                         await Navigation.PushPopupAsync(new TransparentLoading());
-                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt16(sg.idUsuario_crear), Convert.ToInt16(sf.idUsuario_id)));
+                                        await Navigation.PushModalAsync(new PoolsGroupSeeScores(room, Convert.ToInt32(sg.idUsuario_crear), Convert.ToInt32(sf.idUsuario_id)));
                                     };
                                 }
                                 statusCode += 1;
