@@ -72,7 +72,7 @@ namespace belvivex.Views
                 DateTime local = DateTime.Now;
                 // Formatting the current time and parsing it back drops fractions of a second. The
                 // result is that "now" and the settings are compared at one-second resolution.
-                DateTime now = DateTime.ParseExact(local.ToString(dateFormat), dateFormat, enUS);
+                DateTime now = DateTime.ParseExact(local.ToString(dateFormat, enUS), dateFormat, enUS);
 
                 // Each ParseExact throws ArgumentNullException when its setting is null and
                 // FormatException when the text does not fit the pattern. All parsing is done

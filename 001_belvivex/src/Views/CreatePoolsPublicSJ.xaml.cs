@@ -328,7 +328,7 @@ namespace belvivex.Views
                 // Formatting now and parsing it back drops the fraction of a second, so
                 // 14:05:30.750 becomes 14:05:30. The comparisons below then work in whole seconds,
                 // like the parsed deadlines.
-                DateTime nowFecha = DateTime.ParseExact(d.ToString(format), format, provider);
+                DateTime nowFecha = DateTime.ParseExact(d.ToString(format, provider), format, provider);
 
                 // ParseExact throws FormatException when a Settings string differs from the format
                 // in any way, such as a one-digit hour. Every deadline is parsed before any button

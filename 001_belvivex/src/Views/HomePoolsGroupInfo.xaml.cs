@@ -302,7 +302,7 @@ namespace belvivex.Views
             CultureInfo provider = new CultureInfo("es-MX");
 
             DateTime hoy = DateTime.Now;
-            DateTime dateHoy = DateTime.ParseExact(hoy.ToString(pattern), pattern, provider);
+            DateTime dateHoy = DateTime.ParseExact(hoy.ToString(pattern, provider), pattern, provider);
 
             DateTime jornada1Date = DateTime.ParseExact(Settings.fechaJornada1FQ, pattern, provider);
             DateTime jornada2Date = DateTime.ParseExact(Settings.fechaJornada2FQ, pattern, provider);

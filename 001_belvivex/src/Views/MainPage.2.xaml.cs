@@ -41,7 +41,7 @@ namespace belvivex.Views
 
             //Para obtener la Fecha y Hora del dispositivo y asignarla a la variable FechaAhora
             fechaAhora = DateTime.Now;
-            string fechaAhoraParse = fechaAhora.ToString(dateFormat);
+            string fechaAhoraParse = fechaAhora.ToString(dateFormat, dateInfo);
 
             fechaActual = DateTime.ParseExact(fechaAhoraParse, dateFormat, dateInfo);
 

@@ -295,7 +295,7 @@ namespace belvivex.Views
                 // Formatting and parsing back drops everything below a second; for example,
                 // 18:30:00.750 becomes 18:30:00. This puts now on the same whole-second footing as
                 // the deadline strings.
-                DateTime hoy = DateTime.ParseExact(hoyP.ToString(format), format, culture);
+                DateTime hoy = DateTime.ParseExact(hoyP.ToString(format, culture), format, culture);
 
                 // All sixty deadline strings are parsed on every appearance, whatever the round,
                 // three per round. A single null or off-pattern value throws, even one belonging

@@ -76,7 +76,7 @@ namespace belvivex.Views
                 // Formatting the current time and parsing it back drops the fractions of a second.
                 // Every comparison below therefore works at whole-second precision, like the
                 // configured times.
-                DateTime fecha = DateTime.ParseExact(fechaTime.ToString(format), format, provider);
+                DateTime fecha = DateTime.ParseExact(fechaTime.ToString(format, provider), format, provider);
                 // Each Settings value is the moment a round opens. A string that fails to parse
                 // throws here, and the outer empty catch ends the constructor before any section
                 // is shown.

@@ -24,7 +24,7 @@ namespace belvivex.Views
                 CultureInfo culture = new CultureInfo("es-MX");
 
                 DateTime oDate = DateTime.Now;
-                string textoFechaActual = oDate.ToString(format);
+                string textoFechaActual = oDate.ToString(format, culture);
                 DateTime fechaActual = DateTime.ParseExact(textoFechaActual, format, culture); /// ---> Fecha Actual
 
                 //jornadas RIVAL

@@ -453,7 +453,7 @@ namespace belvivex.Views
             oDate = DateTime.Now;
             // Formatting and reparsing drops everything below one second. A current time of
             // 10:15:30.750 becomes 10:15:30.000, so the deadline tests compare whole seconds.
-            myDate = DateTime.ParseExact(oDate.ToString(format), format, cultureInfo);
+            myDate = DateTime.ParseExact(oDate.ToString(format, cultureInfo), format, cultureInfo);
 
             #region variables estaticas de fechas de jornadas validacion
 

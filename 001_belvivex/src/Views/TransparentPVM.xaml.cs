@@ -256,7 +256,7 @@ namespace belvivex.Views
 			var culture = new System.Globalization.CultureInfo("es-MX");
 
 			var dateAndTimeLocal = DateTime.Now;
-			var dateTimeLocal = DateTime.ParseExact(dateAndTimeLocal.ToString(format), format, culture);
+			var dateTimeLocal = DateTime.ParseExact(dateAndTimeLocal.ToString(format, culture), format, culture);
 
 			var dateTimeUty1 = DateTime.ParseExact(Settings.fechaJornada1, format, culture);
 			var dateTimeUty2 = DateTime.ParseExact(Settings.fechaJornada2, format, culture);
