@@ -94,14 +94,14 @@ namespace belvivex.Views
 					if (j != length)
 					{
 						friends += "{";
-						FriendsFr = string.Format("\"idFacebook\":\"{0}\",\"name\":\"{1}\"", idFav[j], nameFav[j]);
+						FriendsFr = string.Format("\"idFacebook\":\"{0}\",\"name\":\"{1}\"", JsonText.Escape(idFav[j]), JsonText.Escape(nameFav[j]));
 						friends += FriendsFr;
 						friends += "},";
 					}
 					else
 					{
 						friends += "{";
-						FriendsFr = string.Format("\"idFacebook\":\"{0}\",\"name\":\"{1}\"", idFav[j], nameFav[j]);
+						FriendsFr = string.Format("\"idFacebook\":\"{0}\",\"name\":\"{1}\"", JsonText.Escape(idFav[j]), JsonText.Escape(nameFav[j]));
 						friends += FriendsFr;
 						friends += "}";
 					}

@@ -106,12 +106,12 @@ namespace belvivex.Views
                     if (i != countlimit)
                     {
                         jsonIdUsuario += "{";
-                        jsonIdUsuario += String.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", idUsuarioList[i], NameList[i], emailList[i]);
+                        jsonIdUsuario += String.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", JsonText.Escape(idUsuarioList[i]), JsonText.Escape(NameList[i]), JsonText.Escape(emailList[i]));
                         jsonIdUsuario += "},";
                     }
                     else {
                         jsonIdUsuario += "{";
-                        jsonIdUsuario += String.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", idUsuarioList[i], NameList[i], emailList[i]);
+                        jsonIdUsuario += String.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", JsonText.Escape(idUsuarioList[i]), JsonText.Escape(NameList[i]), JsonText.Escape(emailList[i]));
                         jsonIdUsuario += "}";
                     }
                 
@@ -219,13 +219,13 @@ namespace belvivex.Views
                     if (i != countlimit)
                     {
                         jsonIdUsuario += "{";
-                        jsonIdUsuario +=String.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", idUsuarioList[i],NameList[i],emailList[i]);
+                        jsonIdUsuario +=String.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", JsonText.Escape(idUsuarioList[i]), JsonText.Escape(NameList[i]), JsonText.Escape(emailList[i]));
                         jsonIdUsuario += "},";
                     }
                     else
                     {
                         jsonIdUsuario += "{";
-                        jsonIdUsuario += String.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", idUsuarioList[i], NameList[i], emailList[i]);
+                        jsonIdUsuario += String.Format("\"idUsuario\":\"{0}\",\"name\":\"{1}\",\"email\":\"{2}\"", JsonText.Escape(idUsuarioList[i]), JsonText.Escape(NameList[i]), JsonText.Escape(emailList[i]));
                         jsonIdUsuario += "}";
                     }
 
