@@ -318,8 +318,8 @@ namespace belvivex.Views
         /// <summary>
         /// Requests round 1 and binds the result to lvJ1. The steps are the same in every loader:
         /// post a form with the round number to Settings.CALENDARIO, read the body, deserialize it
-        /// into Matches, and list its match collection. Any failure here only stops the spinner
-        /// animation, and no message is shown.
+        /// into Matches, and list its match collection. Any failure here stops the spinner
+        /// animation and shows the connection alert.
         /// </summary>
         public async void loadCalendarJ1()
         {
@@ -355,9 +355,9 @@ namespace belvivex.Views
             }
             catch (Exception)
             {
-                // The spinner stops, but it stays visible and no alert is shown.
+                // The spinner stops and the connection alert is shown.
                 loader.IsRunning = false;
-
+                await DisplayAlert("Error", "No hay conexión, intente más tarde", "Aceptar");
             }
 
         }
