@@ -375,6 +375,7 @@ namespace belvivex.Views
                         howManyCoins = result;
                         lbCoins.Text = result.ToString();
                         btnPlus.IsEnabled = result < 1000;
+                        btnMinus.IsEnabled = result > 100;
                     }
                     
                 }

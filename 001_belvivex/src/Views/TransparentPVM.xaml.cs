@@ -192,6 +192,7 @@ namespace belvivex.Views
 						}
 
 						howManyCoins = 100;
+						btnPlus.IsEnabled = true;
 						lbCoins.Text = howManyCoins.ToString();
 					}
 					else
@@ -206,12 +207,14 @@ namespace belvivex.Views
 						int redondeado = numero - modulo;
 						howManyCoins = redondeado;
 						lbCoins.Text = redondeado.ToString();
+						btnPlus.IsEnabled = redondeado < 1000;
 					}
 				}
 				else
 				{
 					await DisplayAlert("Atención", "No se pueda mas de 1000Kinis", "Ok");
 					btnPlus.IsEnabled = false;
+					btnMinus.IsEnabled = true;
 					howManyCoins = 1000;
 					lbCoins.Text = howManyCoins.ToString();
 				}
