@@ -267,6 +267,12 @@ namespace belvivex.Views
 
                         global::System.Net.Http.HttpResponseMessage response = await clientRemoveRoom.PostAsync(URI, content);
                         var data = await response.Content.ReadAsStringAsync();
+                        if (!response.IsSuccessStatusCode)
+                        {
+                            await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+                            await Navigation.PopPopupAsync();
+                            return;
+                        }
 
                         if (Device.OS == TargetPlatform.Android)
                         {
@@ -292,6 +298,7 @@ namespace belvivex.Views
             }
             catch
             {
+                try { await Navigation.PopPopupAsync(); } catch { }
                 await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Ok");
             }
         }
