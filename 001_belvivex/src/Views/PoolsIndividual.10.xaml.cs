@@ -116,7 +116,7 @@ namespace belvivex.Views
             }
             catch (Exception e)
             {
-
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
 
@@ -415,6 +415,7 @@ namespace belvivex.Views
             }
             catch (Exception e)
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
     }

@@ -88,7 +88,7 @@ namespace belvivex.Views
 					}
 				}
 			} catch {
-
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 			}
 		}
 
@@ -167,7 +167,7 @@ namespace belvivex.Views
 					}
 				}
 			} catch {
-
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 			}
 		}
 

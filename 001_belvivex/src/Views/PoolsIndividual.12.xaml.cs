@@ -109,7 +109,10 @@ namespace belvivex.Views
 						DependencyService.Get<IMessage> ().LongAlert ("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 					}
 				}
-			} catch (Exception ex) {}
+			} catch (Exception ex)
+			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+			}
 		}
 
 		async void jornada10_1() {
@@ -349,7 +352,10 @@ namespace belvivex.Views
 						DependencyService.Get<IMessage> ().LongAlert ("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 					}
 				}
-			} catch (Exception ex) {}
+			} catch (Exception ex)
+			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+			}
 		}
 	}
 }

@@ -89,6 +89,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
 
@@ -350,6 +351,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
     }

@@ -110,14 +110,14 @@ namespace belvivex.Views
                 }
                 catch
                 {
-                    
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
                 }
 
 
             }
             catch (Exception ex)
             {
-                
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
 
@@ -414,14 +414,14 @@ namespace belvivex.Views
                 }
                 catch
                 {
-
+                    DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
                 }
 
 
             }
             catch (Exception ex)
             {
-
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
     }

@@ -89,6 +89,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 			}
 		}
 
@@ -275,6 +276,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 			}
 		}
 
@@ -346,6 +348,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 			}
 		}
 	}

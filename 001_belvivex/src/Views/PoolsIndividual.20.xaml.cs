@@ -120,7 +120,10 @@ namespace belvivex.Views
 					}
 				}
 			}
-			catch{}
+			catch
+			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+			}
 		}
 		async void Puesto_1(){
 			try{
@@ -206,7 +209,10 @@ namespace belvivex.Views
 					}
 				}
 			}
-			catch{}
+			catch
+			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+			}
 		}
 		async Task Puesto_0(){
 			try{
@@ -259,7 +265,10 @@ namespace belvivex.Views
 					}
 				}
 			}
-			catch{}
+			catch
+			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+			}
 		}
 	}
 }

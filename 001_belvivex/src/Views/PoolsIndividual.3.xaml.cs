@@ -106,7 +106,7 @@ namespace belvivex.Views
             }
             catch
             {
-                
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
             }
         }
 
@@ -392,7 +392,7 @@ namespace belvivex.Views
             }
             catch
             {
-                
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
             }
         }
     }

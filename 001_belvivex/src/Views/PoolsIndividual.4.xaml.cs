@@ -325,7 +325,10 @@ namespace belvivex.Views
 					}
 				}
 			}
-			catch { }
+			catch
+			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+			}
 		}
 
 		private async Task jornada2_1_update()
@@ -442,7 +445,10 @@ namespace belvivex.Views
 
 
 			}
-			catch { }
+			catch
+			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+			}
 		}
     }
 }

@@ -83,7 +83,7 @@ namespace belvivex.Views
             }
             catch (Exception)
             {
-
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
 
@@ -350,7 +350,7 @@ namespace belvivex.Views
             }
             catch (Exception)
             {
-
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
     }

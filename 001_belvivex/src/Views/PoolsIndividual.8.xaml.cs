@@ -107,6 +107,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 			}
 		}
 
@@ -393,6 +394,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 			}
 		}
     }

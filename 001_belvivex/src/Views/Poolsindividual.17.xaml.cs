@@ -111,7 +111,7 @@ namespace belvivex.Views
             }
             catch
             {
-
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
 
@@ -429,7 +429,7 @@ namespace belvivex.Views
             }
             catch
             {
-
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
 
         }
