@@ -133,7 +133,10 @@ namespace belvivex.Views
 										+ " Puntos: " + r.puntos;
 				}
             }
-            catch{}
+            catch
+            {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+            }
 		}
 
 		async void jornada8_0()

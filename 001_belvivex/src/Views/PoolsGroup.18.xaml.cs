@@ -255,6 +255,7 @@ namespace belvivex.Views
             }
             catch (Exception ex)
             {
+                DependencyService.Get<belvivex.Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
             }
         }
         async void jornada14_1(){

@@ -7,7 +7,7 @@
  * loadMatches.partidos into idPartidoP1–P8. When a load runs before a save, the save resends what
  * was loaded. Slot n always pairs idPartidoPn with selectionPn. The load and jornada15_0
  * use idJornada 15 and ids 151–158, while jornada14_1_update and jornada14_1_loadResult use 14 and ids
- * 141–148. Failures show one fixed toast, except in the result view, which shows nothing.
+ * 141–148. Failures show one fixed toast.
  */
 using Acr.UserDialogs;
 using belvivex.Controllers;
@@ -456,7 +456,7 @@ namespace belvivex.Views
         /// <summary>
         /// Shows the scored outcome for idJornada 14. It hides the picking area slPools and shows
         /// btnDetail, then colors ivC1–ivC8 green for a hit and red otherwise, and writes the
-        /// totals into lbResult. Unlike the other methods, it swallows failures without a toast.
+        /// totals into lbResult. Like the other methods, a failure shows the toast.
         /// </summary>
         async void jornada14_1_loadResult()
         {
@@ -476,7 +476,7 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("loadResult", "loadResult")
                 });
                 // Reuses the client in clientLoadResult. A null field or a network error is caught
-                // silently below.
+                // below and shows the toast.
                 HttpResponseMessage httpResponseLoadResult = await clientLoadResult.PostAsync(uriLoadResult, content);
                 string responseLoadResult = httpResponseLoadResult.Content.ReadAsStringAsync().Result;
                 // Each Resultado holds partido1–partido8 plus the counts. With several rows, the
@@ -557,7 +557,7 @@ namespace belvivex.Views
                     lbResult.Text = "Resultado \n Aciertos: " + r.acierto + "\n Fallos: " + r.noacierto + "\n Puntos: " + r.puntos;
                 }
             }catch{
-                
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
             }
             
         }

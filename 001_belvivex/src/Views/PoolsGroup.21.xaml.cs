@@ -60,7 +60,7 @@ namespace belvivex.Views
             }
             catch
             {
-
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
             }
         }
         private async void Puesto_1_update()
@@ -292,8 +292,7 @@ namespace belvivex.Views
             }
             catch
             {
-
-
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
             }
         }
    

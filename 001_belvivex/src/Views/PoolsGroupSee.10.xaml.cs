@@ -336,7 +336,10 @@ namespace belvivex.Views
 
 				}
 			}
-			catch { }
+			catch
+			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+			}
 
 		}
 

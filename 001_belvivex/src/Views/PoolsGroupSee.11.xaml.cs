@@ -109,6 +109,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 			}
 		}
 
@@ -412,6 +413,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 			}
 		}
 
@@ -719,7 +721,10 @@ namespace belvivex.Views
                 }
 
             }
-            catch { }
+            catch
+            {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+            }
 
         }
 	}

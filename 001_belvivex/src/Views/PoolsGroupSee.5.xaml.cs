@@ -98,6 +98,7 @@ namespace belvivex.Views
 			}
 			catch (Exception)
 			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 			}
 		}
 		private async void jornada3_1()
@@ -269,6 +270,7 @@ namespace belvivex.Views
 			}
 			catch (Exception)
 			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 			}
 		}
 		private async void jornada4_1()

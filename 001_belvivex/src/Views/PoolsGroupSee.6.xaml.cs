@@ -345,7 +345,9 @@ namespace belvivex.Views
                 }
             }
             catch
-            { }
+            {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+            }
         }
 
         async void jornada5_1_loadResult()
@@ -445,7 +447,9 @@ namespace belvivex.Views
                 }
             }
             catch
-            { }
+            {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+            }
         }
 
         async void jornada6_1()

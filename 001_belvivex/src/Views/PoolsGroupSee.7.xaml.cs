@@ -114,6 +114,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
 
@@ -455,6 +456,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
             }
         }
     }

@@ -470,10 +470,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
-
-
-
-
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 			}
 
 
@@ -922,10 +919,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
-
-
-
-
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 			}
 
 

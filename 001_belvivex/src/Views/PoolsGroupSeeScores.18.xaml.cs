@@ -384,7 +384,10 @@ namespace belvivex.Views
                     lbResultJ15.Text = "Resultado \n Aciertos: " + item.acierto + "\n Fallos: " + item.noacierto + "\n Puntos: " + item.puntos;
                 }
             }
-            catch { }
+            catch
+            {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+            }
         }
     }
 }

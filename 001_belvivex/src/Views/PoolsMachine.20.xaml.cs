@@ -100,7 +100,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
-				
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
 			}
 
 		}
@@ -194,7 +194,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
-
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
 			}
 	    }
 		async private void jornada14_1()

@@ -118,7 +118,10 @@ namespace belvivex.Views
                 }
 
             }
-            catch (Exception e) { }
+            catch (Exception e)
+            {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+            }
 
         }
 	}

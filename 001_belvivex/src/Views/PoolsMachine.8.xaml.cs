@@ -482,6 +482,7 @@ namespace belvivex.Views
             }
             catch (Exception)
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
             }
         }
     }

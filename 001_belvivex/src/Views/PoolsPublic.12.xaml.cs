@@ -200,7 +200,9 @@ namespace belvivex.Views
                 }
             }
             catch
-            { }
+            {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+            }
         }
 
         private async Task jornada11_0()

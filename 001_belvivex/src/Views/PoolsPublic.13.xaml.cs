@@ -491,7 +491,7 @@ namespace belvivex.Views
             }
             catch (Exception e)
             {
-
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
             }
 
 

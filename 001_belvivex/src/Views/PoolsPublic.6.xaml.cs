@@ -195,7 +195,7 @@ namespace belvivex.Views
             }
             catch
             {
-
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
             }
         }
         private async Task jornada5_0()

@@ -289,6 +289,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
             }
         }
 
