@@ -130,9 +130,8 @@ namespace belvivex.Models
             try
             {
                 // Adds twenty more from index; after the first ten, for example, this adds entries
-                // 10 to 29. A short tail is added up to the end, then the throw sets msj to 1, and
-                // later calls add nothing.
-                for (int i = 0; i < 20; i++)
+                // 10 to 29. A short tail is added up to the end, and later calls add nothing.
+                for (int i = 0; i < 20 && index < loadMyGroupFriends.myGroupFriends.Count; i++)
                 {
                     Items.Add(loadMyGroupFriends.myGroupFriends[index]);
                     index = index + 1;
