@@ -35,6 +35,14 @@ namespace belvivex.Tests
         }
 
         [Fact]
+        public void On_a_phone_whose_dates_use_dots_the_home_still_shows_the_matches_of_the_day()
+        {
+            using var app = LoggedIn(app: new AppHarness(culture: "de-DE"));
+            app.Run("tap btnHome");
+            Assert.Contains("[0] Uruguay | vs | Francia | ", app.WaitFor("matchesDayListView: ListView, 4 items"));
+        }
+
+        [Fact]
         public void Notifications_badge_list_detail_remove_and_accept_a_group_invitation()
         {
             using var app = new AppHarness();
@@ -102,6 +110,7 @@ namespace belvivex.Tests
             File.WriteAllText(Path.Combine(dir, "notas.txt"), "no soy una imagen");
             File.WriteAllBytes(Path.Combine(dir, "yo.png"), new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 1, 2, 3 });
             using var app = LoggedIn();
+            Assert.DoesNotContain("alert:", app.Run("tap imgUser"));
             app.Run("file " + Path.Combine(dir, "notas.txt"));
             Assert.Contains("alert: Tipo de imagen | Disculpa, No es tipo de imagen", app.Run("tap imgUser"));
             app.Run("file " + Path.Combine(dir, "yo.png"));

@@ -72,8 +72,8 @@ namespace belvivex.Models
                 };
 
                 var content = new FormUrlEncodedContent(values);
-                var response = await clientFriends.PostAsync(uri, content);
-                result = response.Content.ReadAsStringAsync().Result;
+                using (var response = await clientFriends.PostAsync(uri, content))
+                    result = response.Content.ReadAsStringAsync().Result;
 
                 try
                 {
@@ -101,6 +101,10 @@ namespace belvivex.Models
                 //No Hay Conexión
                 msj = 0;
             }
+            finally
+            {
+                clientFriends?.Dispose();
+            }
         }
 
         /// <summary>
@@ -126,9 +130,8 @@ namespace belvivex.Models
             try
             {
                 // Adds twenty more from index; after the first ten, for example, this adds entries
-                // 10 to 29. A short tail is added up to the end, then the throw sets msj to 1, and
-                // later calls add nothing.
-                for (int i = 0; i < 20; i++)
+                // 10 to 29. A short tail is added up to the end, and later calls add nothing.
+                for (int i = 0; i < 20 && index < loadMyGroupFriends.myGroupFriends.Count; i++)
                 {
                     Items.Add(loadMyGroupFriends.myGroupFriends[index]);
                     index = index + 1;

@@ -24,7 +24,7 @@ namespace belvivex.Views
 
             try
             {
-                id = Convert.ToInt16(Application.Current.Properties[Settings.ID_SHARED_PREF]);
+                id = Convert.ToInt32(Application.Current.Properties[Settings.ID_SHARED_PREF]);
                 room = Convert.ToInt32(r);
 
                 loadListScoresGroup();
@@ -127,8 +127,8 @@ namespace belvivex.Views
                     if (Device.OS == TargetPlatform.Android)
                     {
                         await Navigation.PushModalAsync(new PoolsGroupLJ(Convert.ToInt16(room), 
-                                                                         Convert.ToInt16(idUsuario_crear),
-                                                                         Convert.ToInt16(friends.idUsuario_id), 
+                                                                         Convert.ToInt32(idUsuario_crear),
+                                                                         Convert.ToInt32(friends.idUsuario_id), 
                                                                          Convert.ToInt16(jornada1),
                                                                          Convert.ToInt16(jornada2),
                                                                          Convert.ToInt16(jornada3),
@@ -153,8 +153,8 @@ namespace belvivex.Views
                     if (Device.OS == TargetPlatform.iOS)
                     {
                         await Navigation.PushAsync(new PoolsGroupLJ(Convert.ToInt16(room),
-                                                                    Convert.ToInt16(idUsuario_crear),
-                                                                    Convert.ToInt16(friends.idUsuario_id),
+                                                                    Convert.ToInt32(idUsuario_crear),
+                                                                    Convert.ToInt32(friends.idUsuario_id),
                                                                     Convert.ToInt16(jornada1),
                                                                     Convert.ToInt16(jornada2),
                                                                     Convert.ToInt16(jornada3),
@@ -267,6 +267,12 @@ namespace belvivex.Views
 
                         global::System.Net.Http.HttpResponseMessage response = await clientRemoveRoom.PostAsync(URI, content);
                         var data = await response.Content.ReadAsStringAsync();
+                        if (!response.IsSuccessStatusCode)
+                        {
+                            await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+                            await Navigation.PopPopupAsync();
+                            return;
+                        }
 
                         if (Device.OS == TargetPlatform.Android)
                         {
@@ -292,6 +298,7 @@ namespace belvivex.Views
             }
             catch
             {
+                try { await Navigation.PopPopupAsync(); } catch { }
                 await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Ok");
             }
         }
@@ -302,7 +309,7 @@ namespace belvivex.Views
             CultureInfo provider = new CultureInfo("es-MX");
 
             DateTime hoy = DateTime.Now;
-            DateTime dateHoy = DateTime.ParseExact(hoy.ToString(pattern), pattern, provider);
+            DateTime dateHoy = DateTime.ParseExact(hoy.ToString(pattern, provider), pattern, provider);
 
             DateTime jornada1Date = DateTime.ParseExact(Settings.fechaJornada1FQ, pattern, provider);
             DateTime jornada2Date = DateTime.ParseExact(Settings.fechaJornada2FQ, pattern, provider);

@@ -33,7 +33,7 @@ namespace belvivex.Views
 					if (p.idPartido == 77) idPartidoP7 = p.idPartido.ToString();
 					if (p.idPartido == 78) idPartidoP8 = p.idPartido.ToString();
 				}
-				HttpClient httpClient = new HttpClient();
+				using HttpClient httpClient = new HttpClient();
 				var uri = new Uri(Settings.GROUP);
 				var formContent = new FormUrlEncodedContent(new[]
 				{
@@ -133,7 +133,10 @@ namespace belvivex.Views
 										+ " Puntos: " + r.puntos;
 				}
             }
-            catch{}
+            catch
+            {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
+            }
 		}
 
 		async void jornada8_0()
@@ -151,7 +154,7 @@ namespace belvivex.Views
 					if (p.idPartido == 87) idPartidoP7 = p.idPartido.ToString();
 					if (p.idPartido == 88) idPartidoP8 = p.idPartido.ToString();
 				}
-				HttpClient httpClient = new HttpClient();
+				using HttpClient httpClient = new HttpClient();
 				var uri = new Uri(Settings.GROUP);
 				var formContent = new FormUrlEncodedContent(new[]
 				{
