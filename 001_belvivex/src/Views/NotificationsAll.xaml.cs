@@ -34,13 +34,6 @@ namespace belvivex.Views
                   Navigation.PopModalAsync();
                };
 
-
-                 Xamarin.Forms.MessagingCenter.Subscribe<string>("notificationsAll", "successRemoveNotification", (sender) => {
-
-                  loadNotificationsAll();
-                  
-                });
-
             }
             catch
             {
