@@ -55,7 +55,7 @@ namespace belvivex.Views
                 {
                     try
                     {
-                        loader.IsVisible = true;
+                        Device.BeginInvokeOnMainThread(() => loader.IsVisible = true);
                         response = await ExecuteRequests.DataService.GetUxPools();
                         uxPools = JsonConvert.DeserializeObject<Models.ModelPoolsMachine>(response);
                         Device.BeginInvokeOnMainThread(() =>
@@ -66,8 +66,11 @@ namespace belvivex.Views
                     }
                     catch (Exception ex)
                     {
-                        await DisplayAlert("Aviso", "Hubo un problema al cargar los datos", "Aceptar");
-                        await Navigation.PopAsync();
+                        Device.BeginInvokeOnMainThread(async () =>
+                        {
+                            await DisplayAlert("Aviso", "Hubo un problema al cargar los datos", "Aceptar");
+                            await Navigation.PopAsync();
+                        });
                     }
                 });
         }
@@ -287,8 +290,11 @@ namespace belvivex.Views
                 lbL1.Text = uxPools.D.Machine[0].MatchResult.HomeGoals.ToString();
                 lbV1.Text = uxPools.D.Machine[0].MatchResult.AwayGoals.ToString();
             }
-            lbL1.Text = uxPools.D.Machine[0].Match.HomeTeamName;
-            lbV1.Text = uxPools.D.Machine[0].Match.AwayTeamName;
+            else
+            {
+                lbL1.Text = uxPools.D.Machine[0].Match.HomeTeamName;
+                lbV1.Text = uxPools.D.Machine[0].Match.AwayTeamName;
+            }
             ivV1.Source = new UriImageSource
             {
                 Uri = new Uri(uxPools.D.Machine[0].Match.A.L.Img),
@@ -324,8 +330,11 @@ namespace belvivex.Views
                 lbL2.Text = uxPools.D.Machine[1].MatchResult.HomeGoals.ToString();
                 lbV2.Text = uxPools.D.Machine[1].MatchResult.AwayGoals.ToString();
             }
-            lbL2.Text = uxPools.D.Machine[1].Match.HomeTeamName;
-            lbV2.Text = uxPools.D.Machine[1].Match.AwayTeamName;
+            else
+            {
+                lbL2.Text = uxPools.D.Machine[1].Match.HomeTeamName;
+                lbV2.Text = uxPools.D.Machine[1].Match.AwayTeamName;
+            }
             ivV2.Source = new UriImageSource
             {
                 Uri = new Uri(uxPools.D.Machine[1].Match.A.L.Img),
@@ -361,8 +370,11 @@ namespace belvivex.Views
                 lbL3.Text = uxPools.D.Machine[2].MatchResult.HomeGoals.ToString();
                 lbV3.Text = uxPools.D.Machine[2].MatchResult.AwayGoals.ToString();
             }
-            lbL3.Text = uxPools.D.Machine[2].Match.HomeTeamName;
-            lbV3.Text = uxPools.D.Machine[2].Match.AwayTeamName;
+            else
+            {
+                lbL3.Text = uxPools.D.Machine[2].Match.HomeTeamName;
+                lbV3.Text = uxPools.D.Machine[2].Match.AwayTeamName;
+            }
             ivV3.Source = new UriImageSource
             {
                 Uri = new Uri(uxPools.D.Machine[2].Match.A.L.Img),
@@ -398,8 +410,11 @@ namespace belvivex.Views
                 lbL4.Text = uxPools.D.Machine[3].MatchResult.HomeGoals.ToString();
                 lbV4.Text = uxPools.D.Machine[3].MatchResult.AwayGoals.ToString();
             }
-            lbL4.Text = uxPools.D.Machine[3].Match.HomeTeamName;
-            lbV4.Text = uxPools.D.Machine[3].Match.AwayTeamName;
+            else
+            {
+                lbL4.Text = uxPools.D.Machine[3].Match.HomeTeamName;
+                lbV4.Text = uxPools.D.Machine[3].Match.AwayTeamName;
+            }
             ivV4.Source = new UriImageSource
             {
                 Uri = new Uri(uxPools.D.Machine[3].Match.A.L.Img),
@@ -435,8 +450,11 @@ namespace belvivex.Views
                 lbL5.Text = uxPools.D.Machine[4].MatchResult.HomeGoals.ToString();
                 lbV5.Text = uxPools.D.Machine[4].MatchResult.AwayGoals.ToString();
             }
-            lbL5.Text = uxPools.D.Machine[4].Match.HomeTeamName;
-            lbV5.Text = uxPools.D.Machine[4].Match.AwayTeamName;
+            else
+            {
+                lbL5.Text = uxPools.D.Machine[4].Match.HomeTeamName;
+                lbV5.Text = uxPools.D.Machine[4].Match.AwayTeamName;
+            }
             ivV5.Source = new UriImageSource
             {
                 Uri = new Uri(uxPools.D.Machine[4].Match.A.L.Img),
@@ -472,8 +490,11 @@ namespace belvivex.Views
                 lbL6.Text = uxPools.D.Machine[5].MatchResult.HomeGoals.ToString();
                 lbV6.Text = uxPools.D.Machine[5].MatchResult.AwayGoals.ToString();
             }
-            lbL6.Text = uxPools.D.Machine[5].Match.HomeTeamName;
-            lbV6.Text = uxPools.D.Machine[5].Match.AwayTeamName;
+            else
+            {
+                lbL6.Text = uxPools.D.Machine[5].Match.HomeTeamName;
+                lbV6.Text = uxPools.D.Machine[5].Match.AwayTeamName;
+            }
             ivV6.Source = new UriImageSource
             {
                 Uri = new Uri(uxPools.D.Machine[5].Match.A.L.Img),
@@ -509,8 +530,11 @@ namespace belvivex.Views
                 lbL7.Text = uxPools.D.Machine[6].MatchResult.HomeGoals.ToString();
                 lbV7.Text = uxPools.D.Machine[6].MatchResult.AwayGoals.ToString();
             }
-            lbL7.Text = uxPools.D.Machine[6].Match.HomeTeamName;
-            lbV7.Text = uxPools.D.Machine[6].Match.AwayTeamName;
+            else
+            {
+                lbL7.Text = uxPools.D.Machine[6].Match.HomeTeamName;
+                lbV7.Text = uxPools.D.Machine[6].Match.AwayTeamName;
+            }
             ivV7.Source = new UriImageSource
             {
                 Uri = new Uri(uxPools.D.Machine[6].Match.A.L.Img),
@@ -546,8 +570,11 @@ namespace belvivex.Views
                 lbL8.Text = uxPools.D.Machine[7].MatchResult.HomeGoals.ToString();
                 lbV8.Text = uxPools.D.Machine[7].MatchResult.AwayGoals.ToString();
             }
-            lbL8.Text = uxPools.D.Machine[7].Match.HomeTeamName;
-            lbV8.Text = uxPools.D.Machine[7].Match.AwayTeamName;
+            else
+            {
+                lbL8.Text = uxPools.D.Machine[7].Match.HomeTeamName;
+                lbV8.Text = uxPools.D.Machine[7].Match.AwayTeamName;
+            }
             ivV8.Source = new UriImageSource
             {
                 Uri = new Uri(uxPools.D.Machine[7].Match.A.L.Img),
@@ -638,10 +665,12 @@ namespace belvivex.Views
 
         void localP1_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[0].Match.IdMatch && r.winner1 == "local") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[0].Match.IdMatch && r.winner2 == "local") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[0].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "local"));
+                localP1.SetChecked(false);
                 lbL1.TextColor = Color.Black;
                 lbV1.TextColor = Color.Black;
             }
@@ -661,19 +690,24 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[0].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP1.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[0].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[0].Match.IdMatch, uxPools.D.Machine[0].Match.HomeTeamName, "local"));
                 selectedResults.Add((uxPools.D.Machine[0].Match.IdMatch, "local"));
                 lbL1.TextColor = Color.Red;
+                lbV1.TextColor = Color.Black;
+                localP1.SetChecked(true);
             }
         }
 
         void empateP1_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[0].Match.IdMatch && r.winner1 == "empate") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[0].Match.IdMatch && r.winner2 == "empate") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[0].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "empate"));
+                empateP1.SetChecked(false);
                 lbL1.TextColor = Color.Black;
                 lbV1.TextColor = Color.Black;
             }
@@ -700,15 +734,19 @@ namespace belvivex.Views
                 repechaje.Add((uxPools.D.Machine[0].Match.IdMatch, uxPools.D.Machine[0].Match.HomeTeamName, "empate"));
                 selectedResults.Add((uxPools.D.Machine[0].Match.IdMatch, "empate"));
                 lbL1.TextColor = Color.Black;
+                lbV1.TextColor = Color.Black;
+                empateP1.SetChecked(true);
             }
         }
 
         void visitanteP1_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[0].Match.IdMatch && r.winner1 == "visitante") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[0].Match.IdMatch && r.winner2 == "visitante") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[0].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "visitante"));
+                visitanteP1.SetChecked(false);
                 lbL1.TextColor = Color.Black;
                 lbV1.TextColor = Color.Black;
             }
@@ -728,19 +766,24 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[0].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP1.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[0].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[0].Match.IdMatch, uxPools.D.Machine[0].Match.AwayTeamName, "visitante"));
                 selectedResults.Add((uxPools.D.Machine[0].Match.IdMatch, "visitante"));
                 lbV1.TextColor = Color.Red;
+                lbL1.TextColor = Color.Black;
+                visitanteP1.SetChecked(true);
             }
         }
 
         void localP2_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[1].Match.IdMatch && r.winner1 == "local") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[1].Match.IdMatch && r.winner2 == "local") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[1].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "local"));
+                localP2.SetChecked(false);
                 lbL2.TextColor = Color.Black;
                 lbV2.TextColor = Color.Black;
             }
@@ -760,19 +803,24 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[1].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP2.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[1].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[1].Match.IdMatch, uxPools.D.Machine[1].Match.HomeTeamName, "local"));
                 selectedResults.Add((uxPools.D.Machine[1].Match.IdMatch, "local"));
                 lbL2.TextColor = Color.Red;
+                lbV2.TextColor = Color.Black;
+                localP2.SetChecked(true);
             }
         }
 
         void empateP2_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[1].Match.IdMatch && r.winner1 == "empate") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[1].Match.IdMatch && r.winner2 == "empate") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[1].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "empate"));
+                empateP2.SetChecked(false);
                 lbL2.TextColor = Color.Black;
                 lbV2.TextColor = Color.Black;
             }
@@ -799,15 +847,19 @@ namespace belvivex.Views
                 repechaje.Add((uxPools.D.Machine[1].Match.IdMatch, uxPools.D.Machine[1].Match.HomeTeamName, "empate"));
                 selectedResults.Add((uxPools.D.Machine[1].Match.IdMatch, "empate"));
                 lbL2.TextColor = Color.Black;
+                lbV2.TextColor = Color.Black;
+                empateP2.SetChecked(true);
             }
         }
 
         void visitanteP2_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[1].Match.IdMatch && r.winner1 == "visitante") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[1].Match.IdMatch && r.winner2 == "visitante") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[1].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "visitante"));
+                visitanteP2.SetChecked(false);
                 lbL2.TextColor = Color.Black;
                 lbV2.TextColor = Color.Black;
             }
@@ -827,19 +879,24 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[1].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP2.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[1].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[1].Match.IdMatch, uxPools.D.Machine[1].Match.AwayTeamName, "visitante"));
                 selectedResults.Add((uxPools.D.Machine[1].Match.IdMatch, "visitante"));
                 lbV2.TextColor = Color.Red;
+                lbL2.TextColor = Color.Black;
+                visitanteP2.SetChecked(true);
             }
         }
 
         void localP3_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[2].Match.IdMatch && r.winner1 == "local") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[2].Match.IdMatch && r.winner2 == "local") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[2].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "local"));
+                localP3.SetChecked(false);
                 lbL3.TextColor = Color.Black;
                 lbV3.TextColor = Color.Black;
             }
@@ -859,19 +916,24 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[2].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP3.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[2].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[2].Match.IdMatch, uxPools.D.Machine[2].Match.HomeTeamName, "local"));
                 selectedResults.Add((uxPools.D.Machine[2].Match.IdMatch, "local"));
                 lbL3.TextColor = Color.Red;
+                lbV3.TextColor = Color.Black;
+                localP3.SetChecked(true);
             }
         }
 
         void empateP3_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[2].Match.IdMatch && r.winner1 == "empate") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[2].Match.IdMatch && r.winner2 == "empate") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[2].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "empate"));
+                empateP3.SetChecked(false);
                 lbL3.TextColor = Color.Black;
                 lbV3.TextColor = Color.Black;
             }
@@ -898,15 +960,19 @@ namespace belvivex.Views
                 repechaje.Add((uxPools.D.Machine[2].Match.IdMatch, uxPools.D.Machine[2].Match.HomeTeamName, "empate"));
                 selectedResults.Add((uxPools.D.Machine[2].Match.IdMatch, "empate"));
                 lbL3.TextColor = Color.Black;
+                lbV3.TextColor = Color.Black;
+                empateP3.SetChecked(true);
             }
         }
 
         void visitanteP3_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[2].Match.IdMatch && r.winner1 == "visitante") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[2].Match.IdMatch && r.winner2 == "visitante") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[2].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "visitante"));
+                visitanteP3.SetChecked(false);
                 lbL3.TextColor = Color.Black;
                 lbV3.TextColor = Color.Black;
             }
@@ -926,19 +992,24 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[2].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP3.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[2].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[2].Match.IdMatch, uxPools.D.Machine[2].Match.AwayTeamName, "visitante"));
                 selectedResults.Add((uxPools.D.Machine[2].Match.IdMatch, "visitante"));
                 lbV3.TextColor = Color.Red;
+                lbL3.TextColor = Color.Black;
+                visitanteP3.SetChecked(true);
             }
         }
 
         void localP4_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[3].Match.IdMatch && r.winner1 == "local") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[3].Match.IdMatch && r.winner2 == "local") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[3].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "local"));
+                localP4.SetChecked(false);
                 lbL4.TextColor = Color.Black;
                 lbV4.TextColor = Color.Black;
             }
@@ -958,19 +1029,24 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[3].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP4.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[3].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[3].Match.IdMatch, uxPools.D.Machine[3].Match.HomeTeamName, "local"));
                 selectedResults.Add((uxPools.D.Machine[3].Match.IdMatch, "local"));
                 lbL4.TextColor = Color.Red;
+                lbV4.TextColor = Color.Black;
+                localP4.SetChecked(true);
             }
         }
 
         void empateP4_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[3].Match.IdMatch && r.winner1 == "empate") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[3].Match.IdMatch && r.winner2 == "empate") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[3].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "empate"));
+                empateP4.SetChecked(false);
                 lbL4.TextColor = Color.Black;
                 lbV4.TextColor = Color.Black;
             }
@@ -997,15 +1073,19 @@ namespace belvivex.Views
                 repechaje.Add((uxPools.D.Machine[3].Match.IdMatch, uxPools.D.Machine[3].Match.HomeTeamName, "empate"));
                 selectedResults.Add((uxPools.D.Machine[3].Match.IdMatch, "empate"));
                 lbL4.TextColor = Color.Black;
+                lbV4.TextColor = Color.Black;
+                empateP4.SetChecked(true);
             }
         }
 
         void visitanteP4_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[3].Match.IdMatch && r.winner1 == "visitante") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[3].Match.IdMatch && r.winner2 == "visitante") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[3].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "visitante"));
+                visitanteP4.SetChecked(false);
                 lbL4.TextColor = Color.Black;
                 lbV4.TextColor = Color.Black;
             }
@@ -1025,19 +1105,24 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[3].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP4.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[3].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[3].Match.IdMatch, uxPools.D.Machine[3].Match.AwayTeamName, "visitante"));
                 selectedResults.Add((uxPools.D.Machine[3].Match.IdMatch, "visitante"));
                 lbV4.TextColor = Color.Red;
+                lbL4.TextColor = Color.Black;
+                visitanteP4.SetChecked(true);
             }
         }
 
         void localP5_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[4].Match.IdMatch && r.winner1 == "local") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[4].Match.IdMatch && r.winner2 == "local") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[4].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "local"));
+                localP5.SetChecked(false);
                 lbL5.TextColor = Color.Black;
                 lbV5.TextColor = Color.Black;
             }
@@ -1057,19 +1142,24 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[4].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP5.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[4].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[4].Match.IdMatch, uxPools.D.Machine[4].Match.HomeTeamName, "local"));
                 selectedResults.Add((uxPools.D.Machine[4].Match.IdMatch, "local"));
                 lbL5.TextColor = Color.Red;
+                lbV5.TextColor = Color.Black;
+                localP5.SetChecked(true);
             }
         }
 
         void empateP5_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[4].Match.IdMatch && r.winner1 == "empate") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[4].Match.IdMatch && r.winner2 == "empate") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[4].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "empate"));
+                empateP5.SetChecked(false);
                 lbL5.TextColor = Color.Black;
                 lbV5.TextColor = Color.Black;
             }
@@ -1096,15 +1186,19 @@ namespace belvivex.Views
                 repechaje.Add((uxPools.D.Machine[4].Match.IdMatch, uxPools.D.Machine[4].Match.HomeTeamName, "empate"));
                 selectedResults.Add((uxPools.D.Machine[4].Match.IdMatch, "empate"));
                 lbL5.TextColor = Color.Black;
+                lbV5.TextColor = Color.Black;
+                empateP5.SetChecked(true);
             }
         }
 
         void visitanteP5_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[4].Match.IdMatch && r.winner1 == "visitante") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[4].Match.IdMatch && r.winner2 == "visitante") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[4].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "visitante"));
+                visitanteP5.SetChecked(false);
                 lbL5.TextColor = Color.Black;
                 lbV5.TextColor = Color.Black;
             }
@@ -1124,19 +1218,24 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[4].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP5.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[4].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[4].Match.IdMatch, uxPools.D.Machine[4].Match.AwayTeamName, "visitante"));
                 selectedResults.Add((uxPools.D.Machine[4].Match.IdMatch, "visitante"));
                 lbV5.TextColor = Color.Red;
+                lbL5.TextColor = Color.Black;
+                visitanteP5.SetChecked(true);
             }
         }
 
         void localP6_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[5].Match.IdMatch && r.winner1 == "local") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[5].Match.IdMatch && r.winner2 == "local") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[5].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "local"));
+                localP6.SetChecked(false);
                 lbL6.TextColor = Color.Black;
                 lbV6.TextColor = Color.Black;
             }
@@ -1156,19 +1255,24 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[5].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP6.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[5].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[5].Match.IdMatch, uxPools.D.Machine[5].Match.HomeTeamName, "local"));
                 selectedResults.Add((uxPools.D.Machine[5].Match.IdMatch, "local"));
                 lbL6.TextColor = Color.Red;
+                lbV6.TextColor = Color.Black;
+                localP6.SetChecked(true);
             }
         }
 
         void empateP6_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[5].Match.IdMatch && r.winner1 == "empate") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[5].Match.IdMatch && r.winner2 == "empate") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[5].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "empate"));
+                empateP6.SetChecked(false);
                 lbL6.TextColor = Color.Black;
                 lbV6.TextColor = Color.Black;
             }
@@ -1195,15 +1299,19 @@ namespace belvivex.Views
                 repechaje.Add((uxPools.D.Machine[5].Match.IdMatch, uxPools.D.Machine[5].Match.HomeTeamName, "empate"));
                 selectedResults.Add((uxPools.D.Machine[5].Match.IdMatch, "empate"));
                 lbL6.TextColor = Color.Black;
+                lbV6.TextColor = Color.Black;
+                empateP6.SetChecked(true);
             }
         }
 
         void visitanteP6_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[5].Match.IdMatch && r.winner1 == "visitante") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[5].Match.IdMatch && r.winner2 == "visitante") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[5].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "visitante"));
+                visitanteP6.SetChecked(false);
                 lbL6.TextColor = Color.Black;
                 lbV6.TextColor = Color.Black;
             }
@@ -1223,19 +1331,24 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[5].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP6.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[5].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[5].Match.IdMatch, uxPools.D.Machine[5].Match.AwayTeamName, "visitante"));
                 selectedResults.Add((uxPools.D.Machine[5].Match.IdMatch, "visitante"));
                 lbV6.TextColor = Color.Red;
+                lbL6.TextColor = Color.Black;
+                visitanteP6.SetChecked(true);
             }
         }
 
         void localP7_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[6].Match.IdMatch && r.winner1 == "local") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[6].Match.IdMatch && r.winner2 == "local") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[6].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "local"));
+                localP7.SetChecked(false);
                 lbL7.TextColor = Color.Black;
                 lbV7.TextColor = Color.Black;
             }
@@ -1255,19 +1368,24 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[6].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP7.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[6].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[6].Match.IdMatch, uxPools.D.Machine[6].Match.HomeTeamName, "local"));
                 selectedResults.Add((uxPools.D.Machine[6].Match.IdMatch, "local"));
                 lbL7.TextColor = Color.Red;
+                lbV7.TextColor = Color.Black;
+                localP7.SetChecked(true);
             }
         }
 
         void empateP7_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[6].Match.IdMatch && r.winner1 == "empate") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[6].Match.IdMatch && r.winner2 == "empate") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[6].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "empate"));
+                empateP7.SetChecked(false);
                 lbL7.TextColor = Color.Black;
                 lbV7.TextColor = Color.Black;
             }
@@ -1294,15 +1412,19 @@ namespace belvivex.Views
                 repechaje.Add((uxPools.D.Machine[6].Match.IdMatch, uxPools.D.Machine[6].Match.HomeTeamName, "empate"));
                 selectedResults.Add((uxPools.D.Machine[6].Match.IdMatch, "empate"));
                 lbL7.TextColor = Color.Black;
+                lbV7.TextColor = Color.Black;
+                empateP7.SetChecked(true);
             }
         }
 
         void visitanteP7_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[6].Match.IdMatch && r.winner1 == "visitante") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[6].Match.IdMatch && r.winner2 == "visitante") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[6].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "visitante"));
+                visitanteP7.SetChecked(false);
                 lbL7.TextColor = Color.Black;
                 lbV7.TextColor = Color.Black;
             }
@@ -1322,19 +1444,24 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[6].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP7.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[6].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[6].Match.IdMatch, uxPools.D.Machine[6].Match.AwayTeamName, "visitante"));
                 selectedResults.Add((uxPools.D.Machine[6].Match.IdMatch, "visitante"));
                 lbV7.TextColor = Color.Red;
+                lbL7.TextColor = Color.Black;
+                visitanteP7.SetChecked(true);
             }
         }
 
         void localP8_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[7].Match.IdMatch && r.winner1 == "local") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[7].Match.IdMatch && r.winner2 == "local") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[7].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "local"));
+                localP8.SetChecked(false);
                 lbL8.TextColor = Color.Black;
                 lbV8.TextColor = Color.Black;
             }
@@ -1354,19 +1481,24 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[7].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP8.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[7].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[7].Match.IdMatch, uxPools.D.Machine[7].Match.HomeTeamName, "local"));
                 selectedResults.Add((uxPools.D.Machine[7].Match.IdMatch, "local"));
                 lbL8.TextColor = Color.Red;
+                lbV8.TextColor = Color.Black;
+                localP8.SetChecked(true);
             }
         }
 
         void empateP8_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[7].Match.IdMatch && r.winner1 == "empate") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[7].Match.IdMatch && r.winner2 == "empate") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[7].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "empate"));
+                empateP8.SetChecked(false);
                 lbL8.TextColor = Color.Black;
                 lbV8.TextColor = Color.Black;
             }
@@ -1393,15 +1525,19 @@ namespace belvivex.Views
                 repechaje.Add((uxPools.D.Machine[7].Match.IdMatch, uxPools.D.Machine[7].Match.HomeTeamName, "empate"));
                 selectedResults.Add((uxPools.D.Machine[7].Match.IdMatch, "empate"));
                 lbL8.TextColor = Color.Black;
+                lbV8.TextColor = Color.Black;
+                empateP8.SetChecked(true);
             }
         }
 
         void visitanteP8_CheckedChanged(object sender, EventArgs e)
         {
-            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[7].Match.IdMatch && r.winner1 == "visitante") == 1)
+            if (repechaje.Count(r => r.idMatch == uxPools.D.Machine[7].Match.IdMatch && r.winner2 == "visitante") == 1)
             {
                 (int idMatch, string winner1, string winner2) = repechaje.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[7].Match.IdMatch);
                 repechaje.Remove((idMatch, winner1, winner2));
+                selectedResults.Remove((idMatch, "visitante"));
+                visitanteP8.SetChecked(false);
                 lbL8.TextColor = Color.Black;
                 lbV8.TextColor = Color.Black;
             }
@@ -1421,10 +1557,13 @@ namespace belvivex.Views
                     (int idMatch, string winner) = selectedResults.FirstOrDefault(r => r.idMatch == uxPools.D.Machine[7].Match.IdMatch);
                     selectedResults.Remove((idMatch, "empate"));
                     empateP8.SetChecked(false);
+                    repechaje.RemoveAll(r => r.idMatch == uxPools.D.Machine[7].Match.IdMatch && r.winner2 == "empate");
                 }
                 repechaje.Add((uxPools.D.Machine[7].Match.IdMatch, uxPools.D.Machine[7].Match.AwayTeamName, "visitante"));
                 selectedResults.Add((uxPools.D.Machine[7].Match.IdMatch, "visitante"));
                 lbV8.TextColor = Color.Red;
+                lbL8.TextColor = Color.Black;
+                visitanteP8.SetChecked(true);
             }
         }
     }
