@@ -19,7 +19,7 @@ namespace belvivex.Views {
 		public PoolsMachineSJ (int j) {
 			InitializeComponent ();
 
-			id = Convert.ToInt16 (App.Current.Properties [Settings.ID_SHARED_PREF]);
+			id = Convert.ToInt32 (App.Current.Properties [Settings.ID_SHARED_PREF]);
 			jornadaActual = j;
 
 			btnGoBack.Clicked += delegate {
@@ -40,7 +40,7 @@ namespace belvivex.Views {
 				string format = "HH:mm:ss MM/dd/yyyy";
 				var culture = new CultureInfo ("es-MX");
 				var fechaActual = DateTime.Now;
-				var stringF = fechaActual.ToString (format);
+				var stringF = fechaActual.ToString (format, culture);
 				fechaActual = DateTime.ParseExact (stringF, format, culture);
 
 				var fechaJornada1R = DateTime.ParseExact (Settings.fechaJornada1R, format, culture);
@@ -580,6 +580,7 @@ namespace belvivex.Views {
 					};
 				}
 			} catch (Exception) {
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
 			}
 		}
 
@@ -588,7 +589,7 @@ namespace belvivex.Views {
 			string format = "HH:mm:ss MM/dd/yyyy";
 			var culture = new CultureInfo ("es-MX");
 			var fechaActual = DateTime.Now;
-			var stringF = fechaActual.ToString (format);
+			var stringF = fechaActual.ToString (format, culture);
 			fechaActual = DateTime.ParseExact (stringF, format, culture);
 
 			var fechaJornada1 = DateTime.ParseExact (Settings.fechaJornada1, format, culture);
