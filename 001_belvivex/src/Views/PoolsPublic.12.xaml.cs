@@ -80,7 +80,8 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("idJornada", "10"),
                     new KeyValuePair<string, string>("saveUpdatePoolsPublic", "saveUpdatePoolsPublic")
                 });
-                var result = await client.PostAsync(uri, content);
+                using (client)
+                using (var result = await client.PostAsync(uri, content))
                 if (result.Content.ReadAsStringAsync().Result.Equals("1"))
                 {
 
@@ -270,7 +271,8 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("idJornada", "11"),
                     new KeyValuePair<string, string>("savePoolsPublic", "savePoolsPublic")
                 });
-                var result = await client.PostAsync(uri, content);
+                using (client)
+                using (var result = await client.PostAsync(uri, content))
                 if (result.Content.ReadAsStringAsync().Result.Equals("1"))
                 {
 
