@@ -47,6 +47,7 @@ namespace belvivex.Views
 				try
 				{
 					var response = await scores.PostAsync(Constants.getPonudo_Server() + "/pool/" + Constants.app_token + "/create", request);
+					response.EnsureSuccessStatusCode();
 					var content = await response.Content.ReadAsStringAsync();
 					Debug.WriteLine(content);
 					var jsondata = JsonConvert.DeserializeObject<CreateResponse>(content);
@@ -74,6 +75,11 @@ namespace belvivex.Views
 				catch (Exception ex)
 				{
 					Debug.WriteLine(ex.ToString());
+					await DisplayAlert(AppResources.Oops, ex.Message, AppResources.Close);
+				}
+				finally
+				{
+					scores.Dispose();
 				}
 			}
             catch (Exception ex) { Debug.WriteLine(ex.ToString()); }
