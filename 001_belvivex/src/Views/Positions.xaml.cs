@@ -196,6 +196,9 @@ namespace belvivex.Views
             }
             catch (Exception ex)
             {
+                loaderGroupA.IsRunning = false;
+                loaderGroupA.IsVisible = false;
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
                 
             }
         }
@@ -222,6 +225,9 @@ namespace belvivex.Views
             }
             catch (Exception ex) 
             {
+                loaderGroupB.IsRunning = false;
+                loaderGroupB.IsVisible = false;
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
                 
             }
         }
@@ -249,6 +255,9 @@ namespace belvivex.Views
             }
             catch (Exception ex)
             {
+                loaderGroupC.IsRunning = false;
+                loaderGroupC.IsVisible = false;
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
 
             }
         }
@@ -273,6 +282,9 @@ namespace belvivex.Views
             }
             catch (Exception ex)
             {
+                loaderGroupD.IsRunning = false;
+                loaderGroupD.IsVisible = false;
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
 
             }
         }
@@ -297,6 +309,9 @@ namespace belvivex.Views
             }
             catch (Exception ex)
             {
+                loaderGroupE.IsRunning = false;
+                loaderGroupE.IsVisible = false;
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
 
             }
         }
@@ -321,6 +336,9 @@ namespace belvivex.Views
             }
             catch (Exception ex)
             {
+                loaderGroupF.IsRunning = false;
+                loaderGroupF.IsVisible = false;
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
 
             }
         }
@@ -345,6 +363,9 @@ namespace belvivex.Views
             }
             catch (Exception ex)
             {
+                loaderGroupG.IsRunning = false;
+                loaderGroupG.IsVisible = false;
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
 
             }
         }
@@ -371,6 +392,9 @@ namespace belvivex.Views
             }
             catch (Exception ex)
             {
+                loaderGroupH.IsRunning = false;
+                loaderGroupH.IsVisible = false;
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
 
             }
         }
