@@ -84,6 +84,7 @@ namespace belvivex.Views {
                 // Both paths pop the loading popup, so it closes after a success, a non-success
                 // status or an exception.
                 await Navigation.PopPopupAsync();
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
             }
         }
 
