@@ -269,7 +269,7 @@ namespace belvivex.Views
 		/// <summary>
 		/// E-mail tab flow: validate the entry, lowercase it, refuse the user's own address, ask
 		/// the server whether the account exists, refuse names already in a slot, then confirm and
-		/// fill the slot. Exceptions are caught and dropped with no message.
+		/// fill the slot. Exceptions remove the loading popup and show a retry-later alert.
 		/// </summary>
 		private async void SendEmail_Clicked(object sender, EventArgs e)
         {
@@ -439,7 +439,14 @@ namespace belvivex.Views
             }
             catch
             {
-
+                try
+                {
+                    await Navigation.PopPopupAsync();
+                }
+                catch
+                {
+                }
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
             }
         }
 
