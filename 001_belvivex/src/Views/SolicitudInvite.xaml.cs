@@ -56,8 +56,8 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("idUsuario_invitado", this.id.ToString())
                 });
                 HttpResponseMessage responseLoadSolicitud = await clientSolicitud.PostAsync(geturl, contentLoadSolicitud);
-                // A non-success status skips binding, and any exception is caught with no
-                // handling, so on failure the list simply stays empty.
+                // A non-success status skips binding, and any exception shows an alert, so on
+                // failure the list stays empty.
                 if (responseLoadSolicitud.IsSuccessStatusCode)
                 {
                     var datos = JsonConvert.DeserializeObject<LoadSolicitud>(responseLoadSolicitud.Content.ReadAsStringAsync().Result);
@@ -67,7 +67,7 @@ namespace belvivex.Views
             }
             catch
             {
-
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
             }
         }
 
