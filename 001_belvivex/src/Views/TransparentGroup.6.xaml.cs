@@ -230,7 +230,6 @@ namespace belvivex.Views
                                     {
                                         lbRank4Group.Text = "4";
                                         lbName4Group.Text = gf.name;
-                                        btn4Group.IsVisible = true;
 
                                         if (gf.statusGroup.Equals(1))
                                         {
@@ -652,7 +651,18 @@ namespace belvivex.Views
                     loader.IsRunning = false;
                     loader.IsVisible = false;
                 }
-            }catch{}
+                else
+                {
+                    loader.IsRunning = false;
+                    loader.IsVisible = false;
+                    await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+                }
+            }catch
+            {
+                loader.IsRunning = false;
+                loader.IsVisible = false;
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+            }
         }
 
         async void TheMethodYouWantToRun(int idU_c, int rm)
@@ -704,6 +714,10 @@ namespace belvivex.Views
                     {
                         await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
                     }
+                }
+                else
+                {
+                    await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
                 }
             }
             catch
