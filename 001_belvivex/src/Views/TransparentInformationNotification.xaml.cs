@@ -66,7 +66,7 @@ namespace belvivex.Views
             }
             catch(Exception e)
             {
-
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Ok");
             }
             
         }
@@ -135,7 +135,7 @@ namespace belvivex.Views
             }
             catch
             {
-
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Ok");
             }
         }
 
@@ -186,7 +186,7 @@ namespace belvivex.Views
             }
             catch
             {
-
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Ok");
             }
         }
         
