@@ -210,8 +210,11 @@ namespace belvivex.Views
             try
             {
                 await Navigation.PushPopupAsync(new TransparentLoading());
-                clientRequest = new HttpClient();
-                clientRequest.MaxResponseContentBufferSize = 256000;
+                if (clientRequest == null)
+                {
+                    clientRequest = new HttpClient();
+                    clientRequest.MaxResponseContentBufferSize = 256000;
+                }
 
                 string estado = string.Empty;
 
@@ -278,8 +281,11 @@ namespace belvivex.Views
         {
             try
             {
-                clientRequest = new HttpClient();
-                clientRequest.MaxResponseContentBufferSize = 256000;
+                if (clientRequest == null)
+                {
+                    clientRequest = new HttpClient();
+                    clientRequest.MaxResponseContentBufferSize = 256000;
+                }
 
                 string estado = string.Empty;
 
@@ -302,9 +308,9 @@ namespace belvivex.Views
 
                     if (Convert.ToInt16(estado) == 1)
                     {
-                        Navigation.PopModalAsync();
-                        Navigation.PopPopupAsync(true);
-                        Navigation.PushModalAsync(new RequestInviteGroup());
+                        await Navigation.PopModalAsync();
+                        await Navigation.PopPopupAsync(true);
+                        await Navigation.PushModalAsync(new RequestInviteGroup());
                     }
                     else
                     {
