@@ -169,10 +169,13 @@ namespace belvivex.Views
             await Navigation.PushPopupAsync(new TransparentLoading());
 
             // Create a New HttpClient object.       
-            clientRequest = new HttpClient();
+            if (clientRequest == null)
+            {
+                clientRequest = new HttpClient();
 
-            // Setup the response...buffers...etc.   
-            clientRequest.MaxResponseContentBufferSize = 256000;
+                // Setup the response...buffers...etc.   
+                clientRequest.MaxResponseContentBufferSize = 256000;
+            }
 
             try
             {
@@ -291,10 +294,13 @@ namespace belvivex.Views
         private async void BtnNo_Clicked(object sender, EventArgs e)
         {
             // Create a New HttpClient object.       
-            clientRequest = new HttpClient();
+            if (clientRequest == null)
+            {
+                clientRequest = new HttpClient();
 
-            // Setup the response...buffers...etc.   
-            clientRequest.MaxResponseContentBufferSize = 256000;
+                // Setup the response...buffers...etc.   
+                clientRequest.MaxResponseContentBufferSize = 256000;
+            }
 
             try
             {
@@ -325,9 +331,9 @@ namespace belvivex.Views
                     if (Convert.ToInt16(responseClient) == 1)
                     {
                         //para volver a la estructura inicial
-                        Navigation.PopModalAsync();
-                        Navigation.PopPopupAsync();
-                        Navigation.PushModalAsync(new RequestInvitePublic());
+                        await Navigation.PopModalAsync();
+                        await Navigation.PopPopupAsync();
+                        await Navigation.PushModalAsync(new RequestInvitePublic());
 
 
 
