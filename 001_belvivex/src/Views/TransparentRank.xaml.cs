@@ -44,6 +44,10 @@ namespace belvivex.Views
                     lvRank.ItemsSource = myRank.rank.ToList();
 
                 }
+                else
+                {
+                    await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+                }
 
             }
             catch( Exception )
