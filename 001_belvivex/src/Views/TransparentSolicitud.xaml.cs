@@ -162,8 +162,11 @@ namespace belvivex.Views
         {
             try
             {
-                clientSolicitud = new HttpClient();
-                clientSolicitud.MaxResponseContentBufferSize = 256000;
+                if (clientSolicitud == null)
+                {
+                    clientSolicitud = new HttpClient();
+                    clientSolicitud.MaxResponseContentBufferSize = 256000;
+                }
 
                 var urlAddress = Settings.GROUP;
                 var URI = new Uri(@urlAddress);
@@ -199,7 +202,7 @@ namespace belvivex.Views
             }
             catch
             {
-
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
             }
         }
 
@@ -208,8 +211,11 @@ namespace belvivex.Views
         {
             try
             {
-                clientSolicitud = new HttpClient();
-                clientSolicitud.MaxResponseContentBufferSize = 256000;
+                if (clientSolicitud == null)
+                {
+                    clientSolicitud = new HttpClient();
+                    clientSolicitud.MaxResponseContentBufferSize = 256000;
+                }
 
                 var urlAddress = Settings.GROUP;
                 var URI = new Uri(@urlAddress);
@@ -244,7 +250,7 @@ namespace belvivex.Views
             }
             catch
             {
-
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
             }
         }
 
