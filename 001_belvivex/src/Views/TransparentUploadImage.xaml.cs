@@ -42,9 +42,10 @@ namespace belvivex.Views
         async void BtnClose_Clicked(object sender, EventArgs e)
         {
 
+            HttpClient client = null;
             try
             {
-                var client = new HttpClient();
+                client = new HttpClient();
                 client.MaxResponseContentBufferSize = 50000;
 
                 var uri = new Uri(Settings.NICKNAME);
@@ -61,7 +62,7 @@ namespace belvivex.Views
 
 
                 
-                if(responseVal1.Equals("0"))
+                if(!responseVal.IsSuccessStatusCode || responseVal1.Equals("0"))
                 {
                     await DisplayAlert("¡Lo sentimos!", "Tenemos un problema.Por favor intenta mas tarde", "Ok");
                     
@@ -83,6 +84,11 @@ namespace belvivex.Views
             }
             catch (Exception ex)
             {
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+            }
+            finally
+            {
+                client?.Dispose();
             }
             
         }
