@@ -68,6 +68,13 @@ namespace belvivex.Tests
             Assert.Contains("lbCoins: Entry \"300\"", app.WaitForPage("TransparentPVM"));
             Assert.Equal(2, Pools(app).Length);
             Assert.Equal(250, Me(app).Coins);
+
+            // The server can't be reached: the purchase says so and the stake popup stays, the app goes on.
+            app.Server.StopAsync().Wait();
+            app.Run("tap btnYes");
+            WaitPrinted(app, "Tenemos un problema");
+            app.WaitForPage("TransparentPVM");
+            Assert.DoesNotContain("crash:", app.Transcript);
         }
 
         [Fact]

@@ -86,6 +86,7 @@ namespace belvivex.Views
 				{
 					Uri uri;
 					await Navigation.PushPopupAsync(new TransparentLoading());
+					try{
 					clientCoins = new HttpClient();
 					clientCoins.MaxResponseContentBufferSize = 50000;
 
@@ -164,6 +165,14 @@ namespace belvivex.Views
 							}
 						}
 						await Navigation.PopPopupAsync(true);
+					}
+					}catch{
+						await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+						await Navigation.PopPopupAsync(true);
+					}finally{
+						clientCoins?.Dispose();
+						clientBuy?.Dispose();
+						clientPoolsMachine?.Dispose();
 					}
 				};
 
