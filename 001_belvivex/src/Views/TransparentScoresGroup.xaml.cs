@@ -201,10 +201,16 @@ namespace belvivex.Views
                     loader.IsRunning = false;
                     loader.IsVisible = false;
                 }
+                else
+                {
+                    loader.IsRunning = false;
+                    loader.IsVisible = false;
+                }
             }
             catch
             {
-
+                loader.IsRunning = false;
+                loader.IsVisible = false;
             }
         }
     }
