@@ -57,7 +57,7 @@ namespace belvivex.Views
             try
             {
                 // Spins while the dates are parsed and the sections are set up; it is stopped at
-                // the end of the try block.
+                // the end of the try block, or in the catch block if setup fails.
                 loader.IsRunning = true;
                 clientResults = new HttpClient();
                 // Caps a buffered response body at 256000 bytes. A larger results payload makes
@@ -78,7 +78,7 @@ namespace belvivex.Views
                 // configured times.
                 DateTime fecha = DateTime.ParseExact(fechaTime.ToString(format, provider), format, provider);
                 // Each Settings value is the moment a round opens. A string that fails to parse
-                // throws here, and the outer empty catch ends the constructor before any section
+                // throws here, and the outer catch stops the spinner and ends the constructor before any section
                 // is shown.
                 DateTime jornada1 = DateTime.ParseExact(Settings.fechaJornada1R, format, provider);
                 DateTime jornada2 = DateTime.ParseExact(Settings.fechaJornada2R, format, provider);
@@ -853,7 +853,11 @@ namespace belvivex.Views
                 loader.IsRunning = false;
                 loader.IsVisible = false;
             }
-            catch { }
+            catch
+            {
+                loader.IsRunning = false;
+                loader.IsVisible = false;
+            }
 
         }
 
