@@ -9,6 +9,7 @@
  * locks picking and its R deadline triggers the result loader, after which the spinner is replaced
  * by the content.
  */
+using belvivex.Controllers;
 using belvivex.Models;
 using Newtonsoft.Json;
 using System;
@@ -2952,8 +2953,11 @@ namespace belvivex.Views
             {
                 var device = Device.OS;
                 // Any exception from the requests, deserialising, parsing, converting or the
-                // loader calls ends up here. Returning skips the closing lines of the branch, so
-                // the spinner stays visible and stackLayout stays hidden.
+                // loader calls ends up here. The spinner is stopped and a message is shown, while
+                // stackLayout stays hidden because the closing lines of the branch are skipped.
+                loader.IsRunning = false;
+                loader.IsVisible = false;
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
                 return;
             }
 
