@@ -89,6 +89,7 @@ namespace belvivex.Views
                 var req = new FormUrlEncodedContent(nameValueCollection);
                 var response = await client.PostAsync(uri, req);
                 poolsSave = response.Content.ReadAsStringAsync().Result;
+                client.Dispose();
                 if(!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
@@ -410,6 +411,7 @@ namespace belvivex.Views
                 var req = new FormUrlEncodedContent(nameValueCollection);
                 var response = await client.PostAsync(uri, req);
                 poolsSave = response.Content.ReadAsStringAsync().Result;
+                client.Dispose();
                 if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)

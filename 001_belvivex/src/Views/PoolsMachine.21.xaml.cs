@@ -79,6 +79,7 @@ namespace belvivex.Views
                 });
                 var respuesta = await cliente.PostAsync(uri, data);
                 poolsSave = respuesta.Content.ReadAsStringAsync().Result;
+                cliente.Dispose();
                 if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
@@ -369,6 +370,7 @@ namespace belvivex.Views
                 });
                 var respuesta = await cliente.PostAsync(uri, data);
                 poolsSave = respuesta.Content.ReadAsStringAsync().Result;
+                cliente.Dispose();
                 if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)

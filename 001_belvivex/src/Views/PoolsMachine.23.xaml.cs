@@ -60,6 +60,7 @@ namespace belvivex.Views
                     });
                 var responsePollsMachine = await clientPollsMachine.PostAsync(uri, formContentPollMachine);
                 poolsSave = responsePollsMachine.Content.ReadAsStringAsync().Result;
+                clientPollsMachine.Dispose();
 
                 if (!poolsSave.Equals("1"))
                 {
@@ -136,6 +137,7 @@ namespace belvivex.Views
                     });
                 var responsePollsMachine = await clientPollsMachine.PostAsync(uri, formContentPollMachine);
                 poolsSave = responsePollsMachine.Content.ReadAsStringAsync().Result;
+                clientPollsMachine.Dispose();
 
                 if (!poolsSave.Equals("1"))
                 {

@@ -92,6 +92,7 @@ namespace belvivex.Views
 
                 HttpResponseMessage response = await clientPools.PostAsync(uri, httpContent);
                 poolsSave = response.Content.ReadAsStringAsync().Result;
+                clientPools.Dispose();
 
                 if (!poolsSave.Equals("1"))
                 {
@@ -164,6 +165,7 @@ namespace belvivex.Views
 
                 HttpResponseMessage response = await clientPools.PostAsync(uri, httpContent);
                 poolsSave = response.Content.ReadAsStringAsync().Result;
+                clientPools.Dispose();
 
                 if (!poolsSave.Equals("1"))
                 {

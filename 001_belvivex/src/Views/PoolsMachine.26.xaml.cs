@@ -61,6 +61,7 @@ namespace belvivex.Views
                 });
                 var response = await client.PostAsync(uri, form);
                 poolsSave = response.Content.ReadAsStringAsync().Result;
+                client.Dispose();
                 if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)

@@ -65,6 +65,7 @@ namespace belvivex.Views
                 });
                 var response =  await client.PostAsync(uri, content);
                 poolsSave = response.Content.ReadAsStringAsync().Result;
+                client.Dispose();
                 if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)
@@ -348,6 +349,7 @@ namespace belvivex.Views
                 
                 var response =  await client.PostAsync(uri, content);
                 poolsSave = response.Content.ReadAsStringAsync().Result;
+                client.Dispose();
                 if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)

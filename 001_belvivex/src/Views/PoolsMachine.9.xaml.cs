@@ -78,6 +78,7 @@ namespace belvivex.Views
 
                 var result = await clientPools.PostAsync(uri, content);
                 poolsSave = result.Content.ReadAsStringAsync().Result;
+                clientPools.Dispose();
                 if (poolsSave.Equals("1"))
                 {
 
@@ -176,6 +177,7 @@ namespace belvivex.Views
 
                 var result = await clientPools.PostAsync(uri, content);
                 poolsSave = result.Content.ReadAsStringAsync().Result;
+                clientPools.Dispose();
                 if (poolsSave.Equals("1"))
                 {
 

@@ -109,6 +109,7 @@ namespace belvivex.Views
 
 
 				var result = await cliente.PostAsync(u, belvivex);
+				cliente.Dispose();
 
 				if (!result.Content.ReadAsStringAsync().Result.Equals("1"))
 				{
@@ -590,6 +591,7 @@ namespace belvivex.Views
 
 	
 				var result = await cliente.PostAsync(u, belvivex);
+				cliente.Dispose();
 
 				if (!result.Content.ReadAsStringAsync().Result.Equals("1"))
 				{

@@ -84,6 +84,7 @@ namespace belvivex.Views
             });
 
                 HttpResponseMessage response = await httpClient.PostAsync(uri, formContent);
+                httpClient.Dispose();
                 if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
@@ -287,6 +288,7 @@ namespace belvivex.Views
             });
 
                 HttpResponseMessage response = await httpClient.PostAsync(uri, formContent);
+                httpClient.Dispose();
                 if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)

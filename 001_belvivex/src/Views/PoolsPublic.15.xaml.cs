@@ -82,6 +82,7 @@ namespace belvivex.Views
                 });
 
                 HttpResponseMessage response = await client.PostAsync(uri, content);
+                client.Dispose();
                 if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
@@ -270,6 +271,7 @@ namespace belvivex.Views
                 });
 
                 HttpResponseMessage response = await client.PostAsync(uri, content);
+                client.Dispose();
                 if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)

@@ -91,6 +91,7 @@ namespace belvivex.Views
 
                 var content1 = new FormUrlEncodedContent(valuesPublic);
                 var response1 = await clientUpdatePool.PostAsync(uriUpdatePool, content1);
+                clientUpdatePool.Dispose();
 
                 if (!response1.Content.ReadAsStringAsync().Result.Equals("1"))
                 {

@@ -116,6 +116,7 @@ namespace belvivex.Views
                 var loadPoolsApi = new FormUrlEncodedContent(valuesPools);
 
                 var respPools = await clientPools.PostAsync(uriQuiniela, loadPoolsApi);
+                clientPools.Dispose();
 
                 var resultPools = respPools.Content.ReadAsStringAsync().Result;
 
@@ -600,6 +601,7 @@ namespace belvivex.Views
                 var loadPoolsApi = new FormUrlEncodedContent(valuesPools);
 
                 var respPools = await clientPools.PostAsync(uriQuiniela, loadPoolsApi);
+                clientPools.Dispose();
 
                 var resultPools = respPools.Content.ReadAsStringAsync().Result;
 

@@ -148,6 +148,7 @@ namespace belvivex.Views
 					new KeyValuePair<string, string>("saveUpdatePoolsPublic", "saveUpdatePoolsPublic"),
 				});
 				var response = await client.PostAsync(uri, nameValueCollection);
+				client.Dispose();
 				if (response.Content.ReadAsStringAsync().Result.Equals("1"))
 				{
 
@@ -337,6 +338,7 @@ namespace belvivex.Views
 					new KeyValuePair<string, string>("savePoolsPublic", "savePoolsPublic"),
 				});
 				var response = await client.PostAsync(uri, nameValueCollection);
+				client.Dispose();
 				if (response.Content.ReadAsStringAsync().Result.Equals("1"))
 				{
 
