@@ -1,4 +1,4 @@
-// Stand-in for nickname.php's profile changes (MainPage.4): the photo (multipart upload) and the nickname,
+// Stand-in for nickname.php's profile changes (MainPage.Profile): the photo (multipart upload) and the nickname,
 // which the account keeps, so the next log-in (nickname.php cuenta) answers them.
 namespace Server.Endpoints
 {
