@@ -12,13 +12,13 @@ namespace XFPagedCarouselView.Droid
     {
         protected override void OnAttached()
         {
-            if (Control is RecyclerView option)
+            if (Control is RecyclerView recyclerView)
             {
                 var effect = (CarouselViewEffect)Element.Effects.FirstOrDefault(e => e is CarouselViewEffect);
                 if (effect is null) return;
-                option.OverScrollMode = effect.Bounces ? Android.Views.OverScrollMode.Always : Android.Views.OverScrollMode.Never;
-                option.HorizontalScrollBarEnabled = effect.ShowsHorizontalScrollIndicator;
-                option.VerticalScrollBarEnabled = effect.ShowsVerticalScrollIndicator;
+                recyclerView.OverScrollMode = effect.Bounces ? Android.Views.OverScrollMode.Always : Android.Views.OverScrollMode.Never;
+                recyclerView.HorizontalScrollBarEnabled = effect.ShowsHorizontalScrollIndicator;
+                recyclerView.VerticalScrollBarEnabled = effect.ShowsVerticalScrollIndicator;
             }
         }
 

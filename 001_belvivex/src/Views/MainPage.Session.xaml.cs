@@ -62,7 +62,7 @@ namespace belvivex.Views
 
                 try
                 {
-                    userImageActual();
+                    startNotificationsTimer();
 
                     LoadLocalNotifications();
                     if (Convert.ToInt16(Application.Current.Properties[Settings.STATUS_ONESIGNAL_SHARED_PREF]) == 0)
@@ -104,21 +104,21 @@ namespace belvivex.Views
             }
         }
 
-        private async void userImageActual()
+        private async void startNotificationsTimer()
         {
             if (pollStarted) return;
             pollStarted = true;
-            Xamarin.Forms.Device.StartTimer(TimeSpan.FromSeconds(3), Invoke);
+            Xamarin.Forms.Device.StartTimer(TimeSpan.FromSeconds(3), onNotificationsTimer);
         }
 
-        protected bool Invoke()
+        protected bool onNotificationsTimer()
         {
             if (Application.Current.MainPage != this) return false;
-            OneTime();
+            loadNotificationsAndCoins();
             return true;
         }
 
-        private async void OneTime()
+        private async void loadNotificationsAndCoins()
         {
             try
             {

@@ -209,11 +209,11 @@ namespace belvivex.Views
 
             masterPageItems = new List<MasterPageItem>();
 
-            client();
+            loadMenuItems();
          
         }
 
-        async void client() {
+        async void loadMenuItems() {
 
             
             try

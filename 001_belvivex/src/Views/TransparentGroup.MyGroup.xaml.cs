@@ -637,7 +637,7 @@ namespace belvivex.Views
                             if (Convert.ToInt32(group.idUsuario_crear) == this.id)
                             {
                                 btnRemovePools.Text = "Eliminar sala";
-                                btnRemovePools.Clicked += delegate { TheMethodYouWantToRun(id, room); };
+                                btnRemovePools.Clicked += delegate { removeRoom(id, room); };
                             }
                             else
                             {
@@ -665,7 +665,7 @@ namespace belvivex.Views
             }
         }
 
-        async void TheMethodYouWantToRun(int idU_c, int rm)
+        async void removeRoom(int idU_c, int rm)
         {
 
             try
