@@ -1,6 +1,6 @@
 // Another backend's version of the overview (Settings.URLServer with loadMatches.php / loadResult.php, which
 // this app's web service does not have; Match lacks the fields it reads; no XAML has its views), moved out of
-// PoolsGroupSeeScores.xaml.cs. Not built: this app's overview is LoadJornadasData (.3) with the rounds in .4-.18.
+// PoolsGroupSeeScores.xaml.cs. Not built: this app's overview is LoadJornadasData with a file a round (PoolsGroupSeeScores.Jornada1 to .Jornada15).
 using System;
 using System.Collections.Generic;
 using System.Linq;

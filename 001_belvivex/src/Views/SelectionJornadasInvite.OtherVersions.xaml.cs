@@ -1,7 +1,7 @@
 /*
  * Other versions of SelectionJornadasInvite's members, from other apps and another backend (a JSON
  * invitation service, a BelvivexWithPencil page): kept out of the build, as the README says. This
- * app's constructor is in SelectionJornadasInvite.xaml.cs and its finish button in piece .3.
+ * app's constructor is in SelectionJornadasInvite.xaml.cs and its finish button in SelectionJornadasInvite.BtnNext.xaml.cs.
  */
 using System;
 using System.Threading.Tasks;

@@ -1,7 +1,7 @@
 /*
  * Keeps one 0/1 flag per matchday in the jornada1–jornada17 fields; the matching btnJ button flips
  * each flag and its color. The constructor parses the matchday dates from Settings and disables
- * buttons 1–15 once their FQ deadline is earlier than the current time. BtnNext_Clicked (piece .3)
+ * buttons 1–15 once their FQ deadline is earlier than the current time. BtnNext_Clicked (in SelectionJornadasInvite.BtnNext)
  * creates the room and sends the invitations; homePoolsGroup then rebuilds the navigation.
  */
 using System;
