@@ -267,7 +267,7 @@ namespace belvivex.Views
 
                         global::System.Net.Http.HttpResponseMessage response = await clientRemoveRoom.PostAsync(URI, content);
                         var data = await response.Content.ReadAsStringAsync();
-                        if (!response.IsSuccessStatusCode)
+                        if (!response.IsSuccessStatusCode || !data.Equals("1"))
                         {
                             await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
                             await Navigation.PopPopupAsync();

@@ -201,7 +201,7 @@ namespace belvivex.Views {
                     var encodedItems = new FormUrlEncodedContent (values);
                     var response = await clientRemoveRoom.PostAsync (uri, encodedItems);
                     var content = await response.Content.ReadAsStringAsync ();
-                    if (!response.IsSuccessStatusCode) {
+                    if (!response.IsSuccessStatusCode || !content.Equals ("1")) {
                         await DisplayAlert ("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
                         await Navigation.PopPopupAsync ();
                         return;
