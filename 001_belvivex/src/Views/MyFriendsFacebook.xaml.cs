@@ -64,6 +64,7 @@ namespace belvivex.Views
         private async void BtnSendFacebook_Clicked(System.Object sender, System.EventArgs e)
         {
 			await Navigation.PushPopupAsync(new TransparentLoading(), true);
+			try{
 			int length, i = 0;
 			String[] idFav;
 			String[] nameFav;
@@ -241,7 +242,12 @@ namespace belvivex.Views
 				{
 					ObjectFriends = null;
 					client = null;
+					await Navigation.PopPopupAsync(true);
 				}
+			}
+			}catch{
+				await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+				await Navigation.PopPopupAsync(true);
 			}
         }
 		#endregion

@@ -65,6 +65,7 @@ namespace belvivex.Views
         async void BtnSave_Clicked(object sender, EventArgs e)
         {
             await Navigation.PushPopupAsync(new TransparentLoading());//Loading....
+            try{
             int inviteNumber = 0;
             System.Collections.Generic.IEnumerable<belvivex.Models.MyGroupFriends> myGroupFriendsList= myfriendsModel.loadMyGroupFriends.myGroupFriends.Where(i => i.IsChecked == true);
 
@@ -160,6 +161,10 @@ namespace belvivex.Views
                 }
 
             }
+            }catch{
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+                await Navigation.PopPopupAsync(true);//cerrando dialogo 
+            }
 
            
             
@@ -168,6 +173,7 @@ namespace belvivex.Views
         async void BtnSend_Clicked(object sender, EventArgs e)
         {
             await Navigation.PushPopupAsync(new TransparentLoading());//Loading....
+            try{
             int inviteNumber = 0;
          
             //obtener la usuarios seleccionados 
@@ -416,6 +422,10 @@ namespace belvivex.Views
 
                 }
 
+            }
+            }catch{
+                await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+                await Navigation.PopPopupAsync(true);//cerrando dialogo 
             }
            
         }
