@@ -6,12 +6,13 @@ using Newtonsoft.Json;
 using belvivex.Models;
 using belvivex.Controllers;
 using Plugin.Connectivity;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
-        public async void Cuartos_1_update()
+        public async Task Cuartos_1_update()
         {
             try
             {
@@ -73,6 +74,7 @@ namespace belvivex.Views
                     s = response.Content.ReadAsStringAsync().Result;
                 }
 
+                poolsSave = s;
                 if (!s.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)
@@ -263,7 +265,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void Semifinales_0()
+        public async Task Semifinales_0()
         {
             try
             {
@@ -315,6 +317,7 @@ namespace belvivex.Views
                     s = response.Content.ReadAsStringAsync().Result;
                 }
 
+                poolsSave = s;
                 if (!s.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)
@@ -342,7 +345,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void Semifinales_1_update()
+        public async Task Semifinales_1_update()
         {
             try
             {
@@ -395,6 +398,7 @@ namespace belvivex.Views
                     s = response.Content.ReadAsStringAsync().Result;
                 }
 
+                poolsSave = s;
                 if (!s.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)

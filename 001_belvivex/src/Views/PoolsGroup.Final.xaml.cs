@@ -9,12 +9,13 @@ using Plugin.Connectivity;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
-        private async void Final_0()
+        private async Task Final_0()
         {
             try
             {
@@ -69,7 +70,8 @@ namespace belvivex.Views
                 using (cliente)
                     resultado = await cliente.PostAsync(url, parametros);
 
-                if (resultado.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = resultado.Content.ReadAsStringAsync().Result;
+                if (poolsSave.Equals("1"))
                 {
 
                 }
@@ -146,7 +148,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void Final_1_update()
+        private async Task Final_1_update()
         {
             try
             {
@@ -201,7 +203,8 @@ namespace belvivex.Views
                 using (cliente)
                     resultado = await cliente.PostAsync(url, parametros);
 
-                if (resultado.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = resultado.Content.ReadAsStringAsync().Result;
+                if (poolsSave.Equals("1"))
                 {
 
                 }

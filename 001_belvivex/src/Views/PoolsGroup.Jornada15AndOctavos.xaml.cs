@@ -5,13 +5,14 @@ using Xamarin.Forms;
 using belvivex.Controllers;
 using belvivex.Models;
 using Newtonsoft.Json;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
        
-        private async void jornada15_1_update()
+        private async Task jornada15_1_update()
         {
             try
             {
@@ -81,6 +82,7 @@ namespace belvivex.Views
                     response = await httpClient.PostAsync(uri, queryString);
                 }
                 var mensaje = response.Content.ReadAsStringAsync().Result;
+                poolsSave = mensaje;
                 if (mensaje.Equals("1"))
                 {
 
@@ -316,7 +318,7 @@ namespace belvivex.Views
                 }
             }
         }
-        private async void Octavos_0()
+        private async Task Octavos_0()
         {
             try
             {
@@ -386,6 +388,7 @@ namespace belvivex.Views
                     response = await httpClient.PostAsync(uri, queryString);
                 }
                 var mensaje = response.Content.ReadAsStringAsync().Result;
+                poolsSave = mensaje;
                 if (mensaje.Equals("1"))
                 {
 

@@ -8,13 +8,14 @@ using Plugin.LocalNotifications;
 using belvivex.Controllers;
 using belvivex.Models;
 using Acr.UserDialogs;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
 
-        async private void jornada10_1_update()
+        async private Task jornada10_1_update()
         {
 
             foreach (var t in loadMatches.partidos)
@@ -87,7 +88,8 @@ namespace belvivex.Views
             {
 
                 var response = await client.PostAsync(uri, valuesP);
-                if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)
                     {
@@ -240,7 +242,7 @@ namespace belvivex.Views
         }
 
 
-        async private void jornada11_0()
+        async private Task jornada11_0()
         {
 
             foreach (var t in loadMatches.partidos)
@@ -313,7 +315,8 @@ namespace belvivex.Views
             {
 
                 var response = await client.PostAsync(uri, valuesP);
-                if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)
                     {

@@ -5,12 +5,13 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using Xamarin.Forms;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
-        public async void jornada11_1_update()
+        public async Task jornada11_1_update()
         {
             try
             {
@@ -64,6 +65,7 @@ namespace belvivex.Views
                 using (var httpResult = await httpClient.PostAsync(uri, formContent))
                     responseText = await httpResult.Content.ReadAsStringAsync();
 
+                poolsSave = responseText;
                 if (!responseText.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
@@ -89,7 +91,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void jornada12_0()
+        public async Task jornada12_0()
         {
             try
             {
@@ -143,6 +145,7 @@ namespace belvivex.Views
                 using (var httpResult = await httpClient.PostAsync(uri, formContent))
                     responseText = await httpResult.Content.ReadAsStringAsync();
 
+                poolsSave = responseText;
                 if (!responseText.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)

@@ -10,12 +10,13 @@ using System.Net.Http;
 using Newtonsoft.Json;
 using FFImageLoading.Forms;
 using Acr.UserDialogs;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
-        async void jornada12_1_update()
+        async Task jornada12_1_update()
         {
             try
             {
@@ -104,7 +105,8 @@ namespace belvivex.Views
                 using (httpClient)
                 using (HttpResponseMessage httpResponseMessage = await httpClient.PostAsync(requestUri, formContent))
 
-                if (!httpResponseMessage.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = httpResponseMessage.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
 
                     if (Device.OS == TargetPlatform.Android)
@@ -240,7 +242,7 @@ namespace belvivex.Views
             }
         }
 
-        async void jornada13_0()
+        async Task jornada13_0()
         {
             try
             {
@@ -319,7 +321,8 @@ namespace belvivex.Views
                 using (httpClient)
                 using (HttpResponseMessage httpResponseMessage = await httpClient.PostAsync(requestUri, formContent))
 
-                if (!httpResponseMessage.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = httpResponseMessage.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
                     {

@@ -6,13 +6,14 @@ using System.Net.Http;
 using Newtonsoft.Json;
 using Acr.UserDialogs;
 using belvivex.Models;
+using System.Threading.Tasks;
 namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
         //QUINIELA GRUPO
         //JORNADA 13
-        async void jornada13_1_update(){
+        async Task jornada13_1_update(){
             try
             {
 
@@ -72,7 +73,8 @@ namespace belvivex.Views
             });
             var response = await pollClient.PostAsync(uriPollUri, pollContent);
 
-            if(!response.Content.ReadAsStringAsync().Result.Equals("1")){
+            poolsSave = response.Content.ReadAsStringAsync().Result;
+            if(!poolsSave.Equals("1")){
                 if (Device.OS == TargetPlatform.Android)
                 {
                     DependencyService.Get<belvivex.Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
@@ -101,7 +103,7 @@ namespace belvivex.Views
 
 
 
-        async void jornada14_0(){
+        async Task jornada14_0(){
             try
             {
 
@@ -163,7 +165,8 @@ namespace belvivex.Views
             var response = await pollClient.PostAsync(uriPollUri, pollContent);
 
 
-            if(!response.Content.ReadAsStringAsync().Result.Equals("1")){
+            poolsSave = response.Content.ReadAsStringAsync().Result;
+            if(!poolsSave.Equals("1")){
                 if (Device.OS == TargetPlatform.Android)
                 {
                     DependencyService.Get<belvivex.Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");

@@ -18,6 +18,7 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using Xamarin.Forms;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {
@@ -31,7 +32,7 @@ namespace belvivex.Views
         /// is async void, its exceptions cannot reach a caller, and the catch below is the only
         /// handling.
         /// </summary>
-        async void jornada15_0()
+        async Task jornada15_0()
         {
             try{
                 // Each wanted id goes into its slot by exact match, so the slot follows the id and
@@ -102,6 +103,7 @@ namespace belvivex.Views
                 clientSavePools.Dispose();
                 // Only the exact body "1" counts as saved. Any other text, including an empty body
                 // or "1" followed by whitespace, shows the toast.
+                poolsSave = responseSavePoolsTwo;
                 if(!responseSavePoolsTwo.Equals("1")){
                     // The toast goes through the IMessage service resolved by DependencyService.
                     // Only iOS and Android are checked, so on any other platform a failure shows
@@ -129,7 +131,7 @@ namespace belvivex.Views
         /// saveUpdateGroupPools key. The two methods differ only in those values, so the form shape
         /// is defined in two places.
         /// </summary>
-        async void jornada14_1_update()
+        async Task jornada14_1_update()
         {
             try
             {
@@ -203,6 +205,7 @@ namespace belvivex.Views
                 httpResponseSavePoools.Dispose();
                 clientSavePools.Dispose();
                 // Success means exactly "1"; anything else shows the toast.
+                poolsSave = responseSavePools;
                 if (!responseSavePools.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)

@@ -14,13 +14,14 @@ using FFImageLoading.Forms;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
 
-        async void jornada1_1_update()
+        async Task jornada1_1_update()
         {
             foreach (Partido item in loadMatches.partidos)
             {
@@ -97,6 +98,7 @@ namespace belvivex.Views
                 var responcr = response.Content.ReadAsStringAsync().Result;
                 client.Dispose();
 
+                poolsSave = responcr;
                 if (!responcr.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)
@@ -238,7 +240,7 @@ namespace belvivex.Views
 
         }
 
-        async void jornada2_0()
+        async Task jornada2_0()
         {
             foreach (Partido item in loadMatches.partidos)
             {
@@ -314,6 +316,7 @@ namespace belvivex.Views
                 var response = await client.PostAsync(uri, userInfo);
                 var responcr = response.Content.ReadAsStringAsync().Result;
 
+                poolsSave = responcr;
                 if (!responcr.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)

@@ -7,6 +7,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using belvivex.Models;
 using belvivex.Controllers;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {
@@ -338,7 +339,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void jornada2_1_update()
+        private async Task jornada2_1_update()
         {
             try
             {                
@@ -413,7 +414,8 @@ namespace belvivex.Views
                     res = await httpClient.PostAsync(uri, content);
                 }
 
-                if (res.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = res.Content.ReadAsStringAsync().Result;
+                if (poolsSave.Equals("1"))
                 {
 
                 }
@@ -443,7 +445,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void jornada3_0()
+        private async Task jornada3_0()
         {
             try
             {
@@ -518,7 +520,8 @@ namespace belvivex.Views
                     res = await httpClient.PostAsync(uri, content);
                 }
 
-                if (res.Content.ReadAsStringAsync().Result.Equals("1")) { 
+                poolsSave = res.Content.ReadAsStringAsync().Result;
+                if (poolsSave.Equals("1")) { 
                     
                 }
                 else

@@ -1,10 +1,11 @@
 namespace belvivex.Views {
     using System;
+    using System.Threading.Tasks;
     
     
     public partial class PoolsGroup : global::Xamarin.Forms.ContentPage {
         
-        public async void jornada3_1_update() {
+        public async Task jornada3_1_update() {
             try {
                 foreach (belvivex.Models.Partido item in this.loadMatches.partidos) {
                     if ((item.idPartido == 31)) {
@@ -58,7 +59,8 @@ namespace belvivex.Views {
                 values.Add(new System.Collections.Generic.KeyValuePair<string, string>("saveUpdateGroupPools", "saveUpdateGroupPools"));
                 var content = new global::System.Net.Http.FormUrlEncodedContent(values);
                 global::System.Net.Http.HttpResponseMessage response = await client.PostAsync(uri, content);
-                if (!response.Content.ReadAsStringAsync().Result.Equals("1")) {
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1")) {
                     if ((global::Xamarin.Forms.Device.OS == global::Xamarin.Forms.TargetPlatform.Android)) {
                         global::Xamarin.Forms.DependencyService.Get<global::belvivex.Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
                     }
@@ -156,7 +158,7 @@ namespace belvivex.Views {
             }
         }
 
-        public async void jornada4_0() {
+        public async Task jornada4_0() {
             try {
                 foreach (belvivex.Models.Partido item in this.loadMatches.partidos) {
                     if ((item.idPartido == 41)) {
@@ -210,7 +212,8 @@ namespace belvivex.Views {
                 values.Add(new System.Collections.Generic.KeyValuePair<string, string>("saveGroupPools", "saveGroupPools"));
                 var content = new global::System.Net.Http.FormUrlEncodedContent(values);
                 global::System.Net.Http.HttpResponseMessage response = await client.PostAsync(uri, content);
-                if (!response.Content.ReadAsStringAsync().Result.Equals("1")) {
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1")) {
                     if ((global::Xamarin.Forms.Device.OS == global::Xamarin.Forms.TargetPlatform.Android)) {
                         global::Xamarin.Forms.DependencyService.Get<global::belvivex.Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
                     }

@@ -4,12 +4,13 @@ using System.Net.Http;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {
 	public partial class PoolsGroup : ContentPage
 	{
-		async void jornada4_1_update()
+		async Task jornada4_1_update()
 		{
 			try
 			{
@@ -52,6 +53,7 @@ namespace belvivex.Views
 				});
 				HttpResponseMessage result = await client.PostAsync (uri, pairS);
 				string convert = result.Content.ReadAsStringAsync().Result;
+				poolsSave = convert;
 				if (!convert.Equals("1")){
 					if (Device.OS == TargetPlatform.iOS)
 					{
@@ -76,7 +78,7 @@ namespace belvivex.Views
 			}
 		}
 
-		async void jornada5_0()
+		async Task jornada5_0()
 		{
 			try
 			{
@@ -119,6 +121,7 @@ namespace belvivex.Views
 				});
 				HttpResponseMessage result = await client.PostAsync (uri, pairS);
 				string convert = result.Content.ReadAsStringAsync().Result;
+				poolsSave = convert;
 				if (!convert.Equals("1")){
 					if (Device.OS == TargetPlatform.iOS)
 					{

@@ -11,13 +11,14 @@ using Acr.UserDialogs;
 using System.Net.Http;
 using belvivex.Models;
 using belvivex.Controllers;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
         
-        async void jornada5_1_update()
+        async Task jornada5_1_update()
         {
             try
             {
@@ -91,7 +92,8 @@ namespace belvivex.Views
                 {
                     response = await client.PostAsync(uri, parameters);
                 }
-                if (response.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (poolsSave.Equals("1"))
                 {
                 }
                 else
@@ -221,7 +223,7 @@ namespace belvivex.Views
 
         }
         
-        async void jornada6_0()
+        async Task jornada6_0()
         {
             try
             {
@@ -295,7 +297,8 @@ namespace belvivex.Views
                 {
                     response = await client.PostAsync(uri, parameters);
                 }
-                if (response.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (poolsSave.Equals("1"))
                 {
                 }
                 else

@@ -8,13 +8,14 @@ using Plugin.Connectivity;
 using Toasts.Forms.Plugin.Abstractions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {	
 	[XamlCompilation (XamlCompilationOptions.Compile)]
 	public partial class PoolsGroup : ContentPage
     { 
-        async void jornada6_1_update(){
+        async Task jornada6_1_update(){
             try
             {
                 foreach (Partido p in loadMatches.partidos)
@@ -60,7 +61,8 @@ namespace belvivex.Views
                 var webclientUpdate = await clientUpdate.PostAsync(requestUrlUpdate, PostValuesUpdate);
 
 
-                if (!webclientUpdate.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = webclientUpdate.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
                     {
@@ -269,7 +271,7 @@ namespace belvivex.Views
                 }
             }
         }
-        async void jornada7_0()
+        async Task jornada7_0()
         {
             try
             {
@@ -316,7 +318,8 @@ namespace belvivex.Views
                 var webclient = await client.PostAsync(requestUrl, PostValues);
 
 
-                if (!webclient.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = webclient.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
                     {

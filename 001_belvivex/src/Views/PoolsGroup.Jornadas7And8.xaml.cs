@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {	
@@ -18,7 +19,7 @@ namespace belvivex.Views
 
 		}
 
-		async void jornada7_1_update()
+		async Task jornada7_1_update()
 		{
 			try
 			{
@@ -61,7 +62,8 @@ namespace belvivex.Views
 				});
 
 				var response = await httpClient.PostAsync(uri, formContent);
-				if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
+				poolsSave = response.Content.ReadAsStringAsync().Result;
+				if (!poolsSave.Equals("1"))
 				{
 					if (Device.OS == TargetPlatform.Android)
 					{
@@ -139,7 +141,7 @@ namespace belvivex.Views
             }
 		}
 
-		async void jornada8_0()
+		async Task jornada8_0()
 		{
 			try
 			{
@@ -182,7 +184,8 @@ namespace belvivex.Views
 				});
 
 				var response = await httpClient.PostAsync(uri, formContent);
-				if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
+				poolsSave = response.Content.ReadAsStringAsync().Result;
+				if (!poolsSave.Equals("1"))
 				{
 					if (Device.OS == TargetPlatform.Android)
 					{

@@ -7,6 +7,7 @@ using belvivex.Models;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 { 
@@ -26,7 +27,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void jornada8_1_update()
+        private async Task jornada8_1_update()
         {
             try
             {
@@ -79,7 +80,8 @@ namespace belvivex.Views
                 });
 
                 HttpResponseMessage response = await client.PostAsync(uri, content);
-                if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     AlertServerProblem();
                 }
@@ -132,7 +134,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void jornada9_0()
+        private async Task jornada9_0()
         {
             try
             {
@@ -185,7 +187,8 @@ namespace belvivex.Views
                 });
 
                 HttpResponseMessage response = await client.PostAsync(uri, content);
-                if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     AlertServerProblem();
                 }

@@ -10,12 +10,13 @@ using FFImageLoading.Transformations;
 using FFImageLoading.Forms;
 using Toasts.Forms.Plugin.Abstractions;
 using Newtonsoft.Json;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {
     public partial class PoolsGroup : ContentPage
     {
-        async void jornada9_1_update()
+        async Task jornada9_1_update()
         {
             try
             {
@@ -71,6 +72,7 @@ namespace belvivex.Views
                 using (var response = await client.PostAsync(uri, content))
                 {
                     var result = response.Content.ReadAsStringAsync().Result;
+                    poolsSave = result;
                     if (!result.Equals("1"))
                     {
                         if (Device.OS == TargetPlatform.Android)
@@ -135,7 +137,7 @@ namespace belvivex.Views
             }
         }
 
-        async void jornada10_0()
+        async Task jornada10_0()
         {
             try
             {
@@ -188,6 +190,7 @@ namespace belvivex.Views
 
                 var response = await client.PostAsync(uri, content);
                 var result = response.Content.ReadAsStringAsync().Result;
+                poolsSave = result;
                 if (!result.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)

@@ -9,6 +9,7 @@ using Newtonsoft.Json;
 using Plugin.Share;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {
@@ -16,7 +17,7 @@ namespace belvivex.Views
     {
 
 
-        private async void Octavos_1_update()
+        private async Task Octavos_1_update()
         {
         
             foreach (Partido p in loadMatches.partidos)
@@ -91,6 +92,7 @@ namespace belvivex.Views
                 var text =  response.Content.ReadAsStringAsync().Result;
 
 
+                poolsSave = text;
                 if(!text.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
@@ -232,7 +234,7 @@ namespace belvivex.Views
             }
         }
 
-        private async void Cuartos_0()
+        private async Task Cuartos_0()
         {
 
             foreach (Partido p in loadMatches.partidos)
@@ -292,6 +294,7 @@ namespace belvivex.Views
                 var text = response.Content.ReadAsStringAsync().Result;
 
 
+                poolsSave = text;
                 if (!text.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)

@@ -12,6 +12,7 @@ using Com.OneSignal;
 
 using Acr.UserDialogs;
 using Newtonsoft.Json;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {
@@ -26,11 +27,11 @@ namespace belvivex.Views
                 if (jornada == 1)
                 {
                     if (Convert.ToInt16(poolsExist) == 0){
-                        jornada1_0();
+                        await jornada1_0();
                     }
                     else
                     {
-                        jornada1_1_update();
+                        await jornada1_1_update();
                     }
                 }
 
@@ -38,11 +39,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada2_0();
+                        await jornada2_0();
                     }
                     else
                     {
-                        jornada2_1_update();
+                        await jornada2_1_update();
                     }
                 }
 
@@ -50,11 +51,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada3_0();
+                        await jornada3_0();
                     }
                     else
                     {
-                        jornada3_1_update();
+                        await jornada3_1_update();
                     }
                 }
 
@@ -62,11 +63,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada4_0();
+                        await jornada4_0();
                     }
                     else
                     {
-                        jornada4_1_update();
+                        await jornada4_1_update();
                     }
                 }
 
@@ -74,11 +75,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada5_0();
+                        await jornada5_0();
                     }
                     else
                     {
-                        jornada5_1_update();
+                        await jornada5_1_update();
                     }
                 }
 
@@ -86,11 +87,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada6_0();
+                        await jornada6_0();
                     }
                     else
                     {
-                        jornada6_1_update();
+                        await jornada6_1_update();
                     }
                 }
 
@@ -98,11 +99,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada7_0();
+                        await jornada7_0();
                     }
                     else
                     {
-                        jornada7_1_update();
+                        await jornada7_1_update();
                     }
                 }
 
@@ -110,11 +111,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada8_0();
+                        await jornada8_0();
                     }
                     else
                     {
-                        jornada8_1_update();
+                        await jornada8_1_update();
                     }
                 }
 
@@ -122,11 +123,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada9_0();
+                        await jornada9_0();
                     }
                     else
                     {
-                        jornada9_1_update();
+                        await jornada9_1_update();
                     }
                 }
 
@@ -134,11 +135,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada10_0();
+                        await jornada10_0();
                     }
                     else
                     {
-                        jornada10_1_update();
+                        await jornada10_1_update();
                     }
                 }
 
@@ -146,11 +147,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada11_0();
+                        await jornada11_0();
                     }
                     else
                     {
-                        jornada11_1_update();
+                        await jornada11_1_update();
                     }
                 }
 
@@ -158,11 +159,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada12_0();
+                        await jornada12_0();
                     }
                     else
                     {
-                        jornada12_1_update();
+                        await jornada12_1_update();
                     }
                 }
 
@@ -170,11 +171,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada13_0();
+                        await jornada13_0();
                     }
                     else
                     {
-                        jornada13_1_update();
+                        await jornada13_1_update();
                     }
                 }
 
@@ -182,11 +183,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada14_0();
+                        await jornada14_0();
                     }
                     else
                     {
-                        jornada14_1_update();
+                        await jornada14_1_update();
                     }
                 }
 
@@ -194,11 +195,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        jornada15_0();
+                        await jornada15_0();
                     }
                     else
                     {
-                        jornada15_1_update();
+                        await jornada15_1_update();
                     }
                 }
 
@@ -206,11 +207,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        Octavos_0();
+                        await Octavos_0();
                     }
                     else
                     {
-                        Octavos_1_update();
+                        await Octavos_1_update();
                     }
                 }
 
@@ -218,11 +219,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        Cuartos_0();
+                        await Cuartos_0();
                     }
                     else
                     {
-                        Cuartos_1_update();
+                        await Cuartos_1_update();
                     }
                 }
 
@@ -230,11 +231,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        Semifinales_0();
+                        await Semifinales_0();
                     }
                     else
                     {
-                        Semifinales_1_update();
+                        await Semifinales_1_update();
                     }
                 }
 
@@ -242,11 +243,11 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        Puesto_0();
+                        await Puesto_0();
                     }
                     else
                     {
-                        Puesto_1_update();
+                        await Puesto_1_update();
                     }
                 }
 
@@ -254,15 +255,16 @@ namespace belvivex.Views
                 {
                     if (Convert.ToInt16(poolsExist) == 0)
                     {
-                        Final_0();
+                        await Final_0();
                     }
                     else
                     {
-                        Final_1_update();
+                        await Final_1_update();
                     }
                 }
 
                 await Navigation.PopPopupAsync();
+                if (poolsSave != "1") return;
 
                 await Navigation.PopModalAsync();
 
@@ -280,7 +282,7 @@ namespace belvivex.Views
             }
         }
 
-        public async void jornada1_0()
+        public async Task jornada1_0()
         {
             try
             {
@@ -351,6 +353,7 @@ namespace belvivex.Views
                 var request = await clientRegister.PostAsync(myUri, searchContent);
                 var response = await request.Content.ReadAsStringAsync();
 
+                poolsSave = response;
                 if (!(response.Equals("1")))
                 {
                     if (Device.OS == TargetPlatform.Android)

@@ -10,6 +10,7 @@ using Plugin.Connectivity;
 using belvivex.Controllers;
 using belvivex.Models;
 using Com.OneSignal.Abstractions;
+using System.Threading.Tasks;
 
 namespace belvivex.Views
 {
@@ -63,7 +64,7 @@ namespace belvivex.Views
                 DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
             }
         }
-        private async void Puesto_1_update()
+        private async Task Puesto_1_update()
         {
             try
             {
@@ -105,6 +106,7 @@ namespace belvivex.Views
                 var response = await client.PostAsync(uri, post);
                 var des = response.Content.ReadAsStringAsync().Result;
 
+                poolsSave = des;
                 if (!des.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)
@@ -133,7 +135,7 @@ namespace belvivex.Views
 
 
         }
-        private async void Puesto_0()
+        private async Task Puesto_0()
         {
             try
             {
@@ -174,6 +176,7 @@ namespace belvivex.Views
                 var response = await client.PostAsync(uri, post);
                 var des = response.Content.ReadAsStringAsync().Result;
 
+                poolsSave = des;
                 if (!des.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)

@@ -29,7 +29,7 @@ namespace belvivex.Views
     {
         int room, idUsuario_crear, id, jornada, matches;
         object email;
-        string poolsExist, dateNext;
+        string poolsExist, dateNext, poolsSave;
         LoadMatches loadMatches;
         HttpClient clientLoadMatches, clientExistPools, clientLoadResult, clientLoadPoolsExist;
         string selectionP1, selectionP2, selectionP3, selectionP4, selectionP5, selectionP6, selectionP7, selectionP8;

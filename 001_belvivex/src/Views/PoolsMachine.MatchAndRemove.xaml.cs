@@ -308,6 +308,7 @@ namespace belvivex.Views
                     await Final_1_update();
                 }
             }
+            if (poolsSave == "1") {
             await Navigation.PopModalAsync();
 			
 			
@@ -318,6 +319,7 @@ namespace belvivex.Views
 			if (Device.OS == TargetPlatform.iOS) { 
 			DependencyService.Get<IMessage>().LongAlert("Ha guardado correctamente");
 			}
+            }
 			
         }
 		

@@ -93,7 +93,8 @@ namespace belvivex.Views
                 var response1 = await clientUpdatePool.PostAsync(uriUpdatePool, content1);
                 clientUpdatePool.Dispose();
 
-                if (!response1.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = response1.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
                     {

@@ -82,7 +82,8 @@ namespace belvivex.Views
                 });
                 using (client)
                 using (var result = await client.PostAsync(uri, content))
-                if (result.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = result.Content.ReadAsStringAsync().Result;
+                if (poolsSave.Equals("1"))
                 {
 
                 }
@@ -273,7 +274,8 @@ namespace belvivex.Views
                 });
                 using (client)
                 using (var result = await client.PostAsync(uri, content))
-                if (result.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = result.Content.ReadAsStringAsync().Result;
+                if (poolsSave.Equals("1"))
                 {
 
                 }

@@ -95,7 +95,8 @@ namespace belvivex.Views
 
                 var response = await client.PostAsync(uri, formContent);
 
-                if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)
                     {
@@ -333,7 +334,8 @@ namespace belvivex.Views
 
                     var response = await client2.PostAsync(uri, formContent);
 
-                    if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
+                    poolsSave = response.Content.ReadAsStringAsync().Result;
+                    if (!poolsSave.Equals("1"))
                     {
                         if (Device.OS == TargetPlatform.iOS)
                         {

@@ -82,6 +82,7 @@ namespace belvivex.Views
             {
                 HttpResponseMessage response = await clientPool.PostAsync(uriPool, content);
                 var result = response.Content.ReadAsStringAsync().Result;
+                poolsSave = result;
                 if (!result.Equals("1"))
                 {
                     if(Device.OS == TargetPlatform.Android) DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
@@ -371,6 +372,7 @@ namespace belvivex.Views
             {
                 HttpResponseMessage response = await clientPool.PostAsync(uriPool, content);
                 var result = response.Content.ReadAsStringAsync().Result;
+                poolsSave = result;
                 if (!result.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android) DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");

@@ -85,7 +85,8 @@ namespace belvivex.Views
 
                 HttpResponseMessage response = await httpClient.PostAsync(uri, formContent);
                 httpClient.Dispose();
-                if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
                     {
@@ -289,7 +290,8 @@ namespace belvivex.Views
 
                 HttpResponseMessage response = await httpClient.PostAsync(uri, formContent);
                 httpClient.Dispose();
-                if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
                     {

@@ -83,7 +83,8 @@ namespace belvivex.Views
 
                 HttpResponseMessage response = await client.PostAsync(uri, content);
                 client.Dispose();
-                if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
                     {
@@ -272,7 +273,8 @@ namespace belvivex.Views
 
                 HttpResponseMessage response = await client.PostAsync(uri, content);
                 client.Dispose();
-                if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
                     {

@@ -120,6 +120,7 @@ namespace belvivex.Views
 
                 var resultPools = respPools.Content.ReadAsStringAsync().Result;
 
+                poolsSave = resultPools;
                 Boolean savePool = resultPools.Equals("1");
 
                 if (!savePool)
@@ -605,6 +606,7 @@ namespace belvivex.Views
 
                 var resultPools = respPools.Content.ReadAsStringAsync().Result;
 
+                poolsSave = resultPools;
                 Boolean savePool = resultPools.Equals("1");
 
                 if (!savePool)

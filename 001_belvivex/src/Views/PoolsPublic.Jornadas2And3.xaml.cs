@@ -82,7 +82,8 @@ namespace belvivex.Views
                         });
                 var response = await client.PostAsync(url, content);
 
-                if (!response.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)
                     {
@@ -279,7 +280,8 @@ namespace belvivex.Views
                         });
                 var response = await client.PostAsync(url, content);
 
-                if (!response.Content.ReadAsStringAsync().Result.Equals("1")){
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1")){
                     if (Device.OS == TargetPlatform.iOS)
                     {
                         DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");

@@ -57,7 +57,8 @@ namespace belvivex.Views
 
             });
             var resultado = await client.PostAsync(uri, content);
-            if (!resultado.Content.ReadAsStringAsync().Result.Equals("1"))
+            poolsSave = resultado.Content.ReadAsStringAsync().Result;
+            if (!poolsSave.Equals("1"))
             {
 
                 #region iOS
@@ -241,7 +242,8 @@ namespace belvivex.Views
             new KeyValuePair<string, string>("savePoolsPublic", "savePoolsPublic")
             });
             var resultado = await client.PostAsync(uri, content);
-            if (!resultado.Content.ReadAsStringAsync().Result.Equals("1"))
+            poolsSave = resultado.Content.ReadAsStringAsync().Result;
+            if (!poolsSave.Equals("1"))
             {
 
                 #region iOS

@@ -75,8 +75,8 @@ namespace belvivex.Views
 					new KeyValuePair<string, string>("idJornada", "6"),
 					new KeyValuePair<string, string>("savePoolsPublic", "savePoolsPublic")
 				});
-                if (!(await httpClient.PostAsync(uri, formUrlEncodedContent)).Content.ReadAsStringAsync().Result
-                    .Equals("1"))
+                poolsSave = (await httpClient.PostAsync(uri, formUrlEncodedContent)).Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
                     {
@@ -168,6 +168,7 @@ namespace belvivex.Views
 				});
                 HttpResponseMessage response = await client.PostAsync(address, body);
                 string answer = response.Content.ReadAsStringAsync().Result;
+                poolsSave = answer;
                 if (!answer.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)

@@ -77,6 +77,7 @@ namespace belvivex.Views
 
                 var respuesta = response.Content.ReadAsStringAsync ().Result;
 
+                poolsSave = respuesta;
                 if (!respuesta.Equals ("1")) {
 
                     if (Device.OS == TargetPlatform.iOS) {
@@ -256,7 +257,8 @@ namespace belvivex.Views
                 };
                 var response = await client.PostAsync (uri, new FormUrlEncodedContent (values));
 
-                if (!response.Content.ReadAsStringAsync ().Result.Equals ("1")) {
+                poolsSave = response.Content.ReadAsStringAsync ().Result;
+                if (!poolsSave.Equals ("1")) {
                     if (Device.OS == TargetPlatform.iOS) {
                         DependencyService.Get<IMessage> ().LongAlert ("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
                     }

@@ -80,7 +80,8 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("idJornada", "7"),
                     new KeyValuePair<string, string>("saveUpdatePoolsPublic", "saveUpdatePoolsPublic") });
 
-                if (!(await client.PostAsync(uri, httpContent)).Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = (await client.PostAsync(uri, httpContent)).Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
                     {
@@ -274,7 +275,8 @@ namespace belvivex.Views
                     new KeyValuePair<string, string>("idJornada", "8"),
                     new KeyValuePair<string, string>("savePoolsPublic", "savePoolsPublic") });
 
-                if (!(await client.PostAsync(uri, httpContent)).Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = (await client.PostAsync(uri, httpContent)).Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.Android)
                     {

@@ -80,7 +80,8 @@ namespace belvivex.Views
                         new KeyValuePair<string, string>("saveUpdatePoolsPublic", "saveUpdatePoolsPublic")
                   });
                 var result = await httpClient.PostAsync(uri, content);
-                if (!result.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = result.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)
                     {
@@ -265,7 +266,8 @@ namespace belvivex.Views
                         new KeyValuePair<string, string>("savePoolsPublic", "savePoolsPublic")
                   });
                 var result = await httpClient.PostAsync(uri, content);
-                if (!result.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = result.Content.ReadAsStringAsync().Result;
+                if (!poolsSave.Equals("1"))
                 {
                     if (Device.OS == TargetPlatform.iOS)
                     {

@@ -111,7 +111,8 @@ namespace belvivex.Views
 				var result = await cliente.PostAsync(u, belvivex);
 				cliente.Dispose();
 
-				if (!result.Content.ReadAsStringAsync().Result.Equals("1"))
+				poolsSave = result.Content.ReadAsStringAsync().Result;
+				if (!poolsSave.Equals("1"))
 				{
 					if (Device.OS == TargetPlatform.iOS)
 					{
@@ -593,7 +594,8 @@ namespace belvivex.Views
 				var result = await cliente.PostAsync(u, belvivex);
 				cliente.Dispose();
 
-				if (!result.Content.ReadAsStringAsync().Result.Equals("1"))
+				poolsSave = result.Content.ReadAsStringAsync().Result;
+				if (!poolsSave.Equals("1"))
 				{
 					if (Device.OS == TargetPlatform.iOS)
 					{

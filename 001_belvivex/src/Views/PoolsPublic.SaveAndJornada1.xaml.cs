@@ -184,6 +184,7 @@ namespace belvivex.Views
                 }
 
                 await Navigation.PopPopupAsync(true);
+                if (poolsSave != "1") return;
                 await Navigation.PopModalAsync();
 
                 if (Device.OS == TargetPlatform.iOS)
@@ -246,7 +247,8 @@ namespace belvivex.Views
                 });
                 response = await client.PostAsync(uri, content);
 
-                if (response.Content.ReadAsStringAsync().Result.Equals("1"))
+                poolsSave = response.Content.ReadAsStringAsync().Result;
+                if (poolsSave.Equals("1"))
                 {
 
                 } else

@@ -24,7 +24,7 @@ namespace belvivex.Views
 		int id, room, idUsuario_crear, jornada, matches;
 		HttpClient clientLoadMatches, clientExistPools, clientLoadResult;
 		LoadMatches loadMatches;
-		string poolsExist, dateNext;
+		string poolsExist, dateNext, poolsSave;
 		string idPartidoP1, idPartidoP2, idPartidoP3, idPartidoP4, idPartidoP5, idPartidoP6, idPartidoP7, idPartidoP8;
 		string selectionP1, selectionP2, selectionP3, selectionP4, selectionP5, selectionP6, selectionP7, selectionP8;
 		bool blLP1, blEP1, blVP1, blLP2, blEP2, blVP2, blLP3, blEP3, blVP3, blLP4, blEP4, blVP4;
@@ -149,7 +149,8 @@ namespace belvivex.Views
 				});
 				var response = await client.PostAsync(uri, nameValueCollection);
 				client.Dispose();
-				if (response.Content.ReadAsStringAsync().Result.Equals("1"))
+				poolsSave = response.Content.ReadAsStringAsync().Result;
+				if (poolsSave.Equals("1"))
 				{
 
                 }
@@ -339,7 +340,8 @@ namespace belvivex.Views
 				});
 				var response = await client.PostAsync(uri, nameValueCollection);
 				client.Dispose();
-				if (response.Content.ReadAsStringAsync().Result.Equals("1"))
+				poolsSave = response.Content.ReadAsStringAsync().Result;
+				if (poolsSave.Equals("1"))
 				{
 
                 }
