@@ -102,6 +102,7 @@ namespace belvivex.Views
                     {
                         DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
                     }
+                    UserDialogs.Instance.HideLoading();
                     return;
                 }
 
@@ -188,6 +189,7 @@ namespace belvivex.Views
                         DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
                     }
                 }
+                UserDialogs.Instance.HideLoading();
             }
 
         }
@@ -405,6 +407,7 @@ namespace belvivex.Views
                         DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde");
                     }
                 }
+                UserDialogs.Instance.HideLoading();
             }
 
         }
