@@ -116,6 +116,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 				click = 0;
 			}
 		}
@@ -226,6 +227,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 				click = 0;
 			}
 		}
@@ -336,6 +338,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 				click = 0;
 			}
 		}

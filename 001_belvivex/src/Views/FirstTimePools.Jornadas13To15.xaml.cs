@@ -129,6 +129,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
                 click = 0;
             }
         }
@@ -249,6 +250,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
                 click = 0;
             }
         }
@@ -369,6 +371,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
                 click = 0;
             }
         }

@@ -115,6 +115,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 				this.click = 0;
 			}
 		}
@@ -222,6 +223,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 				this.click = 0;
 			}
 		}
@@ -329,6 +331,7 @@ namespace belvivex.Views
 			}
 			catch
 			{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 				this.click = 0;
 			}
 		}

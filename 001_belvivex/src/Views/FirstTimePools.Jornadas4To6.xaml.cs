@@ -138,6 +138,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
                 click = 0;
             }
         }
@@ -267,6 +268,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
                 click = 0;
             }
         }
@@ -395,6 +397,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
                 click = 0;
             }
         }

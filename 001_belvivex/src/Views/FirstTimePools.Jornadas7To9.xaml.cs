@@ -119,6 +119,7 @@ namespace belvivex.Views
                 }
             }
             catch {
+                DependencyService.Get<belvivex.Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
                 click = 0;
             }
         }
@@ -230,6 +231,7 @@ namespace belvivex.Views
                 }
             }
             catch {
+                DependencyService.Get<belvivex.Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
                 click = 0;
             }
         }
@@ -339,6 +341,7 @@ namespace belvivex.Views
                 }
             }
             catch {
+                DependencyService.Get<belvivex.Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
                 click = 0;
             }
         }

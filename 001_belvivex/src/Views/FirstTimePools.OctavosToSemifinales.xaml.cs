@@ -136,6 +136,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
                 click = 0;
             }
         }
@@ -239,6 +240,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
                 click = 0;
             }
         }
@@ -331,6 +333,7 @@ namespace belvivex.Views
             }
             catch
             {
+                DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
                 click = 0;
             }
         }

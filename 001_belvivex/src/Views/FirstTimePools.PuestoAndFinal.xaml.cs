@@ -89,6 +89,7 @@ namespace belvivex.Views
 				}
 			}
 			catch{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 				click = 0;
 			}
 		}
@@ -173,6 +174,7 @@ namespace belvivex.Views
 				}
 			}
 			catch{
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 				click = 0;
 			}
 		}
