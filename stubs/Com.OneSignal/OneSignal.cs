@@ -43,7 +43,8 @@ namespace Com.OneSignal
 
         public OneSignalBuilder StartInit(string appId) => new OneSignalBuilder(appId);
 
-        public void IdsAvailable(Action<string, string> callback) => callback?.Invoke(PlayerId, PushToken);
+        /// <summary>The ids come back later, on another thread, once the player is registered.</summary>
+        public void IdsAvailable(Action<string, string> callback) => Task.Run(() => callback?.Invoke(PlayerId, PushToken));
 
         public Task<PermissionSubscriptionState> GetPermissionSubscriptionStateAsync() =>
             Task.FromResult(new PermissionSubscriptionState

@@ -378,11 +378,14 @@ namespace belvivex.Views
             try
             {
                 string idOnesignal = "";
+                var idsAvailable = new System.Threading.Tasks.TaskCompletionSource<bool>();
 
                 OneSignal.Current.IdsAvailable((idUser, tokenOnesignal) =>
                 {
                     idOnesignal = idUser;
+                    idsAvailable.TrySetResult(true);
                 });
+                await idsAvailable.Task;
 
                 if (idOnesignal.Length > 8)
                 {
