@@ -228,6 +228,10 @@ namespace belvivex.Views
                     {
                         throw new Exception();
                     }
+                    if (Device.OS == TargetPlatform.Android)
+                    {
+                        DependencyService.Get<ICloseApp>().CloseApp();
+                    }
                    
                 }
             });
