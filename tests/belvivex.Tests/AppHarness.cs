@@ -98,6 +98,12 @@ namespace belvivex.Tests
         /// Fails with the transcript after ms milliseconds.</summary>
         public string WaitFor(string text, int ms = 10000) => WaitUntil(screen => screen.Contains(text), "\"" + text + "\"", ms);
 
+        /// <summary>Waits until the app has printed text (an alert, a toast); fails with the transcript after ms milliseconds.</summary>
+        public void WaitPrinted(string text, int ms = 10000) => WaitUntil(_ => Transcript.Contains(text), "\"" + text + "\"", ms);
+
+        /// <summary>The phone loses (true) or gets back (false) its connection: new HTTP clients reach no server.</summary>
+        public void Offline(bool off) => HttpClient.DefaultProxy = new WebProxy(off ? "http://127.0.0.1:9" : ServerUrl);
+
         /// <summary>Repeats `show` until the page on top is of the class named typeName; returns that `show`.</summary>
         public string WaitForPage(string typeName, int ms = 10000) =>
             WaitUntil(screen => TopPageName(screen) == typeName, "page " + typeName, ms);

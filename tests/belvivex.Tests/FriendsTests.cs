@@ -48,6 +48,11 @@ namespace belvivex.Tests
             app.WaitFor("[5] 6 | Dani | unchecked");
             app.Run("toggle lvMyGroupFriends 4");
             app.Run("toggle lvMyGroupFriends 5");
+            app.Offline(true);
+            app.Run("tap btnSave");
+            app.WaitPrinted("alert: ¡Lo sentimos! | Tenemos un problema");
+            app.Offline(false);
+            Assert.DoesNotContain("crash:", app.Transcript);
             Assert.Contains("message: ¡Exito!", app.Run("tap btnSave"));
             app.Run("tap btnClose");
             app.Run("item lvMyFriends 0");

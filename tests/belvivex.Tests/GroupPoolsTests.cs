@@ -128,6 +128,15 @@ namespace belvivex.Tests
             app.WaitFor("[0] Amigos");
             app.Run("item lvListGroups 0");
             Assert.Contains("[2] 3 | Dani", app.WaitFor("btnRemoveRoom: ButtonNormal \"Salir\""));
+            // The server refuses (Beto was dropped meanwhile): the page says so and stays.
+            int beto = app.Store.AccountByEmail("beto@quiniela.test").Id;
+            lock (app.Store.Sync) g.Members.Remove(beto);
+            app.Run("answer Si");
+            app.Run("tap btnRemoveRoom");
+            app.WaitPrinted("alert: ¡Lo sentimos! | Tenemos un problema");
+            Assert.DoesNotContain("Se ha eliminado correctamente", app.Transcript);
+            app.WaitFor("detail: HomePoolsGroupInfo");
+            lock (app.Store.Sync) g.Members.Add(beto);
             app.Run("answer Si");
             app.Run("tap btnRemoveRoom");
             app.WaitFor("lvListGroups: ListView, 0 items");
@@ -179,6 +188,12 @@ namespace belvivex.Tests
             app.Run("tap localP1");
             app.Run("tap empateP2");
             app.Run("tap visitanteP2");
+            app.Offline(true);
+            app.Run("tap btnSave");
+            app.WaitPrinted("message: ¡Lo Sentimos!, tenemos un problema");
+            Assert.DoesNotContain("Ha guardado correctamente", app.Transcript);
+            app.WaitForPage("PoolsGroup");
+            app.Offline(false);
             app.Run("tap btnSave");
             app.WaitForPage("PoolsGroupLJ");
             app.Run("item lvListGroupJornadas 1");

@@ -50,6 +50,11 @@ namespace belvivex.Tests
             Assert.Empty(app.Store.IndividualPools);
 
             app.Run("tap visitanteP3");
+            app.Offline(true);
+            app.Run("tap btnSave");
+            app.WaitPrinted("message: ¡Lo Sentimos!, tenemos un problema");
+            Assert.Empty(app.Store.IndividualPools);
+            app.Offline(false);
             Assert.Contains("Ha guardado correctamente", app.Run("tap btnSave"));
             var pool = Assert.Single(app.Store.IndividualPools);
             Assert.Equal((1, 17, "0"), (pool.UserId, pool.RoundId, pool.Numero));

@@ -27,16 +27,6 @@ namespace belvivex.Tests
             app.WaitFor("lbL4: AutoLabel \"Rusia\"");
         }
 
-        static void WaitPrinted(AppHarness app, string text)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!app.Transcript.Contains(text))
-            {
-                if (clock.ElapsedMilliseconds > 10000) throw new Xunit.Sdk.XunitException(text + " not printed. Transcript:\n" + app.Transcript);
-                Thread.Sleep(100);
-            }
-        }
-
         static Server.Account Me(AppHarness app) => app.Store.AccountByEmail("maquina@quiniela.test");
 
         static Server.Endpoints.MachinePool[] Pools(AppHarness app) =>
@@ -64,7 +54,7 @@ namespace belvivex.Tests
             for (int i = 0; i < 20; i++) app.Run("tap btnPlus");
             app.Run("answer No");
             app.Run("tap btnYes");
-            WaitPrinted(app, "No tienes Kinis");
+            app.WaitPrinted("No tienes Kinis");
             Assert.Contains("lbCoins: Entry \"300\"", app.WaitForPage("TransparentPVM"));
             Assert.Equal(2, Pools(app).Length);
             Assert.Equal(250, Me(app).Coins);
@@ -72,7 +62,7 @@ namespace belvivex.Tests
             // The server can't be reached: the purchase says so and the stake popup stays, the app goes on.
             app.Server.StopAsync().Wait();
             app.Run("tap btnYes");
-            WaitPrinted(app, "Tenemos un problema");
+            app.WaitPrinted("Tenemos un problema");
             app.WaitForPage("TransparentPVM");
             Assert.DoesNotContain("crash:", app.Transcript);
         }
@@ -93,8 +83,14 @@ namespace belvivex.Tests
 
             app.Run("tap empateP2");
             app.Run("tap visitanteP4");
+            app.Offline(true);
             app.Run("tap btnSave");
-            WaitPrinted(app, "Ha guardado correctamente");
+            app.WaitPrinted("message: ¡Lo Sentimos!, tenemos un problema");
+            Assert.DoesNotContain("Ha guardado correctamente", app.Transcript);
+            app.WaitForPage("PoolsMachine");
+            app.Offline(false);
+            app.Run("tap btnSave");
+            app.WaitPrinted("Ha guardado correctamente");
             Assert.Equal(new[] { "local", "empate", "visitante", "visitante" },
                 Pools(app)[0].Picks.OrderBy(p => p.Key).Select(p => p.Value));
 
@@ -114,7 +110,7 @@ namespace belvivex.Tests
             app.WaitFor("lbNamePools: Label \"Quiniela 2\"");
             app.Run("answer Si");
             app.Run("tap btnRemove");
-            WaitPrinted(app, "Se ha eliminado correctamente");
+            app.WaitPrinted("Se ha eliminado correctamente");
             Assert.Equal(new[] { 0 }, Pools(app).Select(p => p.Numero));
         }
 
@@ -128,7 +124,7 @@ namespace belvivex.Tests
             // Round 17 ends Uruguay 0-2, Brasil 1-2, Suecia 0-2, Rusia 2-2: one hit of four.
             foreach (var tap in new[] { "localP1", "empateP2", "visitanteP3", "visitanteP4" }) app.Run("tap " + tap);
             app.Run("tap btnSave");
-            WaitPrinted(app, "Ha guardado correctamente");
+            app.WaitPrinted("Ha guardado correctamente");
 
             // The results come out; the app re-reads the round dates when the main page shows again.
             app.Store.Start = app.Store.Start.AddMinutes(-1700);

@@ -146,6 +146,12 @@ namespace belvivex.Tests
             Assert.Contains("lbL2: Label \"Portugal\"", app.WaitFor("lbL1: Label \"Marruecos\""));
             app.Run("tap visitanteP1");
             app.Run("tap empateP2");
+            app.Offline(true);
+            app.Run("tap btnSave");
+            app.WaitPrinted("message: ¡Lo Sentimos!, tenemos un problema");
+            Assert.DoesNotContain("Ha guardado correctamente", app.Transcript);
+            app.WaitForPage("PoolsPublic");
+            app.Offline(false);
             Assert.Contains("message: Ha guardado correctamente", app.Run("tap btnSave"));
             lock (app.Store.Sync)
                 Assert.Equal(new[] { (21, "visitante"), (22, "empate") }, app.Store.PublicPicks.Select(p => (p.Match, p.Value)));
