@@ -28,9 +28,8 @@ namespace belvivex.Views
         /// <summary>
         /// Saves the picks sent with idJornada 15: match ids 151–158 fill slots P1–P8, and the form
         /// carries the saveGroupPools key. It reads selectionP1–P8 as they stand, so whatever
-        /// jornada15_1 or the option taps left there is what gets sent. Because the method
-        /// is async void, its exceptions cannot reach a caller, and the catch below is the only
-        /// handling.
+        /// jornada15_1 or the option taps left there is what gets sent. The catch below is the
+        /// only handling of its exceptions; the server's reply is left in poolsSave.
         /// </summary>
         async Task jornada15_0()
         {
