@@ -225,7 +225,7 @@ namespace belvivex.Views
                                 new FormUrlEncodedContent(new[]
                                 {
                                     new KeyValuePair<string, string>("email",
-                                                                     "usuario@correo.example"),
+                                                                     Application.Current.Properties[Settings.EMAIL_SHARED_PREF].ToString()),
                                     new KeyValuePair<string, string>("idJornada", jornada),
                                     new KeyValuePair<string, string>("existeQuiniela", "existeQuiniela")
                                 });
