@@ -57,10 +57,9 @@ namespace belvivex.Views
                 // Local device time is used with no time zone conversion, so deadlines are
                 // compared in the device's own zone.
                 var horaAndroid = DateTime.Now;
-                // Written with the current device culture, because ToString gets no provider. The
-                // round trip below succeeds when that culture writes the same separators as es-MX;
-                // otherwise ParseExact throws and the catch ends the load.
-                string horax = horaAndroid.ToString(dateformat);
+                // Written with es-MX as well, so the round trip below reads back the same
+                // separators and calendar whatever the device culture is.
+                string horax = horaAndroid.ToString(dateformat, provider);
                 // The format and parse round trip drops the fraction of a second. A current time
                 // of 18:00:05.730 becomes 18:00:05.000, so against a deadline of exactly 18:00:05
                 // CompareTo returns 0 rather than a negative number, and picks are still open for
