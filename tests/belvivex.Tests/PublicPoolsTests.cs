@@ -9,9 +9,9 @@ namespace belvivex.Tests
     {
         /// <summary>The app and server, with rounds 1 and 2 open for picks (the seed's are long finished). The
         /// administrative round 0 moves too: the main page reloads the round dates when its date changes.</summary>
-        static AppHarness Start()
+        static AppHarness Start(string culture = "es-MX")
         {
-            var app = new AppHarness();
+            var app = new AppHarness(culture: culture);
             lock (app.Store.Sync)
             {
                 foreach (var r in app.Store.Rounds.Where(r => r.Id == 1 || r.Id == 2))
@@ -205,6 +205,16 @@ namespace belvivex.Tests
             var screen = app.WaitFor("lbL3: Label \"Japón\"");
             Assert.DoesNotContain("slP3: StackLayout (hidden)", screen);
             Assert.Contains("slP4: StackLayout (hidden)", screen);
+        }
+
+        [Fact]
+        public void On_a_phone_whose_dates_use_dots_a_round_still_loads_its_matches()
+        {
+            using var app = Start("de-DE");
+            SeedPool(app, "dani@quiniela.test");
+            LogIn(app, "dani@quiniela.test", "dani");
+            OpenRound(app, 1);
+            app.WaitFor("lbL1: Label \"Marruecos\"");
         }
     }
 }
