@@ -140,6 +140,14 @@ namespace belvivex.Views
 						return;
 					}
 				}
+				else
+				{
+					// A failed create request stops the flow the same way, so no invitation is
+					// posted with a room the server did not give.
+					await DisplayAlert("¡Lo sentimos!", "Tenemos un problema. Por favor intenta mas tarde", "Aceptar");
+					await Navigation.PopPopupAsync(true);
+					return;
+				}
 
 
 				// First pass: slots 1 to 9 whose InvitesSend status is 1. Slots 1 to 4 at status 1
