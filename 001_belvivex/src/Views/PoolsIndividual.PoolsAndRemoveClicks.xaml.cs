@@ -23,8 +23,17 @@ namespace belvivex.Views
                 new KeyValuePair<string, string>("existeQuiniela","existeQuiniela")
             });
 
-            var response = await clientPools.PostAsync(uri, content);
-            poolsExiste = response.Content.ReadAsStringAsync().Result;
+            try
+            {
+                var response = await clientPools.PostAsync(uri, content);
+                poolsExiste = response.Content.ReadAsStringAsync().Result;
+            }
+            catch
+            {
+                DependencyService.Get<Controllers.IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
+                await Navigation.PopPopupAsync();
+                return;
+            }
 
             if(selectionP1==null && matches >= 1)
             {
@@ -203,8 +212,16 @@ namespace belvivex.Views
                         new KeyValuePair<string, string>("eliminar","eliminar")
                     });
 
-                var response = await clientPoolsRemove.PostAsync(uri, content);
-                poolsRemove = response.Content.ReadAsStringAsync().Result;
+                try
+                {
+                    var response = await clientPoolsRemove.PostAsync(uri, content);
+                    poolsRemove = response.Content.ReadAsStringAsync().Result;
+                }
+                catch
+                {
+                    DependencyService.Get<Controllers.IMessage>().LongAlert("Error, intente más tarde");
+                    return;
+                }
                 if (poolsRemove.Equals("0"))
                 {
                     if (Device.OS == TargetPlatform.Android)
