@@ -93,6 +93,27 @@ namespace belvivex.Tests
         }
 
         [Fact]
+        public void With_the_server_gone_saving_or_deleting_a_pool_says_so_and_the_pool_stays_open()
+        {
+            using var app = new AppHarness();
+            LogIn(app, "demo@quiniela.test", "demo");
+            FirstPicks(app, "local", "local", "local", "local");
+            app.Run("tap slSubBelbenixFreeMyPools");
+            app.WaitFor("btnPools1");
+            app.Run("tap btnPools1");
+            app.WaitFor("localP4: Image src=Checked.png");
+            app.Server.StopAsync().Wait();
+            app.Run("tap visitanteP1");
+            app.Run("tap Guardar");
+            app.WaitPrinted("message: ¡Lo Sentimos!, tenemos un problema");
+            app.Run("answer Si");
+            app.Run("tap Eliminar quiniela");
+            app.WaitPrinted("message: Error, intente más tarde");
+            Assert.DoesNotContain("crash:", app.Transcript);
+            app.WaitForPage("PoolsIndividual");
+        }
+
+        [Fact]
         public void A_finished_round_shows_hits_misses_and_each_match_green_or_red_from_the_saved_picks()
         {
             using var app = new AppHarness();
