@@ -268,6 +268,7 @@ namespace belvivex.Views
 					}
 				}
 			} catch (Exception ex) {
+				DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde.");
 			}
 		}
 

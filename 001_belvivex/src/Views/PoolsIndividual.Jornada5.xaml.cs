@@ -276,7 +276,7 @@ namespace belvivex.Views
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde."); }
         }
 
         public async Task jornada5_1_update()

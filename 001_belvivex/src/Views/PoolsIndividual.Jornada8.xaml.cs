@@ -313,7 +313,7 @@ namespace belvivex.Views
                     }
                 }
             }
-            catch { }
+            catch { DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde."); }
         }
 
 

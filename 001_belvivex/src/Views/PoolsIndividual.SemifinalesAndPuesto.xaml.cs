@@ -64,7 +64,7 @@ namespace belvivex.Views
 					}
 				}
 			}
-			catch{}
+			catch{ DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde."); }
 		}
 		async Task Semifinales_1_update()
 		{
@@ -157,7 +157,7 @@ namespace belvivex.Views
 					}
 				}
 			}
-			catch{}
+			catch{ DependencyService.Get<IMessage>().LongAlert("¡Lo Sentimos!, tenemos un problema. Por favor intenta mas tarde."); }
 		}
 		async Task Puesto_1_update(){
 			try{
