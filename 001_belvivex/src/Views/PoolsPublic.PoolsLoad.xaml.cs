@@ -7,7 +7,8 @@
  * whose number equals jornada. That branch writes team names and logos into fixed slots 1 to 8,
  * hides the save button and disables every pick control once the round's deadline is earlier than
  * now, and calls the round's numbered helpers. Any exception anywhere ends the load in the catch
- * block, and on Android the top popup page is dismissed whether the load finished or failed.
+ * block, which hides the loader and tells the user, and on Android the top popup page is dismissed
+ * whether the load finished or failed.
  */
 using System.Net.Http;
 using System;
@@ -40,9 +41,8 @@ namespace belvivex.Views
         async void PoolsLoad()
         {
             // Everything is inside one try, including the date parsing, both network calls, JSON
-            // parsing and all control updates. A failure at any step skips the rest, including
-            // hiding the loader, and falls into the bare catch. That catch handles every exception
-            // type alike.
+            // parsing and all control updates. A failure at any step skips the rest and falls into
+            // the bare catch. That catch handles every exception type alike.
             try
             {
 
@@ -383,7 +383,7 @@ namespace belvivex.Views
                         jornada1_1_loadResult();
                     }
                     // The loader is stopped and hidden only at the end of a round branch that
-                    // completed. An exception earlier in the branch leaves it running.
+                    // completed. After an exception earlier in the branch, the catch hides it.
                     this.loader.IsRunning = false;
                     this.loader.IsVisible = false;
                 }
@@ -2052,15 +2052,17 @@ namespace belvivex.Views
             }
             catch
             {
-                // On failure the popup is dismissed only on Android. On other platforms the catch
-                // does nothing and the page keeps whatever state the failed step left, loader
-                // included.
+                // On failure the loader is hidden and the popup is dismissed only on Android; the
+                // page keeps whatever the failed step had filled, and the user is told.
+                loader.IsRunning = false;
+                loader.IsVisible = false;
                 if (Device.OS == TargetPlatform.Android)
                 {
                     // PopPopupAsync is the Rg.Plugins.Popup extension on the page's Navigation and
                     // removes the top popup page.
                     await Navigation.PopPopupAsync();
                 }
+                await DisplayAlert("Error", "No se pudieron cargar los partidos.", "OK");
                 // Returning here keeps the Android popup from being popped a second time by the
                 // block that follows the try.
                 return;
