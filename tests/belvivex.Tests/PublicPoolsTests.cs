@@ -158,6 +158,12 @@ namespace belvivex.Tests
 
             app.Run("item lvListPublicJornadas 1");
             Assert.Contains("empateP2: Image src=Checked.png", app.WaitFor("visitanteP1: Image src=Checked.png"));
+            app.Run("back");
+            app.Offline(true);
+            app.Run("item lvListPublicJornadas 1");
+            app.WaitPrinted("alert: Error | No se pudieron cargar los partidos.");
+            Assert.Contains("loader: ActivityIndicator stopped (hidden)", app.Show());
+            app.Offline(false);
 
             // The rounds finish; back on the main page the app reloads their dates.
             lock (app.Store.Sync) app.Store.Start = app.Store.Start.AddMinutes(-200);
