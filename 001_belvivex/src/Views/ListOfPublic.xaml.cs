@@ -33,7 +33,7 @@ namespace belvivex.Views
             try
             {
                 clientMyPoolsPublic = new HttpClient();
-                clientMyPoolsPublic.MaxResponseContentBufferSize = 50000;
+                clientMyPoolsPublic.MaxResponseContentBufferSize = 256000;
                 var url = new Uri(Settings.PUBLIC);
                 var postData = string.Empty;
 
@@ -97,7 +97,7 @@ namespace belvivex.Views
             try
             {
                 client = clientMyPoolsPublic = new HttpClient();
-                clientMyPoolsPublic.MaxResponseContentBufferSize = 50000;
+                clientMyPoolsPublic.MaxResponseContentBufferSize = 256000;
                 var url = new Uri(Settings.PUBLIC);
                 var postData = string.Empty;
 
