@@ -115,6 +115,10 @@ namespace belvivex.Tests
         {
             using var app = Start();
             var pool = SeedPool(app);
+            // 150 other pools: a list of about 70 KB.
+            lock (app.Store.Sync)
+                for (int room = 2; room <= 151; room++)
+                    app.Store.PublicPools.Add(new PublicPool { Room = room, CreatorId = pool.CreatorId, Name = "Copa " + room, Prize = 1, Stake = 100, Rounds = { 1 } });
             LogIn(app, "fede@quiniela.test", "fede");
             var fede = app.Store.AccountByEmail("fede@quiniela.test");
             lock (app.Store.Sync) fede.Coins = 50;
