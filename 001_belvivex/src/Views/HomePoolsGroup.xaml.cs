@@ -104,11 +104,11 @@ namespace belvivex.Views
             var direct = (string)button.CommandParameter;
             if (Device.OS == TargetPlatform.iOS)
             {
-                await Navigation.PushModalAsync(new HomePoolsGroupInfo(Convert.ToInt16(direct)));
+                await Navigation.PushModalAsync(new HomePoolsGroupInfo(Convert.ToInt32(direct)));
             }
            else if (Device.OS == TargetPlatform.Android)
             {
-                await Navigation.PushAsync(new HomePoolsGroupInfo(Convert.ToInt16(direct)));
+                await Navigation.PushAsync(new HomePoolsGroupInfo(Convert.ToInt32(direct)));
             }
         }
 
@@ -217,11 +217,11 @@ namespace belvivex.Views
                 var listGroup = e.SelectedItem as Models.ListGroup;
                 if (Device.OS == TargetPlatform.iOS)
                 {
-                    await Navigation.PushModalAsync(new HomePoolsGroupInfo(Convert.ToInt16(listGroup.room)));
+                    await Navigation.PushModalAsync(new HomePoolsGroupInfo(Convert.ToInt32(listGroup.room)));
                 }
                 else if (Device.OS == TargetPlatform.Android)
                 {
-                    await Navigation.PushAsync(new HomePoolsGroupInfo(Convert.ToInt16(listGroup.room)));
+                    await Navigation.PushAsync(new HomePoolsGroupInfo(Convert.ToInt32(listGroup.room)));
                 }
                 lvListGroups.SelectedItem = null;
                 listGroup = null;

@@ -126,7 +126,7 @@ namespace belvivex.Views
                 {
                     if (Device.OS == TargetPlatform.Android)
                     {
-                        await Navigation.PushModalAsync(new PoolsGroupLJ(Convert.ToInt16(room), 
+                        await Navigation.PushModalAsync(new PoolsGroupLJ(Convert.ToInt32(room), 
                                                                          Convert.ToInt32(idUsuario_crear),
                                                                          Convert.ToInt32(friends.idUsuario_id), 
                                                                          Convert.ToInt16(jornada1),
@@ -152,7 +152,7 @@ namespace belvivex.Views
                     }
                     if (Device.OS == TargetPlatform.iOS)
                     {
-                        await Navigation.PushAsync(new PoolsGroupLJ(Convert.ToInt16(room),
+                        await Navigation.PushAsync(new PoolsGroupLJ(Convert.ToInt32(room),
                                                                     Convert.ToInt32(idUsuario_crear),
                                                                     Convert.ToInt32(friends.idUsuario_id),
                                                                     Convert.ToInt16(jornada1),

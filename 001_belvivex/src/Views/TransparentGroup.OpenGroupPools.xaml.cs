@@ -25,7 +25,7 @@ namespace belvivex.Views
         private static Page CreateGroupPoolsPage(object room, object creatorId, object userId, object[] matchdays)
         {
             return new PoolsGroupLJ(
-                Convert.ToInt16(room),
+                Convert.ToInt32(room),
                 Convert.ToInt32(creatorId),
                 Convert.ToInt32(userId),
                 Convert.ToInt16(matchdays[0]),
