@@ -22,7 +22,7 @@ namespace belvivex.Tests
             return path;
         }
 
-        /// <summary>Carla's group (rounds 14 and 15) with Beto; Beto picked both rounds.</summary>
+        /// <summary>Carla's group (room 40000, rounds 14 and 15) with Beto; Beto picked both rounds.</summary>
         static PoolGroup GroupWithPicks(AppHarness app)
         {
             lock (app.Store.Sync)
@@ -30,6 +30,7 @@ namespace belvivex.Tests
                 var carla = app.Store.AccountByEmail("carla@quiniela.test");
                 var beto = app.Store.AccountByEmail("beto@quiniela.test");
                 var g = app.Store.AddGroup(carla, "Amigos", 1, 100, new[] { 14, 15 });
+                g.Room = 40000;
                 g.Members.Add(beto.Id);
                 // round 14: Bélgica 5-2 Túnez (local: hit), Corea del Sur 1-2 México (empate: miss)
                 app.Store.GroupPicks.Add(new GroupPick { Room = g.Room, UserId = beto.Id, Round = 14, Match = 141, Value = "local" });
